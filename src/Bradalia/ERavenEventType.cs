@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Bradalia
+{
+	namespace Raven
+	{
+		public enum ERavenEventType
+		{
+			Bookmark,
+			Trigger,
+			Continuous
+		};
+	}
+}

@@ -1,0 +1,15 @@
+namespace Bradalia.Raven {
+	using SourceCCProperty;
+	using UnityEngine.SceneManagement;
+	using UnityEngine.Serialization;
+	using UnityEngine.UI;
+	using UnityEngine;
+
+	/// <summary>
+	/// Raven bookmark track.
+	/// </summary>
+	[ObjectClass("Bradalia::Raven::RavenBookmarkTrack")]
+	public sealed class RavenBookmarkTrack : RavenTrack {
+
+	}
+}

@@ -1,0 +1,15 @@
+namespace Bradalia.Raven {
+	using SourceCCProperty;
+	using UnityEngine.SceneManagement;
+	using UnityEngine.Serialization;
+	using UnityEngine.UI;
+	using UnityEngine;
+
+	/// <summary>
+	/// Raven property track.
+	/// </summary>
+	[ObjectClass("Bradalia::Raven::RavenPropertyTrack")]
+	public sealed class RavenPropertyTrack : RavenTrack {
+
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Renrebex.ColorSwitch {
+    public enum FollowState {
+        None,
+        Following,
+        Snapped
+    }
+}

@@ -1,0 +1,5 @@
+namespace Renrebex.ColorSwitch.GameLogic.Block.Controllers {
+    public interface IPinnable {
+        void Unpin(int pinCount);
+    }
+}

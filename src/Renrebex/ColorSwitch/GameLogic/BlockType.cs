@@ -1,0 +1,30 @@
+namespace Renrebex.ColorSwitch.GameLogic {
+    public enum BlockType {
+        NONE,
+        NoBlock,
+        Color,
+        Rock,
+        Button,
+        LineHorizontal,
+        LineVertical,
+        Star,
+        Undertile,
+        Fire,
+        Ink,
+        Board,
+        Constructor,
+        Glass,
+        InkSpreader,
+        Shifter,
+        Random,
+        Empty,
+        ColorRemover,
+        Burst,
+        SingleRocket,
+        BoxOfRockets,
+        LineBurstBlock,
+        TrashDumper,
+        Invisible,
+        FlyOutable
+    }
+}

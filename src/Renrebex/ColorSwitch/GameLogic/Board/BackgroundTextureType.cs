@@ -1,0 +1,10 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board {
+
+    public enum BackgroundTextureType {
+        A,
+        B,
+        C,
+        D,
+        E
+    }
+}

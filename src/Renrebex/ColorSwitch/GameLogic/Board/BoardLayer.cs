@@ -1,0 +1,8 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board {
+
+    public enum BoardLayer {
+        Under = 0,
+        Board,
+        Above
+    }
+}

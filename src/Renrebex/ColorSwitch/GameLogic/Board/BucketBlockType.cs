@@ -1,0 +1,11 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board {
+    public enum BucketBlockType {
+        None,
+        Color,
+        Rock,
+        VertTwine,
+        HorizTwine,
+        Star,
+        Raimbow
+    }
+}

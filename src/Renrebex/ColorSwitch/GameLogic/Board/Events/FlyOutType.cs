@@ -1,0 +1,6 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board.Events {
+    public enum FlyOutType {
+        None,
+        FlyToGoals
+    }
+}

@@ -1,0 +1,8 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board.Events {
+    public enum MoveRewardType {
+        None,
+        Stylish,
+        Splashy,
+        Stunning
+    }
+}

@@ -1,0 +1,9 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board.Events {
+    public enum PlaceInfo {
+        None,
+        Placable,
+        NotInBounds,
+        RejectedByBlock,
+        RejectedBySameBlock
+    }
+}

@@ -1,0 +1,9 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board {
+
+    public enum GameExitTrigger {
+        None,
+        Win,
+        Lose,
+        Quit
+    }
+}

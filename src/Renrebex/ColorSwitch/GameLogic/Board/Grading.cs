@@ -1,0 +1,11 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board {
+
+    public enum Grading {
+        Best,
+        Better,
+        Good,
+        Bad,
+        Worse,
+        Worst
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Renrebex.ColorSwitch.GameLogic.Board {
+
+    public enum MatchTriggerType {
+        None = 0,
+        Horizontal,
+        Vertical,
+        AutoTrigger
+    }
+}

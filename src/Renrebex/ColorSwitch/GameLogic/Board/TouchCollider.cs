@@ -1,0 +1,8 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board {
+    public enum TouchCollider {
+        None,
+        Board,
+        Bucket,
+        OffBoard
+    }
+}

@@ -1,0 +1,9 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board {
+    public enum TouchInputType {
+        None,
+        Tap,
+        Swipe,
+        Drag,
+        BucketDrag
+    }
+}

@@ -1,0 +1,9 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board {
+    public enum TrashReactivityMode {
+        None,
+        Restrictive,
+        Random,
+        Epic,
+        SuperEpic
+    }
+}

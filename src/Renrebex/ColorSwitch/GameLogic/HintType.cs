@@ -1,0 +1,8 @@
+namespace Renrebex.ColorSwitch.GameLogic {
+    public enum HintType {
+        ColorGradingBest,
+        ColorGradingNormal,
+        ColorGradingWorst,
+        Default
+    }
+}

@@ -1,0 +1,5 @@
+namespace Renrebex.ColorSwitch.States {
+    public enum NewsDialogSceneType {
+        Full, Popup
+    }
+}

@@ -1,0 +1,6 @@
+namespace Renrebex.ColorSwitch.States.Scene
+{
+	public class RestoreProxySceneStateUiController : StateControllerUiBehaviour
+	{
+	}
+}

@@ -1,0 +1,47 @@
+using Renrebex.ColorSwitch.States.Scene;
+using Renrebex.Logic;
+using Renrebex.Util;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Renrebex.ColorSwitch.UI
+{
+    public class DebugUIController : UIBehaviour
+    {
+        [SerializeField]
+        private GameObject DevelGamePlayNextBucketButton;
+
+        [SerializeField]
+        private Canvas Canvas;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            
+            DevelGamePlayNextBucketButton.gameObject.SetActive(false);
+        }
+
+        protected override void Start()
+        {
+            base.Start();
+
+            Manager<SceneStateManager>.Instance.OnStateChange += OnStateChange;
+        }
+
+        public void Init(Camera camera)
+        {
+            Canvas.worldCamera = camera;
+        }
+
+        private void OnStateChange(global::System.Type previousState, global::System.Type nextState, int layerIndex)
+        {
+            if (layerIndex != 0)
+                return;
+
+            var isDevel = BuildConfig.IsDevel;
+            var isPregame = nextState == typeof(PreGameSceneStateController);
+            
+            DevelGamePlayNextBucketButton.gameObject.SetActive(isPregame && isDevel);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Renrebex.ColorSwitch.UI {
+    public enum GoalStatus {
+        NONE, Achieved, Failed
+    }
+}

@@ -1,0 +1,5 @@
+namespace Renrebex.Common.Promo.Creatives {
+    public enum PromoCreativeImagePosition {
+        Top, Center, Bottom
+    }
+}

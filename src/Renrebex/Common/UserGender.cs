@@ -1,0 +1,7 @@
+namespace Renrebex.Common {
+    public enum UserGender {
+        None,
+        Male,
+        Female
+    }
+}

@@ -1,0 +1,6 @@
+namespace Renrebex.Currency {
+    public interface CurrencyStateStore {
+        CurrencyState LoadCurrencyState();
+        void SaveCurrencyState(CurrencyState currencyState);
+    }
+}

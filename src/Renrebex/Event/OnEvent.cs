@@ -1,0 +1,3 @@
+namespace Renrebex.Event {
+    public delegate void OnEvent(object eventData);
+}

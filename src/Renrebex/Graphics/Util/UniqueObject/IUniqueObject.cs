@@ -1,0 +1,5 @@
+namespace Renrebex.Graphics.Util.UniqueObject {
+    public interface IUniqueObject {
+        int UniqueObjectIndex { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Renrebex.Logic.BucketUpdateInternal {
+    public enum BucketUpdateQueueType {
+        Add,
+        Remove
+    }
+}

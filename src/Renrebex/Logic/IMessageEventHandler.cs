@@ -1,0 +1,5 @@
+namespace Renrebex.Logic {
+    public interface IMessageEventHandler {
+        bool OnMessageEvent(MessageEvent msgEvent);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Renrebex.Logic.SceneStateMachineInternal {
+    
+    public enum SceneStateLoadMode {
+        Default,
+        Async
+    }
+}

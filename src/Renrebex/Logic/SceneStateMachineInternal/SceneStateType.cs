@@ -1,0 +1,7 @@
+namespace Renrebex.Logic.SceneStateMachineInternal {
+    
+    public enum SceneStateType {
+        Scene,
+        Prefab
+    }
+}

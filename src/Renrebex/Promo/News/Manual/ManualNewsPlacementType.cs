@@ -1,0 +1,5 @@
+namespace Renrebex.Promo.News.Manual {
+    public enum ManualNewsPlacementType {
+        DEFAULT, PAUSE, END
+    }
+}

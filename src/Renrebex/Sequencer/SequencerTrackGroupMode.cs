@@ -1,0 +1,7 @@
+namespace Renrebex.Sequencer {
+    public enum SequencerTrackGroupMode {
+        EXTENDED,
+        OPTIMIZED,
+        COLLAPSED
+    }
+}

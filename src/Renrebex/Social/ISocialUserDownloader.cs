@@ -1,0 +1,6 @@
+namespace Renrebex.Social {
+    public interface ISocialUserDownloader {
+        void StartDownload();
+        bool IsDownloadInProgress { get; }
+    }
+}

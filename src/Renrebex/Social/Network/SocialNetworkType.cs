@@ -1,0 +1,6 @@
+namespace Renrebex.Social.Network {
+    public enum SocialNetworkType {
+        Facebook,
+        VKontakte
+    }
+}

@@ -1,0 +1,5 @@
+namespace Renrebex.StateManagement.DialogStateManagement {
+    public interface IDialogState : IAutoOpenState {
+        bool BlockOtherDialogs(IDialogState dialogState);
+    }
+}

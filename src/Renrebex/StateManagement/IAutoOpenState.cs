@@ -1,0 +1,7 @@
+namespace Renrebex.StateManagement {
+
+    public interface IAutoOpenState {
+        bool CanOpen();
+        bool AutoClear();
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Renrebex.Util.Collection
+{
+	public enum UnityObjectsPoolResetStrategy
+	{
+		EAGER,
+		LAZY
+	}
+}
