@@ -212,8 +212,12 @@ namespace Renrebex.Graphics.Util.Pool {
 
 			Assert.IsTrue (removed, "Remove -- object mismatch: {0} {1} {2}", instance.name, instance.InternalPoolIndex, ToString ());
 
-			InPool--;
-			OutsidePool++;
+			// A removed copy is no longer the pool's, so it leaves the count it stood in.
+			if (instance.InternalInPool) {
+				InPool--;
+			} else {
+				OutsidePool--;
+			}
 
 			// This clears the copy's link to the pool, so a later Pop can no longer return it.
 			// Instances is not reduced.

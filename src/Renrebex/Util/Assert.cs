@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace Renrebex.Util {
+	/// <summary>
+	/// Development checks: a failed one is logged as an error and play goes on.
+	/// </summary>
+	public static class Assert {
+		public static void IsTrue (bool condition) {
+			IsTrue (condition, "Assertion failed");
+		}
+
+		public static void IsTrue (bool condition, string format, params object[] args) {
+			if (!condition) {
+				Debug.LogError (args.Length > 0 ? string.Format (format, args) : format);
+			}
+		}
+
+		public static void NotNull (object value, string name) {
+			IsTrue (value != null, "{0} must not be null", name);
+		}
+	}
+}

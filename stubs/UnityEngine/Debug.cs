@@ -1,0 +1,18 @@
+// Engine stand-in: the log; each call writes one line to standard output.
+using System;
+
+namespace UnityEngine {
+	public static class Debug {
+		public static void Log (object message) {
+			Console.WriteLine (message);
+		}
+
+		public static void LogError (object message) {
+			Console.WriteLine ("Error: " + message);
+		}
+
+		public static void LogException (Exception exception) {
+			Console.WriteLine ("Exception: " + exception.GetType ().Name + ": " + exception.Message);
+		}
+	}
+}

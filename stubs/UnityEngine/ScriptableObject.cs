@@ -1,0 +1,5 @@
+// Engine stand-in: a data asset that scripts derive from.
+namespace UnityEngine {
+	public class ScriptableObject : Object {
+	}
+}
