@@ -50,7 +50,7 @@ namespace UnityEngine {
 			component.m_GameObject = gameObject;
 			gameObject.m_Components.Add (component);
 			if (fill) {
-				Serialization.Fill (component, chain ?? new List<Component> ());
+				SceneLoading.Fill (component, chain ?? new List<Component> ());
 			}
 			Behaviour behaviour = component as Behaviour;
 			if (behaviour != null) {

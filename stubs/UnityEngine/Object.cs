@@ -41,11 +41,11 @@ namespace UnityEngine {
 		}
 
 		public static T Instantiate<T> (T original) where T : Object {
-			return (T)Serialization.Clone (original, null);
+			return (T)SceneLoading.Clone (original, null);
 		}
 
 		public static T Instantiate<T> (T original, Transform parent) where T : Object {
-			return (T)Serialization.Clone (original, parent);
+			return (T)SceneLoading.Clone (original, parent);
 		}
 
 		/// Destruction happens at the end of the frame, as in the engine.

@@ -2,7 +2,7 @@
  * Trigger component whose OnEnter ignores the call and doesn't invoke the base.
  */
 namespace Bradalia.Raven {
-	using SourceCCProperty;
+	using static SourceCCProperty;
 	using UnityEngine.SceneManagement;
 	using UnityEngine.Serialization;
 	using UnityEngine.UI;

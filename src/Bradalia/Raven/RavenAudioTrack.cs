@@ -1,5 +1,5 @@
 namespace Bradalia.Raven {
-	using SourceCCProperty;
+	using static SourceCCProperty;
 	using UnityEngine.SceneManagement;
 	using UnityEngine.Serialization;
 	using UnityEngine.UI;

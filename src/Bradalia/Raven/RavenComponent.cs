@@ -3,7 +3,7 @@
  * and its ObjectClass attribute.
  */
 namespace Bradalia.Raven {
-	using SourceCCProperty;
+	using static SourceCCProperty;
 	using UnityEngine;
 	using UnityEngine.SceneManagement;
 	using UnityEngine.Serialization;

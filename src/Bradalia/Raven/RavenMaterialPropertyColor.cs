@@ -5,7 +5,7 @@
  */
 namespace Bradalia.Raven
 {
-	using SourceCCProperty;
+	using static SourceCCProperty;
 	using System;
 	using UnityEngine;
 	using UnityEngine.SceneManagement;

@@ -5,7 +5,7 @@
 namespace Bradalia.Raven
 {
 	using System;
-	using SourceCCProperty;
+	using static SourceCCProperty;
 	using UnityEngine.SceneManagement;
 	using UnityEngine.UI;
 	using UnityEngine.Serialization;

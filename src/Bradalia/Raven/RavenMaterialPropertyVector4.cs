@@ -4,7 +4,7 @@
  */
 namespace Bradalia.Raven
 {
-	using SourceCCProperty;
+	using static SourceCCProperty;
 	using System;
 	using UnityEngine;
 	using UnityEngine.SceneManagement;

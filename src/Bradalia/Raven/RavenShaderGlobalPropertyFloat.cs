@@ -4,7 +4,7 @@
 namespace Bradalia.Raven
 {
 	using System;
-	using SourceCCProperty;
+	using static SourceCCProperty;
 	using UnityEngine.SceneManagement;
 	using UnityEngine.Serialization;
 	using UnityEngine.UI;

@@ -5,7 +5,7 @@ namespace Bradalia.Raven {
 
 	using System;
 	using System.Collections.Generic;
-	using SourceCCProperty;
+	using static SourceCCProperty;
 	using UnityEngine.SceneManagement;
 	using UnityEngine.Serialization;
 	using UnityEngine.UI;

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine {
-	internal static class Serialization {
+	internal static class SceneLoading {
 		const int MaxDepth = 12;
 
 		static IEnumerable<FieldInfo> SerializedFields (Type type) {
@@ -44,7 +44,7 @@ namespace UnityEngine {
 		}
 
 		static object Make (Type type, string name, Component owner, List<Component> chain) {
-			if (!typeof(Object).IsAssignableFrom (type) || type.IsAbstract || chain.Count > MaxDepth) {
+			if (!typeof(Object).IsAssignableFrom (type) || type == typeof(Object) || type.IsAbstract || chain.Count > MaxDepth) {
 				return null;
 			}
 			for (int i = chain.Count - 1; i >= 0; --i) {
