@@ -31,6 +31,14 @@ namespace UnityEngine {
 			return Math.Min (a, b);
 		}
 
+		public static int RoundToInt (float value) {
+			return (int)Math.Round (value, MidpointRounding.ToEven);
+		}
+
+		public static float Sqrt (float value) {
+			return (float)Math.Sqrt (value);
+		}
+
 		public static float Abs (float value) {
 			return Math.Abs (value);
 		}

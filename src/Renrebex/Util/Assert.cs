@@ -18,5 +18,13 @@ namespace Renrebex.Util {
 		public static void NotNull (object value, string name) {
 			IsTrue (value != null, "{0} must not be null", name);
 		}
+
+		public static void HasText (string value, string name) {
+			IsTrue (StringUtils.HasText (value), "{0} must have text", name);
+		}
+
+		public static void HasLength (System.Collections.ICollection value, string name) {
+			IsTrue (CollectionUtils.Count (value) > 0, "{0} must not be empty", name);
+		}
 	}
 }

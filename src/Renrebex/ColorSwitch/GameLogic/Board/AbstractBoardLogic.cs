@@ -170,7 +170,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             return blocks;
         }
 
-        public virtual bool AddFireOverlay(GameBlockData data)
+        public virtual bool AddFireOverlay(BlockData data)
         {
             FireOverlaysData[data.Index.Row][data.Index.Column] = new GameBlockData(data);
             return true;
@@ -2163,7 +2163,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
                     }
 
                     GameBlockData createdBlock;
-                    if (boosterType == BoosterType.LineRemover)
+                    if (boosterType == BoosterType.TwoDirectionalRemover)
                     {
                         createdBlock = new GameBlockData(BlockType.LineHorizontal, pos, 0, 0, tmpBlockData.ColorType);
                     }
@@ -2224,7 +2224,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
                         }
 
                         GameBlockData createdBlock;
-                        if (boosterType == BoosterType.LineRemover)
+                        if (boosterType == BoosterType.TwoDirectionalRemover)
                         {
                             createdBlock = new GameBlockData(BlockType.LineHorizontal, pos, 0, 0, tmpBlockData.ColorType);
                         }

@@ -6,6 +6,8 @@ namespace Renrebex.ColorSwitch.GameLogic.Board {
         None = 0,
         Horizontal,
         Vertical,
-        AutoTrigger
+        AutoTrigger,
+        Burst,
+        NextToMatch
     }
 }

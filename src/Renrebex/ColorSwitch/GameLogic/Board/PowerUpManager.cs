@@ -1,5 +1,4 @@
 using System;
-using Renrebex.ColorSwitch.Audio;
 using Renrebex.Audio;
 using Renrebex.Logic;
 using Renrebex.ColorSwitch.GameLogic.Block.Controllers;

@@ -1,0 +1,15 @@
+namespace Renrebex.ColorSwitch.GameLogic.Utils
+{
+    public class Pair<TFirst, TSecond>
+    {
+        public Pair(TFirst first, TSecond second)
+        {
+            First = first;
+            Second = second;
+        }
+
+        public TFirst First { get; private set; }
+
+        public TSecond Second { get; private set; }
+    }
+}
