@@ -39,6 +39,17 @@ namespace UnityEngine {
 			return m_GameObject.GetComponentsInChildren<T> (includeInactive);
 		}
 
+		/// Calls the method of that name on every script of the game object.
+		public void SendMessage (string methodName, object value) {
+			foreach (Component component in m_GameObject.m_Components.ToArray ()) {
+				System.Reflection.MethodInfo method = component.GetType ().GetMethod (methodName,
+					System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+				if (method != null) {
+					method.Invoke (component, new[] { value });
+				}
+			}
+		}
+
 		public T GetComponentInParent<T> () {
 			return m_GameObject.GetComponentInParent<T> ();
 		}

@@ -18,6 +18,7 @@ namespace UnityEngine {
 		/// then the destruction of what was destroyed during the frame.
 		public static void Tick (float deltaTime) {
 			Time.Advance (deltaTime);
+			Input.NextFrame ();
 			foreach (Behaviour behaviour in s_Behaviours.ToArray ()) {
 				if (behaviour.isActiveAndEnabled && s_Started.Add (behaviour)) {
 					Send (behaviour, "Start");
@@ -34,6 +35,11 @@ namespace UnityEngine {
 			ProcessDestroyQueue ();
 		}
 
+		/// The host presses a key: it is down in the next frame.
+		public static void PressKey (KeyCode key) {
+			Input.Press (key);
+		}
+
 		static void Run (string message) {
 			foreach (Behaviour behaviour in s_Behaviours.ToArray ()) {
 				if (behaviour.isActiveAndEnabled && s_Started.Contains (behaviour)) {
@@ -45,6 +51,12 @@ namespace UnityEngine {
 		internal static Component AddComponent (GameObject gameObject, Type type, bool fill, List<Component> chain) {
 			if (type == typeof(Transform)) {
 				return gameObject.transform;
+			}
+			if (type == typeof(RectTransform) || type.Namespace == "UnityEngine.UI" || typeof(EventSystems.UIBehaviour).IsAssignableFrom (type)) {
+				gameObject.UseRectTransform ();
+				if (type == typeof(RectTransform)) {
+					return gameObject.transform;
+				}
 			}
 			Component component = (Component)Activator.CreateInstance (type, true);
 			component.m_GameObject = gameObject;

@@ -24,6 +24,27 @@ namespace UnityEngine {
 			}
 		}
 
+		/// UI objects have a RectTransform in place of their Transform.
+		internal void UseRectTransform () {
+			if (m_Transform is RectTransform) {
+				return;
+			}
+			Transform old = m_Transform;
+			RectTransform rect = new RectTransform ();
+			rect.m_GameObject = this;
+			rect.localPosition = old.localPosition;
+			rect.localRotation = old.localRotation;
+			rect.localScale = old.localScale;
+			m_Transform = rect;
+			m_Components [0] = rect;
+			foreach (Transform child in old.m_Children.ToArray ()) {
+				child.SetParent (rect, false);
+			}
+			Transform parent = old.parent;
+			old.SetParent (null, false);
+			rect.SetParent (parent, false);
+		}
+
 		public Transform transform {
 			get { return m_Transform; }
 		}

@@ -1,6 +1,7 @@
 // Engine stand-in: what loading a scene or prefab and instantiating an object do to a script's fields.
 // A null serialized reference field gets a fresh object when a component is added (components on a new
-// child GameObject named after the field, assets as blank placeholders); Instantiate copies a whole
+// child GameObject named after the field, assets as blank placeholders, serializable plain objects and
+// lists as new empty ones, filled the same way); Instantiate copies a whole
 // hierarchy with its serialized field values, pointing references inside it at the copies.
 using System;
 using System.Collections;
@@ -23,27 +24,53 @@ namespace UnityEngine {
 		}
 
 		internal static void Fill (object target, List<Component> chain) {
-			Component owner = target as Component;
-			if (owner != null) {
-				chain = new List<Component> (chain) { owner };
+			Fill (target, chain, target as Component, null, 0);
+		}
+
+		/// Serializable plain objects are filled inline, as the engine stores them in the scene; their
+		/// assets are named after the field path.
+		static void Fill (object target, List<Component> chain, Component owner, string prefix, int depth) {
+			if (target is Component) {
+				chain = new List<Component> (chain) { (Component)target };
 			}
 			foreach (FieldInfo field in SerializedFields (target.GetType ())) {
 				Type type = field.FieldType;
+				string name = prefix == null ? field.Name : prefix + "." + field.Name;
 				object value = field.GetValue (target);
-				if (type.IsArray && value != null) {
-					Array array = (Array)value;
+				if (type.IsArray) {
+					Array array = (Array)value ?? Array.CreateInstance (type.GetElementType (), 0);
 					for (int i = 0; i < array.Length; ++i) {
 						if (array.GetValue (i) == null) {
-							array.SetValue (Make (type.GetElementType (), field.Name + i, owner, chain), i);
+							array.SetValue (Make (type.GetElementType (), name + i, owner, chain, depth), i);
 						}
 					}
+					field.SetValue (target, array);
+				} else if (value == null && type.IsGenericType && type.GetGenericTypeDefinition () == typeof(List<>)) {
+					field.SetValue (target, Activator.CreateInstance (type));
 				} else if (value == null) {
-					field.SetValue (target, Make (type, field.Name, owner, chain));
+					field.SetValue (target, Make (type, name, owner, chain, depth));
+				} else if (IsPlainSerializable (type) && depth < MaxDepth) {
+					Fill (value, chain, owner, name, depth + 1);
 				}
 			}
 		}
 
-		static object Make (Type type, string name, Component owner, List<Component> chain) {
+		static bool IsPlainSerializable (Type type) {
+			return type.IsClass && !typeof(Object).IsAssignableFrom (type) && type.IsDefined (typeof(SerializableAttribute), false)
+				&& type.Assembly != typeof(Object).Assembly && !type.IsAbstract && type != typeof(string);
+		}
+
+		static object Make (Type type, string name, Component owner, List<Component> chain, int depth) {
+			if (IsPlainSerializable (type)) {
+				if (depth >= MaxDepth) {
+					return null;
+				}
+				object plain = type.GetConstructor (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+					? Activator.CreateInstance (type, true)
+					: System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject (type);
+				Fill (plain, chain, owner, name, depth + 1);
+				return plain;
+			}
 			if (!typeof(Object).IsAssignableFrom (type) || type == typeof(Object) || type.IsAbstract || chain.Count > MaxDepth) {
 				return null;
 			}

@@ -1,21 +1,100 @@
+using Renrebex.Analytics.BigQuery;
+using Renrebex.Audio;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.Gameplay.Audio;
+using Renrebex.ColorSwitch.Purchasing;
+using Renrebex.Grid.Iap;
+using Renrebex.Event;
+using Renrebex.Grid;
 using Renrebex.Logic;
 using UnityEngine;
 
 namespace Renrebex.ColorSwitch
 {
     /// <summary>
-    /// The start: the component the engine creates first. It registers itself and creates the
-    /// game's managers.
+    /// The start: the component the engine creates first. It registers the game's managers, loads
+    /// what the player has saved, and starts the scene-state machine at its first states once the
+    /// remote configuration has been asked for.
     /// </summary>
     public class Main : MonoBehaviour
     {
+        [SerializeField]
+        private SceneStateManager SceneStateManager;
+        [SerializeField]
+        private MessageEventManager MessageEventManager;
+        [SerializeField]
+        private GameAudioManager GameAudioManager;
+        [SerializeField]
+        private AudioEventManager AudioEventManager;
+        [SerializeField]
+        private CSVideoPlaybackManager CSVideoPlaybackManager;
+
         public CSUniverseData Universe { get; private set; }
+
+        public EventBus EventBus { get; private set; }
+
+        public BigQueryTracker BqTracker { get; private set; }
+
+        public GridManager GridManager { get; private set; }
+
+        public CSVideoPlaybackManager VideoPlaybackManager => CSVideoPlaybackManager;
+
+        public LevelManager LevelManager { get; private set; }
+
+        public MainGameLogic MainGameLogic { get; private set; }
+
+        public CSCurrencyManager CurrencyManager { get; private set; }
+
+        public BoosterManager BoosterManager { get; private set; }
+
+        public GridIapPackManager GridIapPackManager { get; private set; }
+
+        public PurchaseHelper PurchaseHelper { get; private set; }
+
+        public UserStateRestoreHelper UserStateRestoreHelper { get; private set; }
 
         private void Awake()
         {
             Manager<Main>.Instance = this;
+            Manager<SceneStateManager>.Instance = SceneStateManager;
+            Manager<MessageEventManager>.Instance = MessageEventManager;
+            Manager<GameAudioManager>.Instance = GameAudioManager;
+            Manager<AudioEventManager>.Instance = AudioEventManager;
+            Manager<StartUpManager>.Instance = new StartUpManager();
+
             Universe = CSUniverseData.Load();
+            EventBus = new EventBus();
+            BqTracker = new BigQueryTracker();
+            GridManager = new GridManager { EventBus = EventBus };
+
+            LevelManager = new LevelManager();
+            LevelManager.Init();
+            MainGameLogic = new MainGameLogic();
+            MainGameLogic.Init();
+            CurrencyManager = new CSCurrencyManager { EventBus = EventBus, BqTracker = BqTracker };
+            CurrencyManager.Init(new CSCurrencyStateStore());
+            BoosterManager = new BoosterManager { LevelManager = LevelManager, CurrencyManager = CurrencyManager };
+            GridIapPackManager = new GridIapPackManager();
+            GridIapPackManager.Load();
+            PurchaseHelper = new PurchaseHelper { GridIapPackManager = GridIapPackManager, CurrencyManager = CurrencyManager, MainGameLogic = MainGameLogic };
+            MainGameLogic.LifePurchaseOptions.Add(PurchaseHelper.CreateValidPurchasePack(IapPacks.RefillLives));
+            UserStateRestoreHelper = new UserStateRestoreHelper { LevelManager = LevelManager };
+
+            CSVideoPlaybackManager.EventBus = EventBus;
+            CSVideoPlaybackManager.BqTracker = BqTracker;
+            CSVideoPlaybackManager.Init();
+        }
+
+        private void Start()
+        {
+            GridManager.Refresh();
+            SceneStateManager.SetBoolParameter(SceneSM.Parameters.MustAskGender, !Manager<StartUpManager>.Instance.IsGenderGateAsked);
+            SceneStateManager.StartMachine();
+        }
+
+        private void Update()
+        {
+            MainGameLogic.Update();
         }
     }
 }

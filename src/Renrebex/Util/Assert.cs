@@ -19,6 +19,10 @@ namespace Renrebex.Util {
 			IsTrue (value != null, "{0} must not be null", name);
 		}
 
+		public static void NotNull (object value, string tag, string format, params object[] args) {
+			IsTrue (value != null, tag + ": " + format, args);
+		}
+
 		public static void HasText (string value, string name) {
 			IsTrue (StringUtils.HasText (value), "{0} must have text", name);
 		}

@@ -6,12 +6,12 @@ using UnityEngine;
 
 namespace Renrebex.ColorSwitch.States {
 	public class GenderGateStateController : StateControllerBehaviour<GenderGateStateUiController, SceneStatePersistentData> {
-		CSVideoPlaybackManager VideoPlaybackManager => Manager.Instance.VideoPlaybackManager;
+		CSVideoPlaybackManager VideoPlaybackManager => Manager<Main>.Instance.VideoPlaybackManager;
 		
 		protected override void OnStateEnter(Type previousStateType, object userData) {
 			base.OnStateEnter(previousStateType, userData);
 			
-			Manager.Instance.BqTracker.CreateBuilder("app-features", "gender-question")
+			Manager<Main>.Instance.BqTracker.CreateBuilder("app-features", "gender-question")
 				.AddAndSend();
 		}
 		
@@ -31,7 +31,7 @@ namespace Renrebex.ColorSwitch.States {
 
 			Manager<StartUpManager>.Instance.SetGenderGateAsked();
 			
-			Manager.Instance.BqTracker.CreateBuilder("app-features", "gender-answer")
+			Manager<Main>.Instance.BqTracker.CreateBuilder("app-features", "gender-answer")
 				.SetP1(userAction)
 				.AddAndSend();
 		}

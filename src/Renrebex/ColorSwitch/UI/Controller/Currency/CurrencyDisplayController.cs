@@ -2,7 +2,6 @@ using UnityEngine.UI;
 using Renrebex.Event;
 using Renrebex.Logic;
 using Renrebex.UI;
-using Renrebex.Text.Localization;
 
 namespace Renrebex.ColorSwitch.UI.Controller.Currency
 {

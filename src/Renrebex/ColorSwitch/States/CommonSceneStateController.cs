@@ -1,0 +1,20 @@
+using Renrebex.Logic;
+using Renrebex.Logic.MessageEvents;
+
+namespace Renrebex.ColorSwitch.States {
+    /// <summary>
+    /// A screen of the game: the back key there asks whether to quit the game.
+    /// </summary>
+    public class CommonSceneStateController<TUi, TData> : StateControllerBehaviour<TUi, TData>
+        where TUi : StateControllerUiBehaviour
+        where TData : SceneStatePersistentData {
+        public override bool OnMessageEvent(MessageEvent msgEvent) {
+            if (msgEvent.EventId == (int)MsgEventMessages.EVENT_ON_BACK) {
+                Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStateMachineTriggerTypes.ShowDialogs,
+                    (int)DialogsStateMachine.States.ExitAppDialog);
+                return true;
+            }
+            return base.OnMessageEvent(msgEvent);
+        }
+    }
+}

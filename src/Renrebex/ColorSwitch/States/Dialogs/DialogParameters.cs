@@ -1,0 +1,8 @@
+namespace Renrebex.ColorSwitch.States.Dialogs {
+    /// <summary>
+    /// Parameters by which a dialog moves the dialog layer.
+    /// </summary>
+    public static class DialogParameters {
+        public const int StateChangeTrigger = 109;
+    }
+}

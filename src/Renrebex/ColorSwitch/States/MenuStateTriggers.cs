@@ -1,0 +1,8 @@
+namespace Renrebex.ColorSwitch.States {
+    /// <summary>
+    /// Triggers of the menu machine: the dialogs over the menu and level map.
+    /// </summary>
+    public enum MenuStateTriggers {
+        OpenSocialVotingReject = 1
+    }
+}

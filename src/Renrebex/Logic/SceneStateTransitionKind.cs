@@ -1,0 +1,8 @@
+namespace Renrebex.Logic {
+    public enum SceneStateTransitionKind {
+        Open,
+        Close,
+        Back,
+        Action
+    }
+}

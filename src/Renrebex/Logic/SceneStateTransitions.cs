@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using Renrebex.ColorSwitch;
+using Renrebex.ColorSwitch.States;
+using Renrebex.ColorSwitch.States.Dialogs;
+using Renrebex.ColorSwitch.States.Scene;
+
+namespace Renrebex.Logic {
+    /// <summary>
+    /// The transitions of the scene-state machine: which trigger of which parameter opens which
+    /// state, on which layer, and the states it starts with.
+    /// </summary>
+    public static class SceneStateTransitions {
+        private const int Base = SceneSM.Layers.Base;
+        private const int Dialog = SceneSM.Layers.Dialog;
+
+        private static SceneStateTransition Open(int parameter, int value, int layer, System.Type stateType) {
+            return new SceneStateTransition(parameter, value, layer, SceneStateTransitionKind.Open, stateType);
+        }
+
+        private static SceneStateTransition Close(int parameter, int value, int layer) {
+            return new SceneStateTransition(parameter, value, layer, SceneStateTransitionKind.Close);
+        }
+
+        public static readonly List<SceneStateTransition> StartStates = new List<SceneStateTransition> {
+            Open(-1, 0, Base, typeof(MenuSceneStateController)),
+            Open(SceneSM.Parameters.MustAskGender, 0, Dialog, typeof(GenderGateStateController)),
+        };
+
+        public static readonly List<SceneStateTransition> Rows = new List<SceneStateTransition> {
+            Close((int)SceneStateMachineTriggerTypes.ShowCSDialogs, (int)CSDialogsStateMachine.States.GenderGateDialog, Dialog),
+            new SceneStateTransition((int)SceneStateMachineTriggerTypes.QueuedVideoManager, 0, Dialog, SceneStateTransitionKind.Action,
+                action: () => Manager<Main>.Instance.VideoPlaybackManager.StartVideo()),
+            Close(DialogParameters.StateChangeTrigger, DialogStates.NoDialogState, Dialog),
+            Close((int)SceneStateMachineTriggerTypes.ShowDialogs, (int)DialogsStateMachine.States.InvisibleState, Dialog),
+        };
+
+        public static SceneStateTransition Find(int parameter, int value) {
+            return Rows.Find(row => row.Parameter == parameter && row.Value == value);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Renrebex.Video {
+    public enum PlayBackStopReason {
+        None,
+        FinishedPlaying,
+        Skipped,
+        Paused,
+        Error
+    }
+}

@@ -1,0 +1,7 @@
+// Engine stand-in: the transform of UI objects, with its anchored position and size.
+namespace UnityEngine {
+	public class RectTransform : Transform {
+		public Vector2 anchoredPosition;
+		public Vector2 sizeDelta;
+	}
+}

@@ -1,0 +1,6 @@
+// Engine stand-in: a UI text.
+namespace UnityEngine.UI {
+	public class Text : Graphic {
+		public string text = "";
+	}
+}
