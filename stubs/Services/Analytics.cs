@@ -38,4 +38,13 @@ namespace Renrebex.Analytics.BigQuery {
 			Add ();
 		}
 	}
+
+	/// A builder whose events go nowhere.
+	public class DummyBigQueryEventBuilder : BigQueryEventBuilder {
+		internal DummyBigQueryEventBuilder () : base ("", "") {
+		}
+
+		public override void Add () {
+		}
+	}
 }

@@ -2,6 +2,8 @@ using Renrebex.Analytics.BigQuery;
 using Renrebex.Audio;
 using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.Gameplay.Audio;
+using Renrebex.ColorSwitch.Hrle;
+using Renrebex.Threading;
 using Renrebex.ColorSwitch.Purchasing;
 using Renrebex.Grid.Iap;
 using Renrebex.Event;
@@ -28,6 +30,8 @@ namespace Renrebex.ColorSwitch
         private AudioEventManager AudioEventManager;
         [SerializeField]
         private CSVideoPlaybackManager CSVideoPlaybackManager;
+        [SerializeField]
+        private MainExecutor Executor;
 
         public CSUniverseData Universe { get; private set; }
 
@@ -38,6 +42,14 @@ namespace Renrebex.ColorSwitch
         public GridManager GridManager { get; private set; }
 
         public CSVideoPlaybackManager VideoPlaybackManager => CSVideoPlaybackManager;
+
+        public MainExecutor MainExecutor => Executor;
+
+        public AppSession AppSession { get; private set; }
+
+        public HrleEngine HrleEngine { get; private set; }
+
+        public SaveMeHelper SaveMeHelper { get; private set; }
 
         public LevelManager LevelManager { get; private set; }
 
@@ -67,7 +79,22 @@ namespace Renrebex.ColorSwitch
             BqTracker = new BigQueryTracker();
             GridManager = new GridManager { EventBus = EventBus };
 
-            LevelManager = new LevelManager();
+            AppSession = new AppSession();
+            AppSession.Init();
+            var hrleConfigHandler = new HrleConfigHandler { MainExecutor = Executor };
+            hrleConfigHandler.Init();
+            HrleEngine = new HrleEngine
+            {
+                EventBus = EventBus,
+                GridManager = GridManager,
+                BqTracker = BqTracker,
+                HrleWorker = new HrleWorker { ConfigHandler = hrleConfigHandler, MainExecutor = Executor }
+            };
+            HrleEngine.Init();
+            SaveMeHelper = new SaveMeHelper { HrleEngine = HrleEngine };
+            SaveMeHelper.Init();
+
+            LevelManager = new LevelManager { HrleEngine = HrleEngine };
             LevelManager.Init();
             MainGameLogic = new MainGameLogic();
             MainGameLogic.Init();

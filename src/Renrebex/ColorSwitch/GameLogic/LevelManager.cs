@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Renrebex.ColorSwitch.GameLogic.Board;
+using Renrebex.ColorSwitch.Hrle;
 using Renrebex.Util;
 using SimpleJSON;
 using UnityEngine;
@@ -10,7 +11,7 @@ namespace Renrebex.ColorSwitch.GameLogic
     /// <summary>
     /// The worlds and their levels as they ship, and the player's way through them: the current
     /// level is the first one not won yet, and each level's stats are kept. Levels load from
-    /// Resources/Levels/World{n}/Level{display level}.
+    /// Resources/Levels/World{n}/Level{display level}, with their difficulty from HRLE.
     /// </summary>
     public class LevelManager
     {
@@ -22,6 +23,8 @@ namespace Renrebex.ColorSwitch.GameLogic
         private CompleteLevelInfo LastCompleteLevelInfo = new CompleteLevelInfo();
 
         public List<CSWorldData> Worlds { get; private set; } = new List<CSWorldData>();
+
+        public HrleEngine HrleEngine { get; set; }
 
         /// <summary>
         /// The world the map was last scrolled to; -1 for the current level's world.
@@ -111,7 +114,12 @@ namespace Renrebex.ColorSwitch.GameLogic
         public CSLevelData Level(int worldIndex, int stageIndex, int levelIndex)
         {
             var displayLevel = DisplayLevel(worldIndex, levelIndex);
-            return Resources.Load<CSLevelData>("Levels/World" + (worldIndex + 1) + "/Level" + displayLevel);
+            var level = Resources.Load<CSLevelData>("Levels/World" + (worldIndex + 1) + "/Level" + displayLevel);
+            if (HrleEngine != null)
+            {
+                level.HrleLevel = HrleEngine.FindLevelWithPossibleRandomizedDifficulty(worldIndex, stageIndex, levelIndex);
+            }
+            return level;
         }
 
         public GameData GameDataOfDisplayLevel(int displayLevel)

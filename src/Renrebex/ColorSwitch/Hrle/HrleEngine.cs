@@ -11,7 +11,7 @@ namespace Renrebex.ColorSwitch.Hrle {
         public Event.EventBus EventBus { get; set; }
         public Grid.GridManager GridManager { get; set; }
         public HrleWorker HrleWorker { get; set; }
-        public Analytics.BigQuery.BigQueryTracker BqTracker { get; set; }
+        public Renrebex.Analytics.BigQuery.BigQueryTracker BqTracker { get; set; }
 
         private double LevelDifficultyChangeProbability;
 
@@ -83,7 +83,7 @@ namespace Renrebex.ColorSwitch.Hrle {
 
         public void CreateUserFeaturesAnalyticsEvent(GameLogic.GameData game) {
             var eventBuilder = BqTracker.CreateBuilder("hrle", "user-features", false);
-            if (eventBuilder is Analytics.BigQuery.DummyBigQueryEventBuilder) {
+            if (eventBuilder is Renrebex.Analytics.BigQuery.DummyBigQueryEventBuilder) {
                 return;
             }
             if (game.LevelData.HrleLevel != null && game.LevelData.HrleLevel.Segment != null) {
