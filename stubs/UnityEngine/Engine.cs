@@ -8,6 +8,7 @@ using System.Reflection;
 namespace UnityEngine {
 	public static class Engine {
 		static readonly List<Behaviour> s_Behaviours = new List<Behaviour> ();
+		static readonly List<GameObject> s_GameObjects = new List<GameObject> ();
 		static readonly HashSet<Behaviour> s_Awoken = new HashSet<Behaviour> ();
 		static readonly HashSet<Behaviour> s_Started = new HashSet<Behaviour> ();
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine> ();
@@ -40,12 +41,50 @@ namespace UnityEngine {
 			Input.Press (key);
 		}
 
+		static EventSystems.PointerEventData s_Pointer;
+
+		/// The host touches the screen at a point, in pixels from the bottom left: down, drag or up.
+		public static void Touch (string phase, Vector2 position) {
+			if (phase == "down" || s_Pointer == null) {
+				s_Pointer = new EventSystems.PointerEventData { pressPosition = position, position = position };
+			}
+			s_Pointer.delta = position - s_Pointer.position;
+			s_Pointer.position = position;
+			foreach (Component component in ActiveComponents<Component> ()) {
+				if (phase == "down" && component is EventSystems.IPointerDownHandler) {
+					((EventSystems.IPointerDownHandler)component).OnPointerDown (s_Pointer);
+				} else if (phase == "drag" && component is EventSystems.IDragHandler) {
+					((EventSystems.IDragHandler)component).OnDrag (s_Pointer);
+				} else if (phase == "up" && component is EventSystems.IPointerUpHandler) {
+					((EventSystems.IPointerUpHandler)component).OnPointerUp (s_Pointer);
+				}
+			}
+		}
+
+		/// The live components of active game objects, behaviours only when enabled.
+		internal static List<T> ActiveComponents<T> () where T : Component {
+			List<T> result = new List<T> ();
+			foreach (GameObject root in s_GameObjects.FindAll (g => g.transform.parent == null)) {
+				foreach (T component in root.GetComponentsInChildren<T> ()) {
+					Behaviour behaviour = component as Behaviour;
+					if (behaviour == null || behaviour.enabled) {
+						result.Add (component);
+					}
+				}
+			}
+			return result;
+		}
+
 		static void Run (string message) {
 			foreach (Behaviour behaviour in s_Behaviours.ToArray ()) {
 				if (behaviour.isActiveAndEnabled && s_Started.Contains (behaviour)) {
 					Send (behaviour, message);
 				}
 			}
+		}
+
+		internal static void Register (GameObject gameObject) {
+			s_GameObjects.Add (gameObject);
 		}
 
 		internal static Component AddComponent (GameObject gameObject, Type type, bool fill, List<Component> chain) {
@@ -153,6 +192,7 @@ namespace UnityEngine {
 			}
 			gameObject.transform.SetParent (null, false);
 			gameObject.m_Destroyed = true;
+			s_GameObjects.Remove (gameObject);
 		}
 
 		static void DestroyComponent (Component component) {

@@ -16,6 +16,7 @@ namespace UnityEngine {
 			m_Transform = new Transform ();
 			m_Transform.m_GameObject = this;
 			m_Components.Add (m_Transform);
+			Engine.Register (this);
 		}
 
 		public GameObject (string name, params Type[] components) : this (name) {

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using Renrebex.ColorSwitch;
+using Renrebex.ColorSwitch.Gameplay.Audio;
 using Renrebex.ColorSwitch.States;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.Logic;
@@ -21,6 +24,43 @@ namespace Game.Tests {
 				using (TestGame again = game.Restart ()) {
 					Assert.IsType<MenuSceneStateController> (again.State (SceneSM.Layers.Base));
 					Assert.Null (again.State (SceneSM.Layers.Dialog));
+				}
+			}
+		}
+	
+		[Fact]
+		public void TheIntroVideoPlaysAfterTheGenderGateWhenTheGridAllowsIt () {
+			string grid = Path.GetTempFileName ();
+			File.WriteAllText (grid, "{\"ext\":{\"sS\":true}}");
+			Environment.SetEnvironmentVariable ("GAME_GRID_FILE", grid);
+			try {
+				using (TestGame game = new TestGame ()) {
+					CSVideoPlaybackManager video = TestGame.Main.VideoPlaybackManager;
+					int played = 0;
+					video.OnVideoFinishedCallback = () => played++;
+					Assert.True (video.CanPlay ());
+					game.Post ((int)GenderGateMsgs.EVENT_ON_X_CLICKED);
+					Assert.Equal (1, played);
+					Assert.IsType<GenderGateStateController> (game.State (SceneSM.Layers.Dialog));
+					game.Tick (3);
+					Assert.Null (game.State (SceneSM.Layers.Dialog));
+				}
+			} finally {
+				Environment.SetEnvironmentVariable ("GAME_GRID_FILE", null);
+			}
+		}
+
+		[Fact]
+		public void TheMenuPlaysItsMusicAndTheMuteSettingIsKept () {
+			using (TestGame game = new TestGame ()) {
+				AudioSource music = game.MainObject.GetComponentInChildren<GameAudioManager> ().GetComponentsInChildren<AudioSource> () [0];
+				Assert.True (music.isPlaying);
+				Assert.Equal ("MenuMusic", music.clip.name);
+				Manager<GameAudioManager>.Instance.MusicStateMachine.SetIntTriggerParameter ((int)MusicStateEnum.Music, (int)StateTriggerEnum.MusicGameplay);
+				Assert.Equal ("GameplayMusic", music.clip.name);
+				Manager<GameAudioManager>.Instance.UserMusicMute = true;
+				using (TestGame again = game.Restart ()) {
+					Assert.True (Manager<GameAudioManager>.Instance.UserMusicMute);
 				}
 			}
 		}
