@@ -37,6 +37,10 @@ static class Program {
 					Engine.Tick (FrameTime);
 				}
 				break;
+			case "touch":
+				Engine.Touch (words [1], new Vector2 (float.Parse (words [2]), float.Parse (words [3])));
+				Engine.Tick (FrameTime);
+				break;
 			case "msg":
 				Manager<MessageEventManager>.Instance.Post (MessageId (words [1]), words.Length > 2 ? int.Parse (words [2]) : 0);
 				Engine.Tick (FrameTime);
