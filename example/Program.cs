@@ -69,7 +69,8 @@ static class Program {
 			return number;
 		}
 		string[] parts = id.Split ('.');
-		Type type = typeof(Renrebex.ColorSwitch.Main).Assembly.GetTypes ().First (t => t.Name == parts [0]);
+		Type type = typeof(Renrebex.ColorSwitch.Main).Assembly.GetTypes ().First (t => t.Name == parts [0]
+			&& (t.IsEnum ? Enum.IsDefined (t, parts [1]) : t.GetField (parts [1]) != null));
 		return type.IsEnum ? (int)Enum.Parse (type, parts [1]) : (int)type.GetField (parts [1]).GetValue (null);
 	}
 

@@ -24,6 +24,7 @@ namespace Renrebex.Analytics.BigQuery {
 		}
 
 		public BigQueryEventBuilder SetP1 (string value) { return Set ("p1", value); }
+		public BigQueryEventBuilder SetP2 (string value) { return Set ("p2", value); }
 		public BigQueryEventBuilder SetP3 (long value) { return Set ("p3", value); }
 		public BigQueryEventBuilder SetP4 (long value) { return Set ("p4", value); }
 		public BigQueryEventBuilder SetP5 (string value) { return Set ("p5", value); }

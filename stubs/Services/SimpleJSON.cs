@@ -36,6 +36,11 @@ namespace SimpleJSON {
 			set { }
 		}
 
+		/// Takes out the member of that name and gives it; null when there is none.
+		public virtual JSONNode Remove (string key) {
+			return null;
+		}
+
 		public int AsInt {
 			get { int v; return int.TryParse (Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : (int)AsDouble; }
 			set { Set (new JSONData (value)); }
@@ -49,6 +54,11 @@ namespace SimpleJSON {
 		public double AsDouble {
 			get { double v; return double.TryParse (Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : 0.0; }
 			set { Set (new JSONData (value)); }
+		}
+
+		public System.DateTime AsDateTime {
+			get { System.DateTime v; return System.DateTime.TryParse (Value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out v) ? v : System.DateTime.MinValue; }
+			set { Set (new JSONData (value.ToString ("o", CultureInfo.InvariantCulture))); }
 		}
 
 		public bool AsBool {
@@ -144,7 +154,7 @@ namespace SimpleJSON {
 			this [key] = node;
 		}
 
-		public JSONNode Remove (string key) {
+		public override JSONNode Remove (string key) {
 			JSONNode node;
 			if (!m_Dict.TryGetValue (key, out node)) {
 				return null;

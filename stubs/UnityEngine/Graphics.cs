@@ -67,10 +67,14 @@ namespace UnityEngine.UI {
 		public bool interactable = true;
 	}
 
+	public class Button : Selectable {
+	}
+
 	public class Shadow : EventSystems.UIBehaviour {
 	}
 
 	public class LayoutElement : EventSystems.UIBehaviour {
+		public float preferredHeight = -1f;
 	}
 
 	public class HorizontalOrVerticalLayoutGroup : EventSystems.UIBehaviour {
@@ -81,10 +85,49 @@ namespace UnityEngine.UI {
 
 	public class ContentSizeFitter : EventSystems.UIBehaviour {
 	}
+
+	public class ScrollRect : EventSystems.UIBehaviour {
+		public class ScrollRectEvent : Events.UnityEvent<Vector2> {
+		}
+
+		Vector2 m_NormalizedPosition;
+
+		public RectTransform content;
+
+		public ScrollRectEvent onValueChanged = new ScrollRectEvent ();
+
+		public Vector2 normalizedPosition {
+			get { return m_NormalizedPosition; }
+			set {
+				m_NormalizedPosition = value;
+				onValueChanged.Invoke (value);
+			}
+		}
+	}
 }
 
 namespace UnityEngine.Events {
 	public delegate void UnityAction ();
+
+	public delegate void UnityAction<T0> (T0 arg0);
+
+	public class UnityEvent<T0> {
+		event UnityAction<T0> m_Calls;
+
+		public void AddListener (UnityAction<T0> call) {
+			m_Calls += call;
+		}
+
+		public void RemoveListener (UnityAction<T0> call) {
+			m_Calls -= call;
+		}
+
+		public void Invoke (T0 arg0) {
+			if (m_Calls != null) {
+				m_Calls (arg0);
+			}
+		}
+	}
 }
 
 namespace UnityEngine.Assertions {

@@ -46,5 +46,13 @@ namespace UnityEngine {
 		public static int Abs (int value) {
 			return Math.Abs (value);
 		}
+
+		public static float MoveTowards (float current, float target, float maxDelta) {
+			return Math.Abs (target - current) <= maxDelta ? target : current + Math.Sign (target - current) * maxDelta;
+		}
+
+		public static bool Approximately (float a, float b) {
+			return Math.Abs (b - a) < Math.Max (1e-6f * Math.Max (Math.Abs (a), Math.Abs (b)), 1e-6f);
+		}
 	}
 }

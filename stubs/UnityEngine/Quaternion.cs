@@ -34,6 +34,32 @@ namespace UnityEngine {
 			return Euler (euler.x, euler.y, euler.z);
 		}
 
+		/// The rotation that turns the z axis to forward, with its y axis as near up as it can be.
+		public static Quaternion LookRotation (Vector3 forward, Vector3 upwards) {
+			Vector3 z = forward.normalized;
+			Vector3 x = Cross (upwards, z).normalized;
+			Vector3 y = Cross (z, x);
+			float trace = x.x + y.y + z.z;
+			if (trace > 0f) {
+				float s = (float)Math.Sqrt (trace + 1f) * 2f;
+				return new Quaternion ((y.z - z.y) / s, (z.x - x.z) / s, (x.y - y.x) / s, s / 4f);
+			}
+			if (x.x > y.y && x.x > z.z) {
+				float s = (float)Math.Sqrt (1f + x.x - y.y - z.z) * 2f;
+				return new Quaternion (s / 4f, (y.x + x.y) / s, (z.x + x.z) / s, (y.z - z.y) / s);
+			}
+			if (y.y > z.z) {
+				float s = (float)Math.Sqrt (1f + y.y - x.x - z.z) * 2f;
+				return new Quaternion ((y.x + x.y) / s, s / 4f, (z.y + y.z) / s, (z.x - x.z) / s);
+			}
+			float t = (float)Math.Sqrt (1f + z.z - x.x - y.y) * 2f;
+			return new Quaternion ((z.x + x.z) / t, (z.y + y.z) / t, t / 4f, (x.y - y.x) / t);
+		}
+
+		static Vector3 Cross (Vector3 a, Vector3 b) {
+			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+		}
+
 		static Quaternion Axis (float ax, float ay, float az, float degrees) {
 			double half = degrees * Math.PI / 360.0;
 			float s = (float)Math.Sin (half);

@@ -68,6 +68,15 @@ namespace UnityEngine {
 			return new Vector3 (Divide (local.x, scale.x), Divide (local.y, scale.y), Divide (local.z, scale.z));
 		}
 
+		public bool IsChildOf (Transform ancestor) {
+			for (Transform t = this; t != null; t = t.m_Parent) {
+				if (t == ancestor) {
+					return true;
+				}
+			}
+			return false;
+		}
+
 		public int childCount {
 			get { return m_Children.Count; }
 		}

@@ -3,6 +3,7 @@ using System.IO;
 using Renrebex.ColorSwitch;
 using Renrebex.ColorSwitch.Gameplay.Audio;
 using Renrebex.ColorSwitch.States;
+using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.Logic;
 using Renrebex.Logic.MessageEvents;
@@ -51,7 +52,7 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void TheMenuPlaysItsMusicAndTheMuteSettingIsKept () {
+		public void TheMenuPlaysItsMusicAndMuteSilencesIt () {
 			using (TestGame game = new TestGame ()) {
 				AudioSource music = game.MainObject.GetComponentInChildren<GameAudioManager> ().GetComponentsInChildren<AudioSource> () [0];
 				Assert.True (music.isPlaying);
@@ -59,9 +60,46 @@ namespace Game.Tests {
 				Manager<GameAudioManager>.Instance.MusicStateMachine.SetIntTriggerParameter ((int)MusicStateEnum.Music, (int)StateTriggerEnum.MusicGameplay);
 				Assert.Equal ("GameplayMusic", music.clip.name);
 				Manager<GameAudioManager>.Instance.UserMusicMute = true;
-				using (TestGame again = game.Restart ()) {
-					Assert.True (Manager<GameAudioManager>.Instance.UserMusicMute);
-				}
+				Assert.True (music.mute);
+			}
+		}
+	
+		[Fact]
+		public void BackOnTheMenuAsksBeforeQuittingTheGame () {
+			using (TestGame game = new TestGame ()) {
+				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
+				Assert.Null (game.State (SceneSM.Layers.Dialog));
+
+				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
+				Assert.IsType<ExitAppDialogStateController> (game.State (SceneSM.Layers.Dialog));
+				Assert.True (Manager<GameAudioManager>.Instance.UserMusicMute);
+				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
+				Assert.Null (game.State (SceneSM.Layers.Dialog));
+				Assert.False (Manager<GameAudioManager>.Instance.UserMusicMute);
+
+				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
+				game.Post (EventId.MsgExitAppDialogCancel);
+				Assert.Null (game.State (SceneSM.Layers.Dialog));
+				Assert.Equal (0, game.Quits);
+
+				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
+				Assert.True (game.Post (EventId.MsgDialogConfirmOk));
+				Assert.Equal (1, game.Quits);
+			}
+		}
+
+		[Fact]
+		public void LeavingALevelWarnsOfTheLifeAfterAMoveAndDoesNotQuit () {
+			using (TestGame game = new TestGame ()) {
+				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
+				TestGame.States.SetParameterIntTrigger ((int)SceneStateMachineTriggerTypes.ShowDialogs,
+					(int)DialogsStateMachine.States.ExitAppDialog, new LevelTreeSceneStateControllerData { MoveMade = true });
+				game.Tick ();
+				Transform[] shown = game.State (SceneSM.Layers.Dialog).GetComponentsInChildren<Transform> ();
+				Assert.Contains (shown, t => t.name == "LifeLostWarning");
+				game.Post (EventId.MsgDialogConfirmOk);
+				Assert.Null (game.State (SceneSM.Layers.Dialog));
+				Assert.Equal (0, game.Quits);
 			}
 		}
 	}

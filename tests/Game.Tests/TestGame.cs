@@ -10,9 +10,13 @@ namespace Game.Tests {
 		public readonly string DataDirectory;
 		public GameObject MainObject { get; private set; }
 
+		/// How many times the game has quit.
+		public int Quits { get; private set; }
+
 		public TestGame (string dataDirectory = null) {
 			DataDirectory = dataDirectory ?? Path.Combine (Path.GetTempPath (), "game-tests", Guid.NewGuid ().ToString ());
 			Environment.SetEnvironmentVariable ("GAME_DATA_DIR", DataDirectory);
+			Application.quitting += OnQuit;
 			MainObject = new GameObject ("Main");
 			MainObject.AddComponent<Renrebex.ColorSwitch.Main> ();
 			Tick ();
@@ -45,7 +49,12 @@ namespace Game.Tests {
 			return new TestGame (DataDirectory);
 		}
 
+		void OnQuit () {
+			Quits++;
+		}
+
 		public void Dispose () {
+			Application.quitting -= OnQuit;
 			UnityEngine.Object.Destroy (MainObject);
 			Tick ();
 		}

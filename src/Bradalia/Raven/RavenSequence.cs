@@ -3,6 +3,7 @@
  * times TimeScale and runs the events it reaches; Duration is the latest end of its events. At the
  * end it stops, or starts over when Loop is set, and calls e_OnEndDelegate. An empty sequence ends
  * on the first frame after it is played. An instant play runs the rest of the timeline at once.
+ * Float and object parameters give values as vector parameters do: an object by its position.
  */
 namespace Bradalia.Raven {
 	using System;
@@ -28,6 +29,7 @@ namespace Bradalia.Raven {
 
 		private readonly Dictionary<string, bool> m_BoolParameters = new Dictionary<string, bool>();
 		private readonly Dictionary<string, Vector4> m_VectorParameters = new Dictionary<string, Vector4>();
+		private readonly Dictionary<string, UnityEngine.Object> m_ObjectParameters = new Dictionary<string, UnityEngine.Object>();
 		private double m_Time;
 		private bool m_Playing;
 
@@ -156,8 +158,25 @@ namespace Bradalia.Raven {
 			m_VectorParameters[name] = value;
 		}
 
+		public void SetFloatParameter(string name, float value) {
+			m_VectorParameters[name] = new Vector4(value, 0f, 0f, 0f);
+		}
+
+		public void SetObjectParameter(string name, UnityEngine.Object value) {
+			m_ObjectParameters[name] = value;
+		}
+
 		internal bool TryGetVectorParameter(string name, out Vector4 value) {
-			return m_VectorParameters.TryGetValue(name, out value);
+			if (m_VectorParameters.TryGetValue(name, out value)) {
+				return true;
+			}
+			UnityEngine.Object parameter;
+			if (m_ObjectParameters.TryGetValue(name, out parameter) && parameter is Transform) {
+				Vector3 position = ((Transform)parameter).position;
+				value = new Vector4(position.x, position.y, position.z, 0f);
+				return true;
+			}
+			return false;
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace Renrebex.ColorSwitch
 				return false;
 			}
 
-			if(!Common.AppPlugin.IsNetworkAvailable)
+			if(!Renrebex.Common.AppPlugin.IsNetworkAvailable)
 			{
 				return false;
 			}

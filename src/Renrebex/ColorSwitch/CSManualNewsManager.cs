@@ -20,7 +20,7 @@ namespace Renrebex.ColorSwitch
 				return false;
 			}
 
-			if(!Common.AppPlugin.IsNetworkAvailable)
+			if(!Renrebex.Common.AppPlugin.IsNetworkAvailable)
 			{
 				return false;
 			}

@@ -1,8 +1,17 @@
 using Renrebex.Analytics.BigQuery;
 using Renrebex.Audio;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.Gameplay.Audio;
 using Renrebex.ColorSwitch.Hrle;
+using Renrebex.ColorSwitch.Messaging;
+using Renrebex.ColorSwitch.Rewards.Video;
+using Renrebex.ColorSwitch.Social;
+using Renrebex.ColorSwitch.Tutorial;
+using Renrebex.Bee7;
+using Renrebex.Grid.Iap.Purchase;
+using Renrebex.Promo.News.Manual;
+using Renrebex.Social.Network;
 using Renrebex.Threading;
 using Renrebex.ColorSwitch.Purchasing;
 using Renrebex.Grid.Iap;
@@ -32,6 +41,8 @@ namespace Renrebex.ColorSwitch
         private CSVideoPlaybackManager CSVideoPlaybackManager;
         [SerializeField]
         private MainExecutor Executor;
+        [SerializeField]
+        private GameManager GameManager;
 
         public CSUniverseData Universe { get; private set; }
 
@@ -64,6 +75,34 @@ namespace Renrebex.ColorSwitch
         public PurchaseHelper PurchaseHelper { get; private set; }
 
         public UserStateRestoreHelper UserStateRestoreHelper { get; private set; }
+
+        public PurchaseManager PurchaseManager { get; private set; }
+
+        public GridPurchasingHelper GridPurchasingHelper { get; private set; }
+
+        public SocialNetwork SocialNetwork { get; private set; }
+
+        public CsSocialUserManager SocialUserManager { get; private set; }
+
+        public FacebookHelper FacebookHelper { get; private set; }
+
+        public FacebookLoginPopupManager FacebookLoginPopupManager { get; private set; }
+
+        public CsMessagingManager MessagingManager { get; private set; }
+
+        public VideoRewardManager VideoRewardManager { get; private set; }
+
+        public VideoOffersBqEventHelper VideoOffersBqEventHelper { get; private set; }
+
+        public PublisherHelper PublisherHelper { get; private set; }
+
+        public CSAutoNewsManager AutoNewsManager { get; private set; }
+
+        public CSManualNewsManager ManualNewsManager { get; private set; }
+
+        public ManualNewsInteraction ManualNewsInteraction { get; private set; }
+
+        public PushManager PushManager { get; private set; }
 
         private void Awake()
         {
@@ -106,6 +145,29 @@ namespace Renrebex.ColorSwitch
             PurchaseHelper = new PurchaseHelper { GridIapPackManager = GridIapPackManager, CurrencyManager = CurrencyManager, MainGameLogic = MainGameLogic };
             MainGameLogic.LifePurchaseOptions.Add(PurchaseHelper.CreateValidPurchasePack(IapPacks.RefillLives));
             UserStateRestoreHelper = new UserStateRestoreHelper { LevelManager = LevelManager };
+            PurchaseManager = new PurchaseManager();
+            GridPurchasingHelper = new GridPurchasingHelper { EventBus = EventBus, GridIapPackManager = GridIapPackManager };
+            GridPurchasingHelper.Init();
+
+            SocialNetwork = new SocialNetwork();
+            SocialUserManager = new CsSocialUserManager { EventBus = EventBus };
+            FacebookHelper = new FacebookHelper { SocialNetwork = SocialNetwork, GridPurchasingHelper = GridPurchasingHelper };
+            FacebookLoginPopupManager = new FacebookLoginPopupManager { SocialNetwork = SocialNetwork, SocialUserManager = SocialUserManager, LevelManager = LevelManager };
+            MessagingManager = new CsMessagingManager
+            {
+                EventBus = EventBus, GridManager = GridManager, MainGameLogic = MainGameLogic,
+                SocialUserManager = SocialUserManager, SocialNetwork = SocialNetwork, BqTracker = BqTracker
+            };
+            MessagingManager.Init();
+
+            VideoRewardManager = new VideoRewardManager();
+            VideoOffersBqEventHelper = new VideoOffersBqEventHelper { BqTracker = BqTracker };
+            PublisherHelper = new PublisherHelper { BqTracker = BqTracker };
+            AutoNewsManager = new CSAutoNewsManager();
+            ManualNewsManager = new CSManualNewsManager();
+            ManualNewsInteraction = new ManualNewsInteraction();
+            PushManager = new PushManager { LevelManager = LevelManager };
+            Manager<TutorialManager>.Instance = new TutorialManager();
 
             CSVideoPlaybackManager.EventBus = EventBus;
             CSVideoPlaybackManager.BqTracker = BqTracker;

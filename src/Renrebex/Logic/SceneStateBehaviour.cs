@@ -33,5 +33,16 @@ namespace Renrebex.Logic {
         public virtual bool OnMessageEvent(MessageEvent msgEvent) {
             return false;
         }
+
+        /// <summary>
+        /// Hears messages that no active state handles, until unregistered.
+        /// </summary>
+        protected void RegisterMessageEvents() {
+            Manager<MessageEventManager>.Instance.Register(this);
+        }
+
+        protected void UnregisterMessageEvents() {
+            Manager<MessageEventManager>.Instance.Unregister(this);
+        }
     }
 }

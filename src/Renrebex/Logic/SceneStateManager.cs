@@ -170,6 +170,10 @@ namespace Renrebex.Logic {
             return state == null ? null : state.SceneStateBehaviour;
         }
 
+        public SceneStateBehaviour GetActiveStateBehaviour(SceneState sceneState) {
+            return GetActiveStateBehaviour((int)sceneState);
+        }
+
         /// <summary>
         /// The active states from the top layer down.
         /// </summary>

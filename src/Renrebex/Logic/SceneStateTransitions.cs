@@ -32,6 +32,7 @@ namespace Renrebex.Logic {
                 action: () => Manager<Main>.Instance.VideoPlaybackManager.StartVideo()),
             Close(DialogParameters.StateChangeTrigger, DialogStates.NoDialogState, Dialog),
             Close((int)SceneStateMachineTriggerTypes.ShowDialogs, (int)DialogsStateMachine.States.InvisibleState, Dialog),
+            Open((int)SceneStateMachineTriggerTypes.ShowDialogs, (int)DialogsStateMachine.States.ExitAppDialog, Dialog, typeof(ExitAppDialogStateController)),
         };
 
         public static SceneStateTransition Find(int parameter, int value) {

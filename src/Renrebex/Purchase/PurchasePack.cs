@@ -15,6 +15,11 @@ namespace Renrebex.Purchase {
         public GridIapPack GridPack { get; private set; }
 
         /// <summary>
+        /// The pack as the store lists it, for a pack sold for money.
+        /// </summary>
+        public StorePack StorePack => new StorePack(GridPack.Price);
+
+        /// <summary>
         /// How much of its main currency the pack gives.
         /// </summary>
         public int GetCurrencyAmount() {

@@ -7,9 +7,23 @@ namespace Renrebex.Util
         /// <summary>
         /// The number of items, 0 for null.
         /// </summary>
-        public static int Count(ICollection collection)
+        public static int Count(IEnumerable collection)
         {
-            return collection == null ? 0 : collection.Count;
+            if (collection == null)
+            {
+                return 0;
+            }
+            var countable = collection as ICollection;
+            if (countable != null)
+            {
+                return countable.Count;
+            }
+            int count = 0;
+            foreach (var item in collection)
+            {
+                count++;
+            }
+            return count;
         }
     }
 }

@@ -155,7 +155,7 @@ namespace Renrebex.ColorSwitch.Messaging {
                 return;
             }
 
-            var messages = new List<Common.Messaging.Database.Message>(Messages.Count);
+            var messages = new List<Renrebex.Common.Messaging.Database.Message>(Messages.Count);
             for (var i = 0; i < Messages.Count; i++) {
                 messages.Add(Messages[i].Message);
             }
@@ -171,7 +171,7 @@ namespace Renrebex.ColorSwitch.Messaging {
         /// Rebuilds Messages and UnreadMessageCount from scratch and reports whether either total
         /// changed, so replacing one message with another at equal totals reports no change.
         /// </summary>
-        private bool PrepareMessages<T>(IList<T> messages) where T : Common.Messaging.Database.Message {
+        private bool PrepareMessages<T>(IList<T> messages) where T : Renrebex.Common.Messaging.Database.Message {
             var oldCount = CollectionUtils.Count(Messages);
             var oldUnreadCount = UnreadMessageCount;
 
@@ -179,7 +179,7 @@ namespace Renrebex.ColorSwitch.Messaging {
             UnreadMessageCount = 0;
 
             for (var i = 0; i < messages.Count; i++) {
-                var message = (Common.Messaging.Database.Message) messages[i];
+                var message = (Renrebex.Common.Messaging.Database.Message) messages[i];
                 CsMessage filteredMessage;
 
                 try {
@@ -211,7 +211,7 @@ namespace Renrebex.ColorSwitch.Messaging {
             return (oldCount != Messages.Count || oldUnreadCount != UnreadMessageCount);
         }
 
-        private CsMessage FilterMessage(Common.Messaging.Database.Message message,
+        private CsMessage FilterMessage(Renrebex.Common.Messaging.Database.Message message,
             IList<CsMessage> alreadyFilteredMessages) {
             var payload = message.Payload;
             Assert.NotNull(payload, "payload");

@@ -1,11 +1,13 @@
+using System.Collections.Generic;
 using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.Grid.Iap;
 using Renrebex.Purchase;
 
 namespace Renrebex.ColorSwitch.Purchasing {
     /// <summary>
-    /// What the player buys with coins: booster and power-up packs, moves to go on with, lives. A
-    /// pack is bought when the coins cover its price, and then gives its contents.
+    /// What the player buys: with coins, booster and power-up packs, moves to go on with, lives; in
+    /// the store, coins and bundles. A pack is bought when the coins cover its price or the store is
+    /// paid, and then gives its contents.
     /// </summary>
     public class PurchaseHelper {
         public GridIapPackManager GridIapPackManager { get; set; }
@@ -17,6 +19,27 @@ namespace Renrebex.ColorSwitch.Purchasing {
         public PurchasePack CreateValidPurchasePack(IapPack iapPack) {
             var gridPack = GridIapPackManager.GetPack(iapPack.Id);
             return gridPack == null ? null : new PurchasePack(iapPack, gridPack);
+        }
+
+        /// <summary>
+        /// The shop's coin packs that the grid serves.
+        /// </summary>
+        public List<PurchasePack> CoinPacks => CreateValidPurchasePacks(IapPacks.CoinPacks);
+
+        /// <summary>
+        /// The bundle offers that the grid serves.
+        /// </summary>
+        public List<PurchasePack> Bundles => CreateValidPurchasePacks(IapPacks.Bundles);
+
+        private List<PurchasePack> CreateValidPurchasePacks(IapPack[] iapPacks) {
+            var packs = new List<PurchasePack>();
+            foreach (var iapPack in iapPacks) {
+                var pack = CreateValidPurchasePack(iapPack);
+                if (pack != null) {
+                    packs.Add(pack);
+                }
+            }
+            return packs;
         }
 
         public PurchasePack CreateSmallRainbowBoostersPack() { return CreateValidPurchasePack(IapPacks.SmallRainbowBoosters); }
@@ -35,12 +58,15 @@ namespace Renrebex.ColorSwitch.Purchasing {
         }
 
         /// <summary>
-        /// Buys a pack with coins: the coins go and the contents come. Refused (false) when the
-        /// coins do not cover it.
+        /// Buys a pack: the coins go, or the store is paid, and the contents come. Refused (false)
+        /// when the coins do not cover it or the store is not paid.
         /// </summary>
         public bool ProcessPurchase(PurchasePack pack) {
-            var price = CsPurchaseHelper.GetPriceInCoins(pack.GridPack);
-            if (!CurrencyManager.TakeCurrency(CSCurrencyManager.Coins, price, pack.IapPack.Id, "purchase", "buy", true, true)) {
+            if (!string.IsNullOrEmpty(pack.GridPack.Price)) {
+                if (!Store.Billing.Purchase(pack.IapPack.Id, pack.GridPack.Price)) {
+                    return false;
+                }
+            } else if (!CurrencyManager.TakeCurrency(CSCurrencyManager.Coins, CsPurchaseHelper.GetPriceInCoins(pack.GridPack), pack.IapPack.Id, "purchase", "buy", true, true)) {
                 return false;
             }
             foreach (var content in pack.GridPack.Contents) {

@@ -4,5 +4,16 @@ namespace Renrebex.ColorSwitch.States {
     /// </summary>
     public static class GameEvents {
         public const int SocialVotingRejected = 2001;
+        public const int LevelSelect = 2002;
+        public const int LevelForward = 2003;
+        public const int LevelBack = 2004;
+        public const int IapPopUpOpen = 2005;
+        public const int FreeCoins = 2006;
+        public const int FreeLive = 2007;
+        public const int MessageButton = 2008;
+        public const int MenuButton = 2009;
+        public const int News = 2010;
+        public const int Gdpr = 2011;
+        public const int Angela = 2012;
     }
 }

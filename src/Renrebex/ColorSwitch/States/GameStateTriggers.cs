@@ -6,6 +6,9 @@ namespace Renrebex.ColorSwitch.States {
         StartNewGame = 1,
         NextLevel = 2,
         OpenSettings = 3,
-        RestoreState = 4
+        RestoreState = 4,
+        WatchVideo = 5,
+        OpenMessageScene = 6,
+        SwitchBack = 7
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Bradalia.App;
 using Bradalia.Raven;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -1,3 +1,4 @@
+using Renrebex.ColorSwitch.States.Scene;
 using UnityEngine;
 
 namespace Renrebex.ColorSwitch.GameLogic.Board
@@ -9,7 +10,20 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
     {
         public static GameManager Instance { get; private set; }
 
+        [SerializeField]
+        private GameObject GameScene;
+
+        [SerializeField]
+        private GameUiController UiController;
+
         public PowerUpManager PowerUpManager { get; private set; }
+
+        public GameUiController GameUiController => UiController;
+
+        /// <summary>
+        /// The rules of the level in play.
+        /// </summary>
+        public CoreBoardLogic BoardLogic { get; private set; }
 
         /// <summary>
         /// Rainbow pieces the power bar gave in this level.
@@ -20,6 +34,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
         {
             Instance = this;
             PowerUpManager = new PowerUpManager();
+            ToggleGameScene(false);
         }
 
         private void OnDestroy()
@@ -28,6 +43,15 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             {
                 Instance = null;
             }
+        }
+
+        /// <summary>
+        /// Shows the board and its UI, or hides them while no level is played.
+        /// </summary>
+        public void ToggleGameScene(bool show)
+        {
+            GameScene.SetActive(show);
+            UiController.gameObject.SetActive(show);
         }
 
         public void AddPowerBarsUsed(int count)

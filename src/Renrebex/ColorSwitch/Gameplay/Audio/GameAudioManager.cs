@@ -1,16 +1,13 @@
 using Renrebex.Logic;
-using Renrebex.Util;
 using UnityEngine;
 
 namespace Renrebex.ColorSwitch.Gameplay.Audio {
     /// <summary>
     /// The game's music through the music state machine over the MusicSM table: the music parameter
     /// switches between no music, the menu music and the gameplay music, and the sting parameter plays
-    /// a sting over it. The player's mute setting is kept in the preferences.
+    /// a sting over it. Muted, the music plays on silently.
     /// </summary>
     public class GameAudioManager : MonoBehaviour {
-        private const string MusicMutePref = "GameAudioManager.MusicMute";
-
         [SerializeField]
         private AudioSource MusicSource;
         [SerializeField]
@@ -26,16 +23,11 @@ namespace Renrebex.ColorSwitch.Gameplay.Audio {
 
         public bool UserMusicMute {
             get { return MusicSource.mute; }
-            set {
-                MusicSource.mute = value;
-                UserPrefs.SetInt(MusicMutePref, value ? 1 : 0);
-                UserPrefs.SaveDelayed();
-            }
+            set { MusicSource.mute = value; }
         }
 
         private void Awake() {
             MusicSource.loop = true;
-            MusicSource.mute = UserPrefs.GetInt(MusicMutePref, 0) == 1;
             MusicStateMachine = new StateMachine();
             MusicStateMachine.OnTrigger += OnMusicTrigger;
         }

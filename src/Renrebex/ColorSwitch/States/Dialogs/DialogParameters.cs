@@ -4,5 +4,8 @@ namespace Renrebex.ColorSwitch.States.Dialogs {
     /// </summary>
     public static class DialogParameters {
         public const int StateChangeTrigger = 109;
+        public const int SwitchToIapDialogWithDataTrigger = 110;
+        public const int SwitchToNotificationDialogTrigger = 111;
+        public const int SwitchToNewsPopUpDialogWithDataTrigger = 112;
     }
 }

@@ -4,5 +4,8 @@ namespace Renrebex.ColorSwitch.States.Dialogs {
     /// </summary>
     public static class DialogStates {
         public const int NoDialogState = 1;
+        public const int PreviousDialogState = 2;
+        public const int IapDialogState = 3;
+        public const int NewsPopUpDialog = 4;
     }
 }

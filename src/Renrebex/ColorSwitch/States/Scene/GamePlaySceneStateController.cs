@@ -12,7 +12,7 @@ using Renrebex.ColorSwitch.Utils;
 using Renrebex.Logic;
 using Renrebex.Logic.Analytics;
 using Renrebex.Logic.MessageEvents;
-using Renrebex.Logic.TutorialSM.Enum;
+using static Renrebex.Logic.TutorialSM.Enum;
 using Renrebex.Ui;
 using UnityEngine;
 using UnityEngine.EventSystems;

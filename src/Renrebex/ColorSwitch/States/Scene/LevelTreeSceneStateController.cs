@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Renrebex.Builder;
 using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.Gameplay.Audio;
@@ -11,7 +10,7 @@ using Renrebex.ColorSwitch.UI.LevelTree;
 using Renrebex.ColorSwitch.Utils;
 using Renrebex.Common;
 using Renrebex.Logic;
-using Renrebex.Logic.TutorialSM.Enum;
+using static Renrebex.Logic.TutorialSM.Enum;
 using Renrebex.Promo.News.Manual;
 using Renrebex.UI;
 using UnityEngine;

@@ -6,8 +6,9 @@ namespace Renrebex.ColorSwitch.States.Scene
     using GameLogic;
     using GameLogic.Utils;
     using UI;
+    using Renrebex.UI;
     using UI.LevelTree;
-    using UI.TouchÐutton;
+    using UI.TouchButton;
     using UI.UserProfile;
     using UnityEngine;
     using Util;
@@ -175,7 +176,7 @@ namespace Renrebex.ColorSwitch.States.Scene
         private Text RouletteCountdownText;
 
         [SerializeField]
-        private UI.VotingUiController VotingUiController;
+        private VotingUiController VotingUiController;
 
         [SerializeField]
         private RavenSequence LevelUnlockSequence;

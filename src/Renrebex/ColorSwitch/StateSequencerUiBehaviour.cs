@@ -1,8 +1,9 @@
 using System;
 using Bradalia.Raven;
+using Renrebex.ColorSwitch.States;
 using UnityEngine;
 
-namespace Renrebex.ColorSwitch.States {
+namespace Renrebex.ColorSwitch {
     /// <summary>
     /// A state UI that enters and exits with its sequence: from its "Enter" bookmark when the state is
     /// entered and from its "Exit" bookmark when it is left, instantly when the mode says so.

@@ -1,0 +1,27 @@
+using Renrebex.ColorSwitch.States;
+using Renrebex.Logic;
+using Renrebex.Util;
+
+namespace Renrebex.ColorSwitch {
+    /// <summary>
+    /// Push notifications: the player is asked once to subscribe, from the level they are of use.
+    /// </summary>
+    public class PushManager {
+        private const string AskedPrefKey = "PushManager.Asked";
+        private const int AskAtLevel = 3;
+
+        public Renrebex.ColorSwitch.GameLogic.LevelManager LevelManager { get; set; }
+
+        /// <returns>Whether the subscribe dialog opens.</returns>
+        public bool TryToOpenSubscribeToPushDialog() {
+            if (UserPrefs.GetInt(AskedPrefKey, 0) == 1 || LevelManager.GetDisplayCurrentLevel() < AskAtLevel) {
+                return false;
+            }
+            UserPrefs.SetInt(AskedPrefKey, 1);
+            UserPrefs.SaveDelayed();
+            Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)GameDialogsSceneStateMachine.GameDialogs,
+                (int)GameDialogsStateTriggers.OpenPushSubscribe);
+            return true;
+        }
+    }
+}

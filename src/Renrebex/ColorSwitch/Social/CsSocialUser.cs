@@ -1,0 +1,19 @@
+using Renrebex.Social.Network;
+
+namespace Renrebex.ColorSwitch.Social {
+    /// <summary>
+    /// A friend as the game knows them: their network profile, their id for messages, their language,
+    /// and the level they have reached.
+    /// </summary>
+    public class CsSocialUser {
+        public SocialFriend SocialFriend { get; set; }
+
+        public string SocialId { get; set; }
+
+        public string TradingId { get; set; }
+
+        public string LanguageCode { get; set; }
+
+        public int DisplayLevel { get; set; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Renrebex.ColorSwitch.States.Dialogs {
+    public class FacebookConnectedNotificationDialogStateUiController : StateSequencerUiBehaviour {
+    }
+}

@@ -1,0 +1,4 @@
+namespace Renrebex.ColorSwitch.States {
+    public class NativeDialogSceneController : Renrebex.Logic.SceneStateBehaviour {
+    }
+}

@@ -1,0 +1,4 @@
+namespace Renrebex.ColorSwitch.States.Scene {
+    public class PreGameSceneStateController {
+    }
+}

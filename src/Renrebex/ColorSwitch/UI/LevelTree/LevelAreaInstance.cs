@@ -1,0 +1,157 @@
+using System.Collections.Generic;
+using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.UI.TouchButton;
+using Renrebex.Logic;
+using UnityEngine;
+
+namespace Renrebex.ColorSwitch.UI.LevelTree
+{
+    /// <summary>
+    /// A world's area of the map, loaded from its prefab: the path with a button for each level, and
+    /// the world's character. It waits in the dumpster until shown in its page, and is cleaned up
+    /// once destroyed.
+    /// </summary>
+    public class LevelAreaInstance
+    {
+        private LevelTreeCellData CellData;
+        private LevelAreaController Area;
+        private Transform Dumpster;
+        private readonly List<LevelButtonController> Buttons = new List<LevelButtonController>();
+
+        public bool IsShown { get; private set; }
+
+        public bool IsLoading { get; private set; }
+
+        public bool IsClean { get; private set; }
+
+        public void SetData(LevelTreeCellData cellData)
+        {
+            CellData = cellData;
+        }
+
+        public void Load(LevelTreeCellData cellData, Transform dumpster, bool initialLoad)
+        {
+            IsLoading = true;
+            Dumpster = dumpster;
+            Area = cellData.LevelTree.WorldPrefabReferences[cellData.WorldIndex].Instantiate<LevelAreaController>(dumpster);
+
+            LevelManager levelManager = Manager<Main>.Instance.LevelManager;
+            CSWorldData world = levelManager.Worlds[cellData.WorldIndex];
+            List<EmbeddedButtonPosition> positions = Area.GetEquiDistantPointsOnCurve(world.LevelCount);
+            for (int i = 0; i < positions.Count; i++)
+            {
+                var buttonObject = new GameObject("Level" + levelManager.DisplayLevel(cellData.WorldIndex, i));
+                buttonObject.transform.SetParent(Area.LevelButtonsPlaceholder.transform, false);
+                var button = buttonObject.AddComponent<LevelButtonController>();
+                button.SetData(new LevelButtonData
+                {
+                    WorldIndex = cellData.WorldIndex,
+                    LevelIndex = i,
+                    DisplayLevel = levelManager.DisplayLevel(cellData.WorldIndex, i),
+                    EmbeddedButtonPosition = positions[i]
+                }, cellData.CurrentLevel.DisplayLevel);
+                Buttons.Add(button);
+            }
+            ResetCharacterPieces();
+            UpdateCompletedCurveTime(CompletedCurveTime());
+            IsLoading = false;
+        }
+
+        /// <summary>
+        /// The path's time at the level to play: all of it once the world is finished.
+        /// </summary>
+        private float CompletedCurveTime()
+        {
+            foreach (LevelButtonController button in Buttons)
+            {
+                if (button.Data.DisplayLevel == CellData.CurrentLevel.DisplayLevel)
+                {
+                    return button.Data.EmbeddedButtonPosition.Time;
+                }
+            }
+            return CellData.WorldIndex < CellData.CurrentLevel.WorldIndex ? 1f : 0f;
+        }
+
+        public void Show(Transform parent)
+        {
+            Area.transform.SetParent(parent, false);
+            IsShown = true;
+        }
+
+        public void Hide()
+        {
+            Area.transform.SetParent(Dumpster, false);
+            IsShown = false;
+        }
+
+        public void Update()
+        {
+            Area.UpdateSpline();
+        }
+
+        public void CleanupUpdate()
+        {
+            IsClean = Area == null;
+        }
+
+        public void DestroyInstance(bool immediate)
+        {
+            Object.Destroy(Area.gameObject);
+            Buttons.Clear();
+            IsShown = false;
+            IsClean = immediate;
+        }
+
+        public void UpdateCompletedCurveTime(float time)
+        {
+            Area.CurrentTime = time;
+            Area.DrawCurveMesh();
+        }
+
+        public Transform GetLevelTransform(int displayLevel)
+        {
+            foreach (LevelButtonController button in Buttons)
+            {
+                if (button.Data.DisplayLevel == displayLevel)
+                {
+                    return button.transform;
+                }
+            }
+            return null;
+        }
+
+        public CharacterUiController GetCharacterUiController()
+        {
+            return Area.CharacterUiController;
+        }
+
+        public Vector3 GetEmojiPosition()
+        {
+            return Area.EmojiUiController.transform.position;
+        }
+
+        /// <summary>
+        /// Shows one piece of the character for each level finished in the world.
+        /// </summary>
+        public void ResetCharacterPieces()
+        {
+            int finished = 0;
+            foreach (LevelButtonController button in Buttons)
+            {
+                if (button.Data.DisplayLevel < CellData.CurrentLevel.DisplayLevel)
+                {
+                    finished++;
+                }
+            }
+            Area.CharacterUiController.ShowPieces(finished);
+        }
+
+        /// <summary>
+        /// The level to play has been unlocked: its piece of the character shows.
+        /// </summary>
+        public void UnlockStage()
+        {
+            ResetCharacterPieces();
+        }
+    }
+}

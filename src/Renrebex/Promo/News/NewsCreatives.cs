@@ -1,0 +1,13 @@
+using System.IO;
+using UnityEngine;
+
+namespace Renrebex.Promo.News {
+    /// <summary>
+    /// The news creatives downloaded for the player: news is ready once its creative file is there.
+    /// </summary>
+    public static class NewsCreatives {
+        public static bool IsReady(string creativeName) {
+            return File.Exists(Path.Combine(Application.persistentDataPath, "news", creativeName + ".json"));
+        }
+    }
+}
