@@ -9,10 +9,7 @@ namespace Bee7 {
 			get { return true; }
 		}
 
-		public bool IsGameWallShown { get; private set; }
-
 		public void ShowGameWall (Action onShown) {
-			IsGameWallShown = true;
 			Debug.Log ("Game wall: shown");
 			if (onShown != null) {
 				onShown ();
@@ -20,7 +17,6 @@ namespace Bee7 {
 		}
 
 		public void HideGameWall (Action onHidden) {
-			IsGameWallShown = false;
 			Debug.Log ("Game wall: hidden");
 			if (onHidden != null) {
 				onHidden ();

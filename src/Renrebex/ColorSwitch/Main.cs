@@ -146,11 +146,11 @@ namespace Renrebex.ColorSwitch
             MainGameLogic.LifePurchaseOptions.Add(PurchaseHelper.CreateValidPurchasePack(IapPacks.RefillLives));
             UserStateRestoreHelper = new UserStateRestoreHelper { LevelManager = LevelManager };
             PurchaseManager = new PurchaseManager();
-            GridPurchasingHelper = new GridPurchasingHelper { EventBus = EventBus, GridIapPackManager = GridIapPackManager };
+            GridPurchasingHelper = new GridPurchasingHelper { EventBus = EventBus };
             GridPurchasingHelper.Init();
 
             SocialNetwork = new SocialNetwork();
-            SocialUserManager = new CsSocialUserManager { EventBus = EventBus };
+            SocialUserManager = new CsSocialUserManager();
             FacebookHelper = new FacebookHelper { SocialNetwork = SocialNetwork, GridPurchasingHelper = GridPurchasingHelper };
             FacebookLoginPopupManager = new FacebookLoginPopupManager { SocialNetwork = SocialNetwork, SocialUserManager = SocialUserManager, LevelManager = LevelManager };
             MessagingManager = new CsMessagingManager

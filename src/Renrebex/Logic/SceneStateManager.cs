@@ -156,13 +156,19 @@ namespace Renrebex.Logic {
         }
 
         private SceneStateMachineState TopState() {
-            SceneStateMachineState top = null;
+            var states = CurrentStatesTopFirst();
+            return states.Count == 0 ? null : states[0];
+        }
+
+        private List<SceneStateMachineState> CurrentStatesTopFirst() {
+            var states = new List<SceneStateMachineState>();
             foreach (var layer in Layers.Values) {
-                if (layer.Current != null && (top == null || layer.Current.Layer > top.Layer)) {
-                    top = layer.Current;
+                if (layer.Current != null) {
+                    states.Add(layer.Current);
                 }
             }
-            return top;
+            states.Sort((a, b) => b.Layer.CompareTo(a.Layer));
+            return states;
         }
 
         public SceneStateBehaviour GetActiveStateBehaviour(int layer) {
@@ -178,14 +184,7 @@ namespace Renrebex.Logic {
         /// The active states from the top layer down.
         /// </summary>
         public List<SceneStateBehaviour> ActiveStatesTopFirst() {
-            var states = new List<SceneStateMachineState>();
-            foreach (var layer in Layers.Values) {
-                if (layer.Current != null) {
-                    states.Add(layer.Current);
-                }
-            }
-            states.Sort((a, b) => b.Layer.CompareTo(a.Layer));
-            return states.ConvertAll(state => state.SceneStateBehaviour);
+            return CurrentStatesTopFirst().ConvertAll(state => state.SceneStateBehaviour);
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace Renrebex.UI {
         [SerializeField]
         protected Image FillImage;
 
-        public virtual float Value {
+        public float Value {
             get { return FillImage.fillAmount; }
             set { FillImage.fillAmount = Mathf.Clamp01(value); }
         }

@@ -1,22 +1,14 @@
 using System.Collections.Generic;
-using Renrebex.Event;
 
 namespace Renrebex.ColorSwitch.Social {
     /// <summary>
     /// The player's friends in the game and the levels they stand at.
     /// </summary>
     public class CsSocialUserManager {
-        public EventBus EventBus { get; set; }
-
-        public IList<CsSocialUser> Friends { get; private set; } = new List<CsSocialUser>();
+        public IList<CsSocialUser> Friends { get; } = new List<CsSocialUser>();
 
         public bool HasAnyFriends {
             get { return Friends.Count > 0; }
-        }
-
-        public void SetFriends(IList<CsSocialUser> friends) {
-            Friends = friends;
-            EventBus.FireEvent(EventId.ALL_USERS_RELOADED, friends);
         }
 
         /// <summary>

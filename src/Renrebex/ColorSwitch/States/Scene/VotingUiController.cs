@@ -19,8 +19,6 @@ namespace Renrebex.ColorSwitch.States.Scene
 
         public event Action<bool> OnShowNextWorld;
 
-        public int SelectedEmoji { get; private set; } = -1;
-
         public void Show(bool worldComplete)
         {
             WorldComplete = worldComplete;
@@ -34,7 +32,6 @@ namespace Renrebex.ColorSwitch.States.Scene
 
         public void OnEmojiSelected(int emojiIndex)
         {
-            SelectedEmoji = emojiIndex;
             Hide();
         }
 

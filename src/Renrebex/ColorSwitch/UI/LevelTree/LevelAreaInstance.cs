@@ -40,14 +40,15 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
             List<EmbeddedButtonPosition> positions = Area.GetEquiDistantPointsOnCurve(world.LevelCount);
             for (int i = 0; i < positions.Count; i++)
             {
-                var buttonObject = new GameObject("Level" + levelManager.DisplayLevel(cellData.WorldIndex, i));
+                int displayLevel = levelManager.DisplayLevel(cellData.WorldIndex, i);
+                var buttonObject = new GameObject("Level" + displayLevel);
                 buttonObject.transform.SetParent(Area.LevelButtonsPlaceholder.transform, false);
                 var button = buttonObject.AddComponent<LevelButtonController>();
                 button.SetData(new LevelButtonData
                 {
                     WorldIndex = cellData.WorldIndex,
                     LevelIndex = i,
-                    DisplayLevel = levelManager.DisplayLevel(cellData.WorldIndex, i),
+                    DisplayLevel = displayLevel,
                     EmbeddedButtonPosition = positions[i]
                 }, cellData.CurrentLevel.DisplayLevel);
                 Buttons.Add(button);
@@ -62,12 +63,10 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
         /// </summary>
         private float CompletedCurveTime()
         {
-            foreach (LevelButtonController button in Buttons)
+            LevelButtonController current = ButtonOf(CellData.CurrentLevel.DisplayLevel);
+            if (current != null)
             {
-                if (button.Data.DisplayLevel == CellData.CurrentLevel.DisplayLevel)
-                {
-                    return button.Data.EmbeddedButtonPosition.Time;
-                }
+                return current.Data.EmbeddedButtonPosition.Time;
             }
             return CellData.WorldIndex < CellData.CurrentLevel.WorldIndex ? 1f : 0f;
         }
@@ -110,14 +109,13 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
 
         public Transform GetLevelTransform(int displayLevel)
         {
-            foreach (LevelButtonController button in Buttons)
-            {
-                if (button.Data.DisplayLevel == displayLevel)
-                {
-                    return button.transform;
-                }
-            }
-            return null;
+            LevelButtonController button = ButtonOf(displayLevel);
+            return button == null ? null : button.transform;
+        }
+
+        private LevelButtonController ButtonOf(int displayLevel)
+        {
+            return Buttons.Find(button => button.Data.DisplayLevel == displayLevel);
         }
 
         public CharacterUiController GetCharacterUiController()

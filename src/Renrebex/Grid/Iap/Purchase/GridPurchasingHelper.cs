@@ -11,14 +11,11 @@ namespace Renrebex.Grid.Iap.Purchase {
 
         public EventBus EventBus { get; set; }
 
-        public GridIapPackManager GridIapPackManager { get; set; }
-
         public void Init() {
             EventBus.AddListener(EventId.GRID_UPDATE, OnGridUpdate);
         }
 
         private void OnGridUpdate(object eventData) {
-            GridIapPackManager.Load();
             EventBus.FireEvent(GridIapsUpdateChange);
         }
 
