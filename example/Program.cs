@@ -2,6 +2,7 @@
 // object, runs frames, and reads one command a line:
 //   tick [n]                      run n frames (1 by default)
 //   touch down|drag|up x y        touch the screen at a point
+//   tap NAME                      click the active object of that name (first found, depth-first)
 //   msg ID [int]                  post a message as a button would; ID a number or a member such as GameEvents.LevelSelect
 //   back                          press the back key
 //   dump                          print the active game objects with their texts
@@ -39,6 +40,12 @@ static class Program {
 				break;
 			case "touch":
 				Engine.Touch (words [1], new Vector2 (float.Parse (words [2]), float.Parse (words [3])));
+				Engine.Tick (FrameTime);
+				break;
+			case "tap":
+				if (!Engine.Tap (words [1])) {
+					Console.WriteLine ("? no active " + words [1]);
+				}
 				Engine.Tick (FrameTime);
 				break;
 			case "msg":

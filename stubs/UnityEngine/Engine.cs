@@ -42,23 +42,62 @@ namespace UnityEngine {
 		}
 
 		static EventSystems.PointerEventData s_Pointer;
+		static bool s_Dragged;
 
-		/// The host touches the screen at a point, in pixels from the bottom left: down, drag or up.
+		/// The host touches the screen at a point, in pixels from the bottom left: down, drag or up. An
+		/// up after a drag ends the drag first.
 		public static void Touch (string phase, Vector2 position) {
 			if (phase == "down" || s_Pointer == null) {
 				s_Pointer = new EventSystems.PointerEventData { pressPosition = position, position = position };
+				s_Dragged = false;
 			}
 			s_Pointer.delta = position - s_Pointer.position;
 			s_Pointer.position = position;
+			bool endDrag = phase == "up" && s_Dragged;
+			s_Dragged |= phase == "drag";
 			foreach (Component component in ActiveComponents<Component> ()) {
 				if (phase == "down" && component is EventSystems.IPointerDownHandler) {
 					((EventSystems.IPointerDownHandler)component).OnPointerDown (s_Pointer);
 				} else if (phase == "drag" && component is EventSystems.IDragHandler) {
 					((EventSystems.IDragHandler)component).OnDrag (s_Pointer);
-				} else if (phase == "up" && component is EventSystems.IPointerUpHandler) {
-					((EventSystems.IPointerUpHandler)component).OnPointerUp (s_Pointer);
+				} else if (phase == "up") {
+					if (endDrag && component is EventSystems.IEndDragHandler) {
+						((EventSystems.IEndDragHandler)component).OnEndDrag (s_Pointer);
+					}
+					if (component is EventSystems.IPointerUpHandler) {
+						((EventSystems.IPointerUpHandler)component).OnPointerUp (s_Pointer);
+					}
 				}
 			}
+		}
+
+		/// The host's finger on the active object of that name (the first found, depth-first): its
+		/// click handlers get the click. Whether there was such an object.
+		public static bool Tap (string name) {
+			foreach (GameObject root in s_GameObjects.FindAll (g => g.transform.parent == null && g.activeInHierarchy)) {
+				GameObject found = Find (root.transform, name);
+				if (found != null) {
+					EventSystems.PointerEventData click = new EventSystems.PointerEventData ();
+					foreach (EventSystems.IPointerClickHandler handler in found.GetComponents<EventSystems.IPointerClickHandler> ()) {
+						handler.OnPointerClick (click);
+					}
+					return true;
+				}
+			}
+			return false;
+		}
+
+		static GameObject Find (Transform transform, string name) {
+			if (transform.name == name) {
+				return transform.gameObject;
+			}
+			foreach (Transform child in transform.m_Children) {
+				GameObject found = child.gameObject.activeSelf ? Find (child, name) : null;
+				if (found != null) {
+					return found;
+				}
+			}
+			return null;
 		}
 
 		/// The live components of active game objects, behaviours only when enabled.

@@ -1,4 +1,5 @@
-// Engine stand-in: pointer events, delivered to the active components that implement the handlers.
+// Engine stand-in: pointer events, delivered to the active components that implement the handlers, and
+// a click to those of the object clicked.
 namespace UnityEngine.EventSystems {
 	public class PointerEventData {
 		public Vector2 position;
@@ -16,5 +17,13 @@ namespace UnityEngine.EventSystems {
 
 	public interface IDragHandler {
 		void OnDrag (PointerEventData eventData);
+	}
+
+	public interface IEndDragHandler {
+		void OnEndDrag (PointerEventData eventData);
+	}
+
+	public interface IPointerClickHandler {
+		void OnPointerClick (PointerEventData eventData);
 	}
 }

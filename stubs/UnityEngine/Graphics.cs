@@ -86,7 +86,8 @@ namespace UnityEngine.UI {
 	public class ContentSizeFitter : EventSystems.UIBehaviour {
 	}
 
-	public class ScrollRect : EventSystems.UIBehaviour {
+	/// Scrolls its content sideways with the finger; the screen is its viewport.
+	public class ScrollRect : EventSystems.UIBehaviour, EventSystems.IDragHandler, EventSystems.IEndDragHandler {
 		public class ScrollRectEvent : Events.UnityEvent<Vector2> {
 		}
 
@@ -102,6 +103,26 @@ namespace UnityEngine.UI {
 				m_NormalizedPosition = value;
 				onValueChanged.Invoke (value);
 			}
+		}
+
+		/// Made without its prefab, it gets its content object.
+		protected override void Awake () {
+			if (content == null) {
+				GameObject contentObject = new GameObject ("Content");
+				contentObject.transform.SetParent (transform, false);
+				content = contentObject.AddComponent<RectTransform> ();
+			}
+		}
+
+		/// The content's part wider than the screen spans the normalized position.
+		public virtual void OnDrag (EventSystems.PointerEventData eventData) {
+			float hidden = content.sizeDelta.x - Screen.width;
+			if (hidden > 0f) {
+				normalizedPosition = new Vector2 (Mathf.Clamp01 (normalizedPosition.x - eventData.delta.x / hidden), normalizedPosition.y);
+			}
+		}
+
+		public virtual void OnEndDrag (EventSystems.PointerEventData eventData) {
 		}
 	}
 }

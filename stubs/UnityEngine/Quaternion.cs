@@ -34,6 +34,22 @@ namespace UnityEngine {
 			return Euler (euler.x, euler.y, euler.z);
 		}
 
+		/// The angles in degrees, from 0 to 360, that Euler composes back into this rotation.
+		public Vector3 eulerAngles {
+			get {
+				double sinX = Math.Max (-1.0, Math.Min (1.0, 2.0 * (w * x - y * z)));
+				double ex = Math.Asin (sinX);
+				double ey = Math.Atan2 (2.0 * (w * y + x * z), 1.0 - 2.0 * (x * x + y * y));
+				double ez = Math.Atan2 (2.0 * (w * z + x * y), 1.0 - 2.0 * (x * x + z * z));
+				return new Vector3 (Degrees (ex), Degrees (ey), Degrees (ez));
+			}
+		}
+
+		static float Degrees (double radians) {
+			double degrees = radians * 180.0 / Math.PI;
+			return (float)(degrees < 0.0 ? degrees + 360.0 : degrees);
+		}
+
 		/// The rotation that turns the z axis to forward, with its y axis as near up as it can be.
 		public static Quaternion LookRotation (Vector3 forward, Vector3 upwards) {
 			Vector3 z = forward.normalized;

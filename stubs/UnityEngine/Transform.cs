@@ -54,6 +54,11 @@ namespace UnityEngine {
 			set { localRotation = m_Parent == null ? value : Quaternion.Inverse (m_Parent.rotation) * value; }
 		}
 
+		public Vector3 localEulerAngles {
+			get { return localRotation.eulerAngles; }
+			set { localRotation = Quaternion.Euler (value); }
+		}
+
 		public Vector3 lossyScale {
 			get { return m_Parent == null ? localScale : Vector3.Scale (m_Parent.lossyScale, localScale); }
 		}

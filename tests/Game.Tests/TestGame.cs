@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Renrebex.Logic;
 using UnityEngine;
+using Xunit;
 
 namespace Game.Tests {
 	/// The game started the way the host example starts it: Main on a new game object, then frames,
@@ -37,6 +38,51 @@ namespace Game.Tests {
 			bool handled = Manager<MessageEventManager>.Instance.Post (eventId, intData);
 			Tick ();
 			return handled;
+		}
+
+		/// Past the gender gate, the menu's Play: the map.
+		public TestGame OpenMap () {
+			Post ((int)Renrebex.Logic.MessageEvents.GenderGateMsgs.EVENT_ON_FEMALE_CLICKED);
+			Post (431807972);
+			Tick (2);
+			return this;
+		}
+
+		/// Taps the active object of that name, then runs a frame.
+		public void Tap (string name) {
+			Assert.True (Engine.Tap (name), "no active " + name);
+			Tick ();
+		}
+
+		/// The active object of that name, first found depth-first, as `dump` shows the screen.
+		public Transform Find (string name) {
+			return Find (MainObject.transform, name);
+		}
+
+		public static Transform Find (Transform root, string name) {
+			foreach (Transform t in root.GetComponentsInChildren<Transform> ()) {
+				if (t.name == name) {
+					return t;
+				}
+			}
+			return null;
+		}
+
+		public string Text (string name) {
+			return Find (name).GetComponent<UnityEngine.UI.Text> ().text;
+		}
+
+		/// What the game logs while the action runs.
+		public static string Log (Action action) {
+			TextWriter console = Console.Out;
+			StringWriter log = new StringWriter ();
+			Console.SetOut (log);
+			try {
+				action ();
+			} finally {
+				Console.SetOut (console);
+			}
+			return log.ToString ();
 		}
 
 		public SceneStateBehaviour State (int layer) {

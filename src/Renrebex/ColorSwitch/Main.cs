@@ -150,8 +150,8 @@ namespace Renrebex.ColorSwitch
             GridPurchasingHelper.Init();
 
             SocialNetwork = new SocialNetwork();
-            SocialUserManager = new CsSocialUserManager();
-            FacebookHelper = new FacebookHelper { SocialNetwork = SocialNetwork, GridPurchasingHelper = GridPurchasingHelper };
+            SocialUserManager = new CsSocialUserManager { EventBus = EventBus };
+            FacebookHelper = new FacebookHelper { SocialNetwork = SocialNetwork, GridPurchasingHelper = GridPurchasingHelper, SocialUserManager = SocialUserManager };
             FacebookLoginPopupManager = new FacebookLoginPopupManager { SocialNetwork = SocialNetwork, SocialUserManager = SocialUserManager, LevelManager = LevelManager };
             MessagingManager = new CsMessagingManager
             {

@@ -15,12 +15,14 @@ namespace Renrebex.Logic {
     public class SceneStateManager : MonoBehaviour {
         private class LayerState {
             public SceneStateMachineState Current;
+            public object UserData;
             public readonly Stack<KeyValuePair<Type, object>> History = new Stack<KeyValuePair<Type, object>>();
         }
 
         private readonly Dictionary<int, LayerState> Layers = new Dictionary<int, LayerState>();
         private readonly Queue<Action> Pending = new Queue<Action>();
         private readonly HashSet<int> BoolParameters = new HashSet<int>();
+        private readonly Dictionary<Type, SceneStateBehaviour> Kept = new Dictionary<Type, SceneStateBehaviour>();
         private bool Transitioning;
 
         public static SceneStateManager Instance => Manager<SceneStateManager>.Instance;
@@ -61,7 +63,7 @@ namespace Renrebex.Logic {
         public void SetParameterIntTrigger(int parameter, int value, object userData = null) {
             var transition = SceneStateTransitions.Find(parameter, value);
             if (transition == null) {
-                Debug.LogError("SceneStateManager: no transition for trigger " + parameter + "=" + value);
+                Debug.LogError("SceneStateManager: no transition for trigger " + parameter + "=" + value + (userData == null ? "" : " with " + userData));
                 return;
             }
             Run(transition, userData, parameter + "=" + value);
@@ -125,19 +127,26 @@ namespace Renrebex.Logic {
             var previousType = previous == null ? null : previous.StateType;
             if (previous != null) {
                 if (remember) {
-                    layer.History.Push(new KeyValuePair<Type, object>(previousType, null));
+                    layer.History.Push(new KeyValuePair<Type, object>(previousType, layer.UserData));
                 }
                 layer.Current = null;
                 previous.SceneStateBehaviour.Exit(stateType);
-                Destroy(previous.SceneStateBehaviour.gameObject);
+                previous.SceneStateBehaviour.gameObject.SetActive(false);
             }
 
             if (stateType != null) {
-                var stateObject = new GameObject(stateType.Name);
-                stateObject.transform.SetParent(transform, false);
-                var behaviour = (SceneStateBehaviour)stateObject.AddComponent(stateType);
+                SceneStateBehaviour behaviour;
+                if (Kept.TryGetValue(stateType, out behaviour)) {
+                    behaviour.gameObject.SetActive(true);
+                } else {
+                    var stateObject = new GameObject(stateType.Name);
+                    stateObject.transform.SetParent(transform, false);
+                    behaviour = (SceneStateBehaviour)stateObject.AddComponent(stateType);
+                    Kept[stateType] = behaviour;
+                }
                 behaviour.Layer = layerIndex;
                 layer.Current = new SceneStateMachineState(behaviour, layerIndex);
+                layer.UserData = userData;
                 behaviour.Enter(previousType, userData);
                 var analytics = behaviour as ColorSwitch.Analytics.IScreenChangeAnalytics;
                 if (analytics != null && previous != null) {

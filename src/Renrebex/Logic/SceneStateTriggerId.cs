@@ -1,8 +1,8 @@
 namespace Renrebex.Logic {
     /// <summary>
-    /// Values of ParamIdState parameters: the pop-ups.
+    /// Values of ParamIdState parameters: the pop-ups, after SceneSM.Enum.PopUp's own.
     /// </summary>
     public enum SceneStateTriggerId {
-        OpenRateMe = 1
+        OpenRateMe = 7
     }
 }

@@ -6,8 +6,9 @@ using UnityEngine.UI;
 namespace Renrebex.ColorSwitch.UI
 {
     /// <summary>
-    /// A horizontal scroll view of pages, one cell a page. It snaps to its target cell, at once or
-    /// moving there, and keeps only the target cell spawned.
+    /// A horizontal scroll view of pages, one cell a page, each as wide as the screen. It snaps to its
+    /// target cell, at once or moving there, settles on the nearest page when a drag ends, and keeps
+    /// only the target cell spawned.
     /// </summary>
     public class ScrollViewController : MonoBehaviour
     {
@@ -32,6 +33,11 @@ namespace Renrebex.ColorSwitch.UI
         public AbstractCellData this[int index]
         {
             get { return Cells[index]; }
+        }
+
+        private void Awake()
+        {
+            ScrollRect.OnDragEnded += () => CenterOnCellAnimated(Mathf.RoundToInt(ScrollRect.normalizedPosition.x * (Cells.Count - 1)), true);
         }
 
         public ScrollRect GetScrollRect()
@@ -94,6 +100,7 @@ namespace Renrebex.ColorSwitch.UI
         /// </summary>
         public void RefreshView()
         {
+            ScrollRect.content.sizeDelta = new Vector2(Cells.Count * Screen.width, Screen.height);
             for (int i = 0; i < Cells.Count; i++)
             {
                 if (i != TargetIndex && Cells[i].IsSpawned)

@@ -11,5 +11,10 @@ namespace Renrebex.Social.Network {
         public string Id { get; private set; }
 
         public string DisplayName { get; private set; }
+
+        /// <summary>
+        /// Where the person's picture is.
+        /// </summary>
+        public string ImageUrl { get; set; }
     }
 }

@@ -202,7 +202,7 @@ namespace Renrebex.ColorSwitch.States.Scene
         [SerializeField]
         private RavenSequence MessageButtonWobble;
 
-        public AssetReference[] WorldPrefabReferences;
+        public AssetReference[] WorldPrefabReferences = new AssetReference[4];
 
         [SerializeField]
         [HeaderAttribute("Audio")]
@@ -423,6 +423,8 @@ namespace Renrebex.ColorSwitch.States.Scene
                 index = PreWorldData.WorldIndex;
             }
 
+            ActiveLevelIndex = CurrentLevelGameData.DisplayLevel;
+            ScrollViewController[index].OnSpawn += OnFirstScrollViewSpawn;
             ShowCell(index);
             DragEnabled = true;
         }

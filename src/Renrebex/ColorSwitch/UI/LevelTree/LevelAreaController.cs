@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using Renrebex.Logic;
 using Renrebex.Graphics;
 using Renrebex.UI;
+using SimpleJSON;
 
 namespace Renrebex.ColorSwitch.UI.LevelTree
 {
@@ -32,7 +33,7 @@ public class LevelAreaController : BucketUpdateBehaviour
 	[System.NonSerialized]
 	public float CurrentTime = 0;
 
-	public Transform[] CurveControlPoints = new Transform[0];
+	public Transform[] CurveControlPoints = new Transform[7];
 	public float EditorTesselation = 0.005f;
 
 	[SerializeField]
@@ -69,6 +70,19 @@ public class LevelAreaController : BucketUpdateBehaviour
 		}
 	}
 
+
+	/// <summary>
+	/// Places the control points where the world's prefab held them (Resources/WorldPaths.json).
+	/// </summary>
+	public void LoadCurveControlPoints(int worldIndex)
+	{
+		JSONNode pointsJ = JSON.Parse(Resources.Load<TextAsset>("WorldPaths").text)[worldIndex];
+		for(int i = 0; i < CurveControlPoints.Length; i++)
+		{
+			CurveControlPoints[i].localPosition = new Vector3(pointsJ[i][0].AsInt, pointsJ[i][1].AsInt, 0);
+		}
+		RebuildSpline();
+	}
 
 	public void UpdateSpline()
 	{

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.Social;
 using Renrebex.ColorSwitch.UI.TouchButton;
 using Renrebex.Logic;
 using UnityEngine;
@@ -7,9 +8,9 @@ using UnityEngine;
 namespace Renrebex.ColorSwitch.UI.LevelTree
 {
     /// <summary>
-    /// A world's area of the map, loaded from its prefab: the path with a button for each level, and
-    /// the world's character. It waits in the dumpster until shown in its page, and is cleaned up
-    /// once destroyed.
+    /// A world's area of the map, loaded from its prefab: the path with a button for each level, the
+    /// friends at their levels, and the world's character. It waits in the dumpster until shown in
+    /// its page, is cleaned up once destroyed, and loads again when shown after that.
     /// </summary>
     public class LevelAreaInstance
     {
@@ -33,7 +34,9 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
         {
             IsLoading = true;
             Dumpster = dumpster;
+            Dumpster.gameObject.SetActive(false);
             Area = cellData.LevelTree.WorldPrefabReferences[cellData.WorldIndex].Instantiate<LevelAreaController>(dumpster);
+            Area.LoadCurveControlPoints(cellData.WorldIndex);
 
             LevelManager levelManager = Manager<Main>.Instance.LevelManager;
             CSWorldData world = levelManager.Worlds[cellData.WorldIndex];
@@ -41,7 +44,7 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
             for (int i = 0; i < positions.Count; i++)
             {
                 int displayLevel = levelManager.DisplayLevel(cellData.WorldIndex, i);
-                var buttonObject = new GameObject("Level" + displayLevel);
+                var buttonObject = new GameObject("Level" + displayLevel, typeof(RectTransform));
                 buttonObject.transform.SetParent(Area.LevelButtonsPlaceholder.transform, false);
                 var button = buttonObject.AddComponent<LevelButtonController>();
                 button.SetData(new LevelButtonData
@@ -50,12 +53,33 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
                     LevelIndex = i,
                     DisplayLevel = displayLevel,
                     EmbeddedButtonPosition = positions[i]
-                }, cellData.CurrentLevel.DisplayLevel);
+                }, CurrentLevel.DisplayLevel);
                 Buttons.Add(button);
             }
             ResetCharacterPieces();
             UpdateCompletedCurveTime(CompletedCurveTime());
+            cellData.LevelTree.SocialUsersUpdated += ShowFriends;
+            ShowFriends();
             IsLoading = false;
+        }
+
+        /// <summary>
+        /// The level to play, as the map shows it now.
+        /// </summary>
+        private GameData CurrentLevel
+        {
+            get { return CellData.LevelTree.CurrentLevelGameData; }
+        }
+
+        private void ShowFriends()
+        {
+            foreach (LevelButtonController button in Buttons)
+            {
+                List<CsSocialUser> friends;
+                CellData.LevelTree.LevelFriends.TryGetValue(button.Data.DisplayLevel, out friends);
+                button.FriendUiController.Reset();
+                button.FriendUiController.SetData(false, friends, button.Data.DisplayLevel);
+            }
         }
 
         /// <summary>
@@ -63,23 +87,30 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
         /// </summary>
         private float CompletedCurveTime()
         {
-            LevelButtonController current = ButtonOf(CellData.CurrentLevel.DisplayLevel);
+            LevelButtonController current = ButtonOf(CurrentLevel.DisplayLevel);
             if (current != null)
             {
                 return current.Data.EmbeddedButtonPosition.Time;
             }
-            return CellData.WorldIndex < CellData.CurrentLevel.WorldIndex ? 1f : 0f;
+            return CellData.WorldIndex < CurrentLevel.WorldIndex ? 1f : 0f;
         }
 
         public void Show(Transform parent)
         {
+            if (Area == null)
+            {
+                Load(CellData, Dumpster, false);
+            }
             Area.transform.SetParent(parent, false);
             IsShown = true;
         }
 
         public void Hide()
         {
-            Area.transform.SetParent(Dumpster, false);
+            if (Area != null)
+            {
+                Area.transform.SetParent(Dumpster, false);
+            }
             IsShown = false;
         }
 
@@ -96,6 +127,7 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
         public void DestroyInstance(bool immediate)
         {
             Object.Destroy(Area.gameObject);
+            CellData.LevelTree.SocialUsersUpdated -= ShowFriends;
             Buttons.Clear();
             IsShown = false;
             IsClean = immediate;
@@ -136,7 +168,7 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
             int finished = 0;
             foreach (LevelButtonController button in Buttons)
             {
-                if (button.Data.DisplayLevel < CellData.CurrentLevel.DisplayLevel)
+                if (button.Data.DisplayLevel < CurrentLevel.DisplayLevel)
                 {
                     finished++;
                 }

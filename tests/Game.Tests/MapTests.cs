@@ -1,0 +1,66 @@
+using Renrebex.ColorSwitch.States;
+using Renrebex.ColorSwitch.States.Scene;
+using Renrebex.Logic;
+using UserPrefs = Renrebex.Util.UserPrefs;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests {
+	public class MapTests {
+		[Fact]
+		public void TheMapOpensOnTheLevelToPlayAndBrowsesItsWorlds () {
+			using (TestGame game = new TestGame ()) {
+				UserPrefs.SetInt ("LevelManager.CurrentLevel", 14);
+				UserPrefs.SaveDelayed ();
+				using (TestGame again = game.Restart ().OpenMap ()) {
+					Assert.IsType<LevelTreeSceneStateController> (again.State (SceneSM.Layers.Base));
+					Assert.NotNull (again.Find ("World2"));
+					Assert.Equal ("Party Town", again.Text ("WorldTitle"));
+					Assert.Equal ("14", TestGame.Find (again.Find ("Level14"), "LabelText").GetComponent<UnityEngine.UI.Text> ().text);
+					Assert.NotNull (TestGame.Find (again.Find ("Level14"), "ContainerCurrent"));
+
+					again.Post (GameEvents.LevelForward);
+					again.Tick (30);
+					Assert.Equal ("Star Avenue", again.Text ("WorldTitle"));
+					again.Post (GameEvents.LevelBack);
+					again.Post (GameEvents.LevelBack);
+					again.Tick (30);
+					Assert.NotNull (again.Find ("World1"));
+
+					Engine.Touch ("down", new Vector2 (900f, 900f));
+					Engine.Touch ("drag", new Vector2 (100f, 900f));
+					Engine.Touch ("up", new Vector2 (100f, 900f));
+					again.Tick (30);
+					Assert.NotNull (again.Find ("World2"));
+					Assert.Equal ("Party Town", again.Text ("WorldTitle"));
+
+					string log = TestGame.Log (() => again.Post (-252702037));
+					Assert.IsType<MenuSceneStateController> (again.State (SceneSM.Layers.Base));
+					Assert.DoesNotContain ("Error", log);
+				}
+			}
+		}
+
+		[Fact]
+		public void ALevelButtonAsksForItsLevelUnlessLocked () {
+			using (TestGame game = new TestGame ().OpenMap ()) {
+				string log = TestGame.Log (() => game.Tap ("Level2"));
+				Assert.DoesNotContain ("trigger 100=", log);
+				log = TestGame.Log (() => game.Tap ("Level1"));
+				Assert.Contains ("trigger 100=2 with [GameData: Level=1 (0-0-0)]", log);
+			}
+		}
+
+		[Fact]
+		public void FriendsStandAtTheLevelsTheyReached () {
+			using (TestGame game = new TestGame ().OpenMap ()) {
+				Assert.Null (TestGame.Find (game.Find ("Level1"), "FriendIndicator"));
+				TestGame.Main.FacebookHelper.LogIn ();
+				game.Tick (2);
+				Assert.NotNull (TestGame.Find (game.Find ("Level1"), "FriendIndicator"));
+				Assert.NotNull (TestGame.Find (game.Find ("Level3"), "FriendIndicator"));
+				Assert.Null (TestGame.Find (game.Find ("Level2"), "FriendIndicator"));
+			}
+		}
+	}
+}
