@@ -5,7 +5,7 @@
 //   tap NAME                      click the active object of that name (first found, depth-first)
 //   msg ID [int]                  post a message as a button would; ID a number or a member such as GameEvents.LevelSelect
 //   back                          press the back key
-//   dump                          print the active game objects with their texts
+//   dump                          print the active game objects with their texts and sprites
 //   quit                          end
 using System;
 using System.Linq;
@@ -86,7 +86,11 @@ static class Program {
 			return;
 		}
 		Text text = transform.GetComponent<Text> ();
-		Console.WriteLine (new string (' ', 2 * depth) + transform.name + (text != null && text.text != "" ? ": " + text.text : ""));
+		SpriteRenderer sprite = transform.GetComponent<SpriteRenderer> ();
+		Image image = transform.GetComponent<Image> ();
+		Sprite shown = sprite != null && sprite.enabled ? sprite.sprite : image != null ? image.sprite : null;
+		Console.WriteLine (new string (' ', 2 * depth) + transform.name + (text != null && text.text != "" ? ": " + text.text : "")
+			+ (shown != null ? " [" + shown.name + "]" : ""));
 		foreach (Transform child in transform) {
 			Dump (child, depth + 1);
 		}

@@ -8,6 +8,9 @@ namespace UnityEngine {
 		internal Transform m_Transform;
 		bool m_ActiveSelf = true;
 
+		/// The layer the object is drawn on.
+		public int layer;
+
 		public GameObject () : this ("New Game Object") {
 		}
 

@@ -1,6 +1,19 @@
 // Engine stand-in: assets and components that draw; nothing is drawn.
 namespace UnityEngine {
+	public class RectOffset {
+		public int left;
+		public int right;
+		public int top;
+		public int bottom;
+	}
+
 	public class Sprite : Object {
+		Texture2D m_Texture;
+
+		/// The atlas the sprite is cut from: a blank placeholder.
+		public Texture2D texture {
+			get { return m_Texture ?? (m_Texture = new Texture2D { name = "atlas" }); }
+		}
 	}
 
 	public class Texture : Object {
@@ -10,6 +23,8 @@ namespace UnityEngine {
 	}
 
 	public class SpriteRenderer : Renderer {
+		public Sprite sprite;
+		public Color color = Color.white;
 	}
 
 	public class CanvasGroup : Component {
@@ -42,6 +57,8 @@ namespace UnityEngine {
 	}
 
 	public class ParticleSystem : Component {
+		public uint randomSeed;
+
 		public void Play () {
 		}
 
@@ -78,12 +95,16 @@ namespace UnityEngine.UI {
 	}
 
 	public class HorizontalOrVerticalLayoutGroup : EventSystems.UIBehaviour {
+		public RectOffset padding = new RectOffset ();
 	}
 
 	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup {
 	}
 
 	public class ContentSizeFitter : EventSystems.UIBehaviour {
+		/// Nothing is laid out: the size stays as it is.
+		public void SetLayoutVertical () {
+		}
 	}
 
 	/// Scrolls its content sideways with the finger; the screen is its viewport.

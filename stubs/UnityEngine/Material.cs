@@ -21,6 +21,8 @@ namespace UnityEngine {
 	public class Renderer : Component {
 		Material m_Material;
 
+		public bool enabled { get; set; } = true;
+
 		/// The renderer's own material, made blank on first use.
 		public Material material {
 			get { return m_Material ?? (m_Material = new Material { name = name }); }

@@ -1,7 +1,8 @@
 // Engine stand-in: what loading a scene or prefab and instantiating an object do to a script's fields.
 // A null serialized reference field gets a fresh object when a component is added (components on a new
 // child GameObject named after the field, assets as blank placeholders, serializable plain objects and
-// lists as new empty ones, filled the same way); Instantiate copies a whole
+// lists as new empty ones, filled the same way, as are null elements of pre-sized arrays and lists);
+// Instantiate copies a whole
 // hierarchy with its serialized field values, pointing references inside it at the copies.
 using System;
 using System.Collections;
@@ -45,8 +46,14 @@ namespace UnityEngine {
 						}
 					}
 					field.SetValue (target, array);
-				} else if (value == null && type.IsGenericType && type.GetGenericTypeDefinition () == typeof(List<>)) {
-					field.SetValue (target, Activator.CreateInstance (type));
+				} else if (type.IsGenericType && type.GetGenericTypeDefinition () == typeof(List<>)) {
+					IList list = (IList)value ?? (IList)Activator.CreateInstance (type);
+					for (int i = 0; i < list.Count; ++i) {
+						if (list [i] == null) {
+							list [i] = Make (type.GetGenericArguments () [0], name + i, owner, chain, depth);
+						}
+					}
+					field.SetValue (target, list);
 				} else if (value == null) {
 					field.SetValue (target, Make (type, name, owner, chain, depth));
 				} else if (IsPlainSerializable (type) && depth < MaxDepth) {

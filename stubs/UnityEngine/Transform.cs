@@ -82,6 +82,13 @@ namespace UnityEngine {
 			return false;
 		}
 
+		public void SetAsFirstSibling () {
+			if (m_Parent != null) {
+				m_Parent.m_Children.Remove (this);
+				m_Parent.m_Children.Insert (0, this);
+			}
+		}
+
 		public int childCount {
 			get { return m_Children.Count; }
 		}

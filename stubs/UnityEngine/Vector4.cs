@@ -15,6 +15,9 @@ namespace UnityEngine {
 			this.w = w;
 		}
 
+		public Vector4 (float x, float y) : this (x, y, 0f, 0f) {
+		}
+
 		public static Vector4 zero { get { return new Vector4 (0f, 0f, 0f, 0f); } }
 
 		public float this [int index] {

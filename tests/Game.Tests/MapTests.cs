@@ -42,12 +42,13 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void ALevelButtonAsksForItsLevelUnlessLocked () {
+		public void ALevelButtonOpensItsPreGameUnlessLocked () {
 			using (TestGame game = new TestGame ().OpenMap ()) {
-				string log = TestGame.Log (() => game.Tap ("Level2"));
-				Assert.DoesNotContain ("trigger 100=", log);
-				log = TestGame.Log (() => game.Tap ("Level1"));
-				Assert.Contains ("trigger 100=2 with [GameData: Level=1 (0-0-0)]", log);
+				game.Tap ("Level2");
+				Assert.IsType<LevelTreeSceneStateController> (game.State (SceneSM.Layers.Base));
+				game.Tap ("Level1");
+				Assert.IsType<PreGameSceneStateController> (game.State (SceneSM.Layers.Base));
+				Assert.Equal ("Level 1", game.Text ("LevelText"));
 			}
 		}
 

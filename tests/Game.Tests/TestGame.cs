@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.Logic;
 using UnityEngine;
 using Xunit;
@@ -46,6 +48,23 @@ namespace Game.Tests {
 			Post (431807972);
 			Tick (2);
 			return this;
+		}
+
+		/// From the map, the level's pre-game.
+		public TestGame OpenLevel (int displayLevel) {
+			OpenMap ();
+			Tap ("Level" + displayLevel);
+			Tick (2);
+			return this;
+		}
+
+		/// A finger on the board's cell, down then up, where the camera shows it; then frames.
+		public void TouchCell (int row, int column, int frames = 1) {
+			Vector3 world = GameManager.Instance.Board.TilePosition (new PositionIndex (row, column));
+			Vector2 screen = new Vector2 (Screen.width / 2f + world.x * Screen.height / 10f, Screen.height / 2f + world.y * Screen.height / 10f);
+			Engine.Touch ("down", screen);
+			Engine.Touch ("up", screen);
+			Tick (frames);
 		}
 
 		/// Taps the active object of that name, then runs a frame.

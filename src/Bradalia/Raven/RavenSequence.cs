@@ -3,7 +3,7 @@
  * times TimeScale and runs the events it reaches; Duration is the latest end of its events. At the
  * end it stops, or starts over when Loop is set, and calls e_OnEndDelegate. An empty sequence ends
  * on the first frame after it is played. An instant play runs the rest of the timeline at once.
- * Float and object parameters give values as vector parameters do: an object by its position.
+ * Int, float and object parameters give values as vector parameters do: an object by its position.
  */
 namespace Bradalia.Raven {
 	using System;
@@ -156,6 +156,10 @@ namespace Bradalia.Raven {
 
 		public void SetVectorParameter(string name, Vector4 value) {
 			m_VectorParameters[name] = value;
+		}
+
+		public void SetIntParameter(string name, int value) {
+			m_VectorParameters[name] = new Vector4(value, 0f, 0f, 0f);
 		}
 
 		public void SetFloatParameter(string name, float value) {

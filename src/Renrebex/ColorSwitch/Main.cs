@@ -14,6 +14,8 @@ using Renrebex.Promo.News.Manual;
 using Renrebex.Social.Network;
 using Renrebex.Threading;
 using Renrebex.ColorSwitch.Purchasing;
+using Renrebex.ColorSwitch.Pool;
+using Renrebex.UI;
 using Renrebex.Grid.Iap;
 using Renrebex.Event;
 using Renrebex.Grid;
@@ -43,6 +45,10 @@ namespace Renrebex.ColorSwitch
         private MainExecutor Executor;
         [SerializeField]
         private GameManager GameManager;
+        [SerializeField]
+        private UiManager Ui;
+        [SerializeField]
+        private Pools ObjectPools;
 
         public CSUniverseData Universe { get; private set; }
 
@@ -55,6 +61,10 @@ namespace Renrebex.ColorSwitch
         public CSVideoPlaybackManager VideoPlaybackManager => CSVideoPlaybackManager;
 
         public MainExecutor MainExecutor => Executor;
+
+        public UiManager UiManager => Ui;
+
+        public Pools Pools => ObjectPools;
 
         public AppSession AppSession { get; private set; }
 

@@ -21,7 +21,7 @@ namespace Renrebex.Logic {
         }
 
         private void Update() {
-            if (Input.GetKeyDown(KeyCode.Escape)) {
+            if (UnityEngine.Input.GetKeyDown(KeyCode.Escape)) {
                 Post((int)MsgEventMessages.EVENT_ON_BACK);
             }
         }

@@ -36,6 +36,11 @@ namespace Renrebex.Logic {
             Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.StartNewGame, Base, typeof(LevelTreeSceneStateController)),
             Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.SwitchBack, Base, typeof(MenuSceneStateController)),
             Close((int)MenuSceneStateMachine.Menu, (int)MenuStateTriggers.SwitchBack, Dialog),
+            Open(SceneSM.Parameters.Scene, SceneSM.Enum.Scene.LevelTree, Base, typeof(LevelTreeSceneStateController)),
+            Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.NextLevel, Base, typeof(PreGameSceneStateController)),
+            Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.Game, Base, typeof(GamePlaySceneStateController)),
+            Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.Animating, Base, typeof(AnimatingSceneStateController)),
+            Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.Resolving, Base, typeof(ResolvingSceneStateController)),
         };
 
         public static SceneStateTransition Find(int parameter, int value) {

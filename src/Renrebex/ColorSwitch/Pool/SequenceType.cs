@@ -33,6 +33,12 @@ namespace Renrebex.ColorSwitch.Pool {
         MultilineRainbowBurst,
         PopLineBlock,
         BigComboBurst,
-        FlyOutColor
+        FlyOutColor,
+        PortalBlockEnter,
+        PortalBlockStart,
+        PortalBlockExit,
+        PortalBlockLockEnd,
+        PortalBlockUnlock,
+        PortalBlockLockStart
     }
 }

@@ -1,9 +1,10 @@
+using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.Social.Network;
 
 namespace Renrebex.ColorSwitch.Social {
     /// <summary>
     /// A friend as the game knows them: their network profile, their id for messages, their language,
-    /// and the level they have reached.
+    /// the level they have reached, and their result at a level.
     /// </summary>
     public class CsSocialUser {
         public SocialFriend SocialFriend { get; set; }
@@ -15,5 +16,10 @@ namespace Renrebex.ColorSwitch.Social {
         public string LanguageCode { get; set; }
 
         public int DisplayLevel { get; set; }
+
+        /// <summary>
+        /// The friend's result at the level a leaderboard shows.
+        /// </summary>
+        public LevelStatsData LevelData { get; set; }
     }
 }

@@ -5,7 +5,9 @@ namespace Renrebex.ColorSwitch.States {
     public static class DialogsStateMachine {
         public enum States {
             InvisibleState = 1,
-            ExitAppDialog = 2
+            ExitAppDialog = 2,
+            BoostersDialog = 3,
+            RestoreDialog = 4
         }
     }
 }

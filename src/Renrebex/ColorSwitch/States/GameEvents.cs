@@ -1,6 +1,6 @@
 namespace Renrebex.ColorSwitch.States {
     /// <summary>
-    /// Messages of the menu and level map buttons.
+    /// Messages of the menu, level map and pre-game buttons.
     /// </summary>
     public static class GameEvents {
         public const int SocialVotingRejected = 2001;
@@ -15,5 +15,7 @@ namespace Renrebex.ColorSwitch.States {
         public const int News = 2010;
         public const int Gdpr = 2011;
         public const int Angela = 2012;
+        public const int Play = 2013;
+        public const int BoosterSelect = 2014;
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Level.Data;
 
 namespace Renrebex.ColorSwitch.UI
 {

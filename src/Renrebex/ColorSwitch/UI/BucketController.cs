@@ -1,7 +1,6 @@
 using Renrebex.ColorSwitch.GameLogic.Block;
 using Renrebex.ColorSwitch.GameLogic.Block.Data;
 using Renrebex.ColorSwitch.GameLogic.Board;
-using Renrebex.ColorSwitch.GameLogic.Hint;
 using Bradalia.Raven;
 using UnityEngine;
 using UnityEngine.Assertions;
@@ -88,6 +87,7 @@ namespace Renrebex.ColorSwitch.UI
 			if (BucketHintSequence.Playing)
 				BucketHintSequence.Stop();
 
+			MorphInSequence.e_OnEndDelegate = sequence => { BlockPrevious.gameObject.SetActive(false); BlockCurrent.gameObject.SetActive(true); };
 			MorphInSequence.Play(true);
 		}
 		

@@ -49,7 +49,7 @@ namespace Renrebex.ColorSwitch.UI
                 || goalType == GoalType.ClearBoxes;
         }
 
-        public void SetAchieved(GoalStatus status, bool showAchieved, bool showFailed)
+        public void SetAchieved(GoalStatus status, bool showAchieved, bool showFailed = true)
         {
             AchievedMark.SetActive(showAchieved && status == GoalStatus.Achieved);
             FailedMark.SetActive(showFailed && status == GoalStatus.Failed);

@@ -70,6 +70,11 @@ namespace Renrebex.ColorSwitch.UI
             RefreshView();
         }
 
+        public void CenterOnCell(AbstractCellData cellData)
+        {
+            CenterOnCell(Cells.IndexOf(cellData));
+        }
+
         public void CenterOnCellAnimated(int index, bool refreshView)
         {
             TargetIndex = Mathf.Clamp(index, 0, Mathf.Max(Cells.Count - 1, 0));

@@ -15,6 +15,12 @@ public class TopPanelController : UIBehaviour
 {
     public string Tag{ get{ return GetType().Name;}}
 
+    protected override void Awake()
+    {
+        base.Awake();
+        MovesSequence.e_OnEndDelegate = sequence => SeqUpdateMoves();
+    }
+
     public void UpdateScore(int score, int[] goalScore)
     {
         PanelData.UpdateScore(score, goalScore);

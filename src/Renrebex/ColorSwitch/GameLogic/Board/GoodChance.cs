@@ -2,6 +2,7 @@ using Renrebex.ColorSwitch.GameLogic.Block.Controllers;
 using Renrebex.ColorSwitch.GameLogic.Block.Data;
 using Code.GameLogic.UI;
 using Renrebex.ColorSwitch.Tutorial;
+using Renrebex.Logic;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -69,7 +70,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 					return LevelData.GoodChanceTimeToShow;
 				}
 
-				return Main.Instance.Universe.SquareBoardConfigs.HintDelay;
+				return Manager<Main>.Instance.Universe.SquareBoardConfigs.HintDelay;
 			}
 		}
 
@@ -210,7 +211,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 				return;
 			}
 
-			BlockType bt = ( triggerType == MatchTriggerType.Horizontal ) ? BlockType.LineH : BlockType.LineV;
+			BlockType bt = ( triggerType == MatchTriggerType.Horizontal ) ? BlockType.LineHorizontal : BlockType.LineVertical;
 
 			bool isStar = numMatches > 6 ? true : false;
 			if( isStar )

@@ -4,8 +4,6 @@ using UnityEngine;
 using Renrebex.Logic;
 using Renrebex.Util;
 using Renrebex.ColorSwitch.Tutorial;
-using Renrebex.ColorSwitch.Tutorial.Common;
-using Renrebex.ColorSwitch.Tutorial.Anet;
 using Renrebex.ColorSwitch.GameLogic.Block.Controllers;
 
 
@@ -49,7 +47,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 		{
 			get
 			{
-				return Main.Instance.Universe.SquareBoardConfigs.HintDelay;
+				return Manager<Main>.Instance.Universe.SquareBoardConfigs.HintDelay;
 			}
 		}
 

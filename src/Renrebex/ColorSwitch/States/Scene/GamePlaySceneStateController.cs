@@ -10,7 +10,6 @@ using Renrebex.ColorSwitch.UI;
 using Renrebex.ColorSwitch.UI.Controller.Boosters;
 using Renrebex.ColorSwitch.Utils;
 using Renrebex.Logic;
-using Renrebex.Logic.Analytics;
 using Renrebex.Logic.MessageEvents;
 using static Renrebex.Logic.TutorialSM.Enum;
 using Renrebex.Ui;
@@ -53,14 +52,14 @@ namespace Renrebex.ColorSwitch.States.Scene {
 
 			UiController.SetPowerupsInteractable(true);
 
-			Manager.Instance.UiManager.TouchUiMapper.OnTouchUp += OnTouchUp;
-			Manager.Instance.UiManager.TouchUiMapper.OnTouchDown += OnTouchDown;
-			Manager.Instance.UiManager.TouchUiMapper.OnTouchDrag += OnTouchDrag;
+			Manager<Main>.Instance.UiManager.TouchUiMapper.OnTouchUp += OnTouchUp;
+			Manager<Main>.Instance.UiManager.TouchUiMapper.OnTouchDown += OnTouchDown;
+			Manager<Main>.Instance.UiManager.TouchUiMapper.OnTouchDrag += OnTouchDrag;
 			GameManager.PowerUpManager.OnPowerUpUpdateEventHandler += PowerUpUsed;
 
 			Manager<GameAudioManager>.Instance.MusicStateMachine.SetIntTriggerParameter(
-				GameAudioManager.MusicStateMachine.StateType,
-				GameAudioManager.MusicStateMachine.StateValue.GamePlay);
+				(int)MusicStateEnum.Music,
+				(int)StateTriggerEnum.MusicGameplay);
 
 			if (IsFirstEnter) {
 				OnFirstEnter();
@@ -78,7 +77,7 @@ namespace Renrebex.ColorSwitch.States.Scene {
 		void OnFirstEnter() {
 			IsFirstEnter = false;
 
-			UiController.Refresh(Manager.Instance.BoosterManager.Boosters, GameManager.GameData.DisplayLevel);
+			UiController.Refresh(Manager<Main>.Instance.BoosterManager.Boosters, GameManager.GameData.DisplayLevel);
 
 			GameManager.Board.PlayUndertileShineSequence();
 			GameManager.Board.PlayGlassShineSequence();
@@ -102,9 +101,9 @@ namespace Renrebex.ColorSwitch.States.Scene {
 			GameManager.UpdateGameplayTime();
 			GameManager.HintManager.HintUpdate();
 
-			if (Manager.Instance.UserStateRestoreHelper.IsRestoreReady && !SceneStateUtils.IsAnyDialogOpen) {
+			if (Manager<Main>.Instance.UserStateRestoreHelper.IsRestoreReady && !SceneStateUtils.IsAnyDialogOpen) {
 				RestoreDialogStateData restoreDialogStateData =
-					Manager.Instance.UserStateRestoreHelper.GetRestoreDialogStateData();
+					Manager<Main>.Instance.UserStateRestoreHelper.GetRestoreDialogStateData();
 				if (restoreDialogStateData != null) {
 					SceneStateManager.Instance.SetParameterIntTrigger(
 						(int)SceneStateMachineTriggerTypes.ShowDialogs,
@@ -119,9 +118,9 @@ namespace Renrebex.ColorSwitch.States.Scene {
 			GameManager.StopHinting(nextStateType == typeof(GameLostSceneStateController) ||
 			                        nextStateType == typeof(LevelTreeSceneStateController));
 
-			Manager.Instance.UiManager.TouchUiMapper.OnTouchUp -= OnTouchUp;
-			Manager.Instance.UiManager.TouchUiMapper.OnTouchDown -= OnTouchDown;
-			Manager.Instance.UiManager.TouchUiMapper.OnTouchDrag -= OnTouchDrag;
+			Manager<Main>.Instance.UiManager.TouchUiMapper.OnTouchUp -= OnTouchUp;
+			Manager<Main>.Instance.UiManager.TouchUiMapper.OnTouchDown -= OnTouchDown;
+			Manager<Main>.Instance.UiManager.TouchUiMapper.OnTouchDrag -= OnTouchDrag;
 			GameManager.PowerUpManager.OnPowerUpUpdateEventHandler -= PowerUpUsed;
 			GameManager.PowerUpManager.SetActivatedPowerUp(PowerUpType.None);
 
@@ -178,9 +177,9 @@ namespace Renrebex.ColorSwitch.States.Scene {
 					}
 
 					BoosterData boosterData = (BoosterData)msgEvent.ObjectData1;
-					PowerUpType powerUpType = Manager.Instance.BoosterManager.BoosterTypeToPowerUpType[boosterData.Type];
+					PowerUpType powerUpType = Manager<Main>.Instance.BoosterManager.BoosterTypeToPowerUpType[boosterData.Type];
 
-					if (Manager.Instance.BoosterManager.HasAnyBoostersWithId(boosterData.Type)) {
+					if (Manager<Main>.Instance.BoosterManager.HasAnyBoostersWithId(boosterData.Type)) {
 						if (GameManager.PowerUpManager.GetActivatedPowerUp() == default) {
 							GameManager.PowerUpManager.OnPowerUpClickedEventHandler?.Invoke(powerUpType);
 						}
@@ -243,8 +242,8 @@ namespace Renrebex.ColorSwitch.States.Scene {
 		}
 
 		int GetIndexForBoosterData(BoosterData boosterData) {
-			for (int i = 0; i < Manager.Instance.BoosterManager.Boosters.Count; i++) {
-				if (Manager.Instance.BoosterManager.Boosters[i] == boosterData) {
+			for (int i = 0; i < Manager<Main>.Instance.BoosterManager.Boosters.Count; i++) {
+				if (Manager<Main>.Instance.BoosterManager.Boosters[i] == boosterData) {
 					return i;
 				}
 			}
@@ -294,9 +293,9 @@ namespace Renrebex.ColorSwitch.States.Scene {
 		}
 
 		void PowerUpUsed(PowerUpType powerUpType, int usageLeft) {
-			BoosterType boosterType = Manager.Instance.BoosterManager.PowerUpTypeToBoosterType[powerUpType];
+			BoosterType boosterType = Manager<Main>.Instance.BoosterManager.PowerUpTypeToBoosterType[powerUpType];
 
-			Manager.Instance.BoosterManager.UsedBoostersWithId(false, 1, boosterType);
+			Manager<Main>.Instance.BoosterManager.UsedBoostersWithId(false, 1, boosterType);
 
 			ResetPowerUpInteractivity();
 			UiController.SfxPowerUpUsed(powerUpType);

@@ -1,4 +1,121 @@
-namespace Renrebex.ColorSwitch.States.Scene {
-    public class PreGameSceneStateController {
+using System;
+using Bradalia.Raven;
+using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Utils;
+using Renrebex.ColorSwitch.Model;
+using Renrebex.ColorSwitch.States.Dialogs;
+using Renrebex.ColorSwitch.Tutorial;
+using Renrebex.ColorSwitch.UI;
+using Renrebex.Logic;
+using Renrebex.Logic.MessageEvents;
+using UnityEngine;
+using static Renrebex.Logic.TutorialSM.Enum;
+
+namespace Renrebex.ColorSwitch.States.Scene
+{
+    /// <summary>
+    /// Before a level: the level is laid out on the board behind the pre-game, which shows its
+    /// number, goals and stars and up to three boosters to equip. Play spends the equipped boosters
+    /// and starts the level once the play sequence ends; with SkipToGame set the level starts at
+    /// once. Back or close returns to the map.
+    /// </summary>
+    public class PreGameSceneStateController
+        : CommonGameSceneStateController<PrePostSceneStateUiController, SceneStatePersistentData>
+    {
+        [SerializeField]
+        private RavenSequence PlaySequence;
+
+        private GameDialogSceneStateData UiData;
+
+        protected override void OnStateEnter(Type previousStateType, object userData)
+        {
+            var gameData = (GameData)userData;
+            GameManager.StartGame(gameData);
+            var levelManager = Manager<Main>.Instance.LevelManager;
+            var goals = gameData.LevelData.Goals;
+            var stats = levelManager.GetLevelStats(gameData.DisplayLevel);
+            UiData = new GameDialogSceneStateData
+            {
+                DisplayLevel = gameData.DisplayLevel,
+                UnlockedLevel = levelManager.GetDisplayCurrentLevel(),
+                Goal1Stats = goals.Count > 0 ? new Pair<GoalType, int>(goals[0].Type, GameManager.BoardLogic.GoalManager.GoalAchivedConditionValue(goals[0].Type)) : null,
+                Goal2Stats = goals.Count > 1 ? new Pair<GoalType, int>(goals[1].Type, GameManager.BoardLogic.GoalManager.GoalAchivedConditionValue(goals[1].Type)) : null,
+                Stars = stats == null ? 0 : stats.AchievedStarCount,
+                Score = stats == null ? 0 : stats.HighScore,
+                BoosterData = Manager<Main>.Instance.BoosterManager.Boosters
+            };
+            UiController.Refresh(UiData);
+            UiController.SetPregameEnterSequence();
+            base.OnStateEnter(previousStateType, userData);
+            UiController.DoPreGameSetup();
+            UiController.UpdateGoals(false);
+            UiController.SetBoosterLockedState(gameData.DisplayLevel);
+            ChangeDBGTab(true);
+
+            if (Manager<SceneStateManager>.Instance.GetBoolParameter(SceneSM.Parameters.SkipToGame))
+            {
+                PlaySequence.e_OnEndDelegate = sequence => SkipToGame();
+                PlaySequence.Play();
+            }
+        }
+
+        public override bool OnMessageEvent(MessageEvent msgEvent)
+        {
+            switch (msgEvent.EventId)
+            {
+                case GameEvents.BoosterSelect:
+                    ToggleBooster((BoosterData)msgEvent.ObjectData1);
+                    return true;
+                case GameEvents.Play:
+                    Manager<TutorialManager>.Instance.OnTutorialTrigger(TutorialTriggerTypeEnum.OnPlayPress, null);
+                    UiController.PlayGameStartSfx();
+                    PlaySequence.e_OnEndDelegate = sequence => PlayGame();
+                    PlaySequence.Play();
+                    return true;
+                case (int)MsgEventMessages.EVENT_ON_BACK:
+                case EventId.MsgCloseDialog:
+                    Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.Scene, SceneSM.Enum.Scene.LevelTree,
+                        new LevelTreeSceneStateControllerData { PreviousGameData = GameManager.GameData });
+                    return true;
+            }
+            return base.OnMessageEvent(msgEvent);
+        }
+
+        /// <summary>
+        /// An unlocked booster is equipped, or put back, while the player holds one.
+        /// </summary>
+        private void ToggleBooster(BoosterData boosterData)
+        {
+            for (var i = 0; i < 3; i++)
+            {
+                if (UiController.GetBoosterButtonAtIndex(i).BoosterData == boosterData
+                    && (boosterData.IsBoosterUsed || boosterData.Amount > 0))
+                {
+                    UiController.SetBoosterUsed(i, !boosterData.IsBoosterUsed);
+                    Manager<TutorialManager>.Instance.OnTutorialTrigger(TutorialTriggerTypeEnum.OnBoosterPress, boosterData);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The equipped boosters are spent, and the level starts.
+        /// </summary>
+        public void PlayGame()
+        {
+            foreach (var booster in UiData.BoosterData)
+            {
+                if (booster.IsBoosterUsed)
+                {
+                    Manager<Main>.Instance.BoosterManager.UsedBoostersWithId(true, 1, booster.Type);
+                }
+            }
+            SkipToGame();
+        }
+
+        public void SkipToGame()
+        {
+            Manager<SceneStateManager>.Instance.SetBoolParameter(SceneSM.Parameters.SkipToGame, false);
+            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.Game);
+        }
     }
 }

@@ -78,8 +78,8 @@ namespace Renrebex.ColorSwitch.States.Scene
 
 		[SerializeField] private GameObject ContinueButton;
 
-		[SerializeField] private AtlasImage[] GameWonStars;
-		[SerializeField] private GameObject[] StarsWonStars;
+		[SerializeField] private AtlasImage[] GameWonStars = new AtlasImage[3];
+		[SerializeField] private GameObject[] StarsWonStars = new GameObject[3];
 
 		[SerializeField] private GameObject AngelaWinPose;
 

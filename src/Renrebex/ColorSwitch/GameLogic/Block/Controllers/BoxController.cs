@@ -19,7 +19,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Block.Controllers
         private const string BlockRendererActorName = "gpBlock";
 
         [SerializeField] private RavenSequence BoxBurstSequence;
-        [SerializeField] private List<BlockRenderer> BoxRenderers;
+        [SerializeField] private List<BlockRenderer> BoxRenderers = new List<BlockRenderer> { null, null, null };
         [SerializeField] public BlockRenderer GlowRenderer;
 
         private int Toughness;

@@ -16,7 +16,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Block.Controllers
         [SerializeField][Header("Box of rockets Graphics")]
         private BlockRenderer FrontFaceRenderer;
         [SerializeField]
-        private List<BlockRenderer> RocketRenderers;
+        private List<BlockRenderer> RocketRenderers = new List<BlockRenderer> { null, null, null };
 
         // sequence used when BoxOfRocket blast
         [SerializeField][Header("Sequences")]

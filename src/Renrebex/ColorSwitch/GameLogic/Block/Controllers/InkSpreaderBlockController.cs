@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Renrebex.Pool;
 using Bradalia.Raven;
 using Renrebex.ColorSwitch.Pool;
 using Renrebex.Util;

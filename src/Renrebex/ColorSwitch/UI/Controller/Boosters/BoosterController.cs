@@ -1,15 +1,19 @@
 using Bradalia.Raven;
 using Renrebex.ColorSwitch.Model;
+using Renrebex.ColorSwitch.States;
+using Renrebex.Logic;
 using Renrebex.UI;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Renrebex.ColorSwitch.UI.Controller.Boosters
 {
     /// <summary>
-    /// A booster's button: its picture and the amount the player holds.
+    /// A booster's button: its picture and the amount the player holds. Tapped while it can be used,
+    /// it posts its booster.
     /// </summary>
-    public class BoosterController : MonoBehaviour
+    public class BoosterController : MonoBehaviour, IPointerClickHandler
     {
         [SerializeField]
         protected AtlasImage BoosterImage;
@@ -36,6 +40,19 @@ namespace Renrebex.ColorSwitch.UI.Controller.Boosters
                 m_BoosterData = value;
                 BoosterImage.SetSpriteAndMaterialWithName(value.TextureName);
                 SetBoosterAmountLabel(0);
+            }
+        }
+
+        protected virtual int ClickEventId
+        {
+            get { return GameEvents.BoosterSelect; }
+        }
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (BoosterButton.interactable)
+            {
+                Manager<MessageEventManager>.Instance.Post(ClickEventId, eventData: m_BoosterData);
             }
         }
 

@@ -66,10 +66,12 @@ namespace Renrebex.ColorSwitch.UI.Controller.Boosters
             FastforwardPlayingSequences();
             if (used)
             {
+                BoosterEquippedSequence.e_OnEndDelegate = sequence => OnEquippedBooster();
                 BoosterEquippedSequence.Play(true, false);
             }
             else
             {
+                BoosterUnequippedSequence.e_OnEndDelegate = sequence => OnUnequippedBooster();
                 BoosterUnequippedSequence.Play(true, false);
             }
         }

@@ -7,7 +7,7 @@ namespace Renrebex.ColorSwitch.UI.Controller.Stars
     public class StarsElementController : BucketUpdateBehaviour
     {
         [SerializeField]
-        StarCellController[] StarCellControllers;
+        StarCellController[] StarCellControllers = new StarCellController[3];
 
         [HideInInspector]
         public Action<int, bool> OnStarReachedEventHadler;
