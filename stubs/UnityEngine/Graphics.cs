@@ -84,7 +84,18 @@ namespace UnityEngine.UI {
 		public bool interactable = true;
 	}
 
-	public class Button : Selectable {
+	/// A click on an interactable button calls its listeners.
+	public class Button : Selectable, EventSystems.IPointerClickHandler {
+		public class ButtonClickedEvent : Events.UnityEvent {
+		}
+
+		public ButtonClickedEvent onClick = new ButtonClickedEvent ();
+
+		public void OnPointerClick (EventSystems.PointerEventData eventData) {
+			if (interactable) {
+				onClick.Invoke ();
+			}
+		}
 	}
 
 	public class Shadow : EventSystems.UIBehaviour {
@@ -152,6 +163,20 @@ namespace UnityEngine.Events {
 	public delegate void UnityAction ();
 
 	public delegate void UnityAction<T0> (T0 arg0);
+
+	public class UnityEvent {
+		event UnityAction m_Calls;
+
+		public void AddListener (UnityAction call) {
+			m_Calls += call;
+		}
+
+		public void Invoke () {
+			if (m_Calls != null) {
+				m_Calls ();
+			}
+		}
+	}
 
 	public class UnityEvent<T0> {
 		event UnityAction<T0> m_Calls;

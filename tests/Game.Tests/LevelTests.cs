@@ -47,7 +47,7 @@ namespace Game.Tests {
 					again.Tap ("Boosters1");
 					again.Tap ("Boosters0");
 					again.Post (GameEvents.Play);
-					again.Tick (2);
+					again.Tick (40);
 
 					Assert.IsType<GamePlaySceneStateController> (again.State (SceneSM.Layers.Base));
 					Assert.Equal (0, TestGame.Main.BoosterManager.GetBoosterAmount (BoosterType.RainbowBlock));

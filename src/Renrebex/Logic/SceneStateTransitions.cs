@@ -33,6 +33,7 @@ namespace Renrebex.Logic {
             Close(DialogParameters.StateChangeTrigger, DialogStates.NoDialogState, Dialog),
             Close((int)SceneStateMachineTriggerTypes.ShowDialogs, (int)DialogsStateMachine.States.InvisibleState, Dialog),
             Open((int)SceneStateMachineTriggerTypes.ShowDialogs, (int)DialogsStateMachine.States.ExitAppDialog, Dialog, typeof(ExitAppDialogStateController)),
+            Open((int)SceneStateMachineTriggerTypes.ShowDialogs, (int)DialogsStateMachine.States.BoostersDialog, Dialog, typeof(BoosterPurchaseSceneStateController)),
             Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.StartNewGame, Base, typeof(LevelTreeSceneStateController)),
             Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.SwitchBack, Base, typeof(MenuSceneStateController)),
             Close((int)MenuSceneStateMachine.Menu, (int)MenuStateTriggers.SwitchBack, Dialog),

@@ -9,7 +9,7 @@ namespace Renrebex.ColorSwitch.States {
         public const int MsgConfirmDialogCancel = 3004;
         public const int MsgExitAppDialogCancel = 3005;
         public const int MsgStartTransitionToLevelTreeSceneState = 3006;
-        public const int MsgResetTime = 3007;
+        public const int MsgResetTime = (int)Logic.MessageEvents.MsgEventMessages.EVENT_ON_CLOSE_BOOSTERS_DIALOG;
         public const int MsgBoosterPurchaseSceneOk = 3008;
         public const int MsgBoosterPurchaseSceneChangeBooster = 3009;
         public const int MsgContinueToPlayDialogContinue = 3010;

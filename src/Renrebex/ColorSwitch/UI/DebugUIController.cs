@@ -1,8 +1,10 @@
+using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.Logic;
 using Renrebex.Util;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Renrebex.ColorSwitch.UI
 {
@@ -19,6 +21,16 @@ namespace Renrebex.ColorSwitch.UI
             base.Awake();
             
             DevelGamePlayNextBucketButton.gameObject.SetActive(false);
+            DevelGamePlayNextBucketButton.AddComponent<Button>().onClick.AddListener(OnNextBucketClicked);
+        }
+
+        /// <summary>
+        /// The bucket goes on to its next piece.
+        /// </summary>
+        private void OnNextBucketClicked()
+        {
+            GameManager.Instance.BucketManager.NextBucket();
+            GameManager.Instance.RefreshBucket();
         }
 
         protected override void Start()

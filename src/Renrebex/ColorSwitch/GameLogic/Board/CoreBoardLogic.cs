@@ -30,11 +30,17 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 
         private BlockTimingConfigs Timings => Universe.BlockTimingConfigs;
 
+        /// <summary>
+        /// Puts the boosters equipped before the level on the board.
+        /// </summary>
+        public GameBoardBoosterManager BoardBoosterManager { get; } = new GameBoardBoosterManager();
+
         public override void Init(CSLevelData levelData, TrashManager trashManager, BucketManager bucketManager, CSUniverseData universe, Scoring.AbstractScoreManager scoreManager, PowerUpManager powerUpManager)
         {
             base.Init(levelData, trashManager, bucketManager, universe, scoreManager, powerUpManager);
             HintGrading = null;
             MaxRowIndexPerColumn = new int[levelData.Columns];
+            BoardBoosterManager.Init(this, Renrebex.ColorSwitch.Utils.UtilsEnum.GetValues<ColorType>(), universe);
         }
 
         /// <summary>

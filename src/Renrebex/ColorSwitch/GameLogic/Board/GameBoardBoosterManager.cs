@@ -268,7 +268,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
                 // Pick random block
                 var candidate = colorBlockDatas[GamePlayRandom.Next(colorBlockDatas.Count - 1)];
                 tryToAvoidPositions.Add(candidate);
-                var blockData = boardLogic.GetBlockData(candidate);
+                var blockData = boardLogic.GetBlockData(candidate) ?? new GameBlockData(BlockType.Empty, candidate, 0, 0, ColorType.None);
                 // A colourless block takes a random colour from the first LevelData.Colors entries
                 // of the palette.
                 var colorType = blockData.ColorType;

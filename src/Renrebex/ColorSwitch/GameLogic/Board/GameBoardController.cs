@@ -12,7 +12,8 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
     /// <summary>
     /// The board as the player sees it. In the space of its grid a cell is one unit, row 0 at the
     /// bottom and column 0 on the left; the grid is CellSize world units a cell, centred on the world's
-    /// origin, which the board's camera looks at.
+    /// origin, which the board's camera looks at. A touch stops the hints, which start again when it
+    /// places nothing.
     /// It keeps a view of each block of the rules' layers (taken from pools by the view's class),
     /// plays the rules' events on its own clock through those views, and takes the touches of play:
     /// the piece hovers under a dragging finger, and the cell a touch is lifted on gets the bucket
@@ -496,6 +497,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 
         public void OnTouchDown(PointerEventData eventData)
         {
+            GameManager.StopHinting();
             if (Hover.IsHoverEnabled)
             {
                 Hover.StartHover(GameManager.BucketManager.BucketData.PrimaryBlockData);
@@ -524,6 +526,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             var cell = TouchedCell(eventData);
             if (cell == null)
             {
+                GameManager.StartHinting();
                 return;
             }
 
@@ -538,6 +541,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
                 {
                     inTheWay.Shake();
                 }
+                GameManager.StartHinting();
                 return;
             }
 

@@ -72,9 +72,16 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
         public float GameplayTime { get; private set; }
 
         /// <summary>
-        /// Rainbow pieces the power bar gave in this level.
+        /// Rainbow pieces the power bar gave in this level, and pieces of each kind that the
+        /// boosters put on the board.
         /// </summary>
         public int PowerBarsUsed { get; private set; }
+
+        public int BoostersDirectionalUsed { get; private set; }
+
+        public int BoostersStarUsed { get; private set; }
+
+        public int BoostersRainbowUsed { get; private set; }
 
         private void Awake()
         {
@@ -136,7 +143,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             MoveMade = false;
             PlaceAnimationInProgress = false;
             GameplayTime = 0f;
-            PowerBarsUsed = 0;
+            PowerBarsUsed = BoostersDirectionalUsed = BoostersStarUsed = BoostersRainbowUsed = 0;
             var topPanel = UiController.TopPanelController;
             topPanel.UpdateGameMode(GoalOfLevel(0), GoalOfLevel(1));
             topPanel.SetGoalValue(GoalOfLevel(0), 0, GoalStatus.NONE);
@@ -175,6 +182,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             var topPanel = UiController.TopPanelController;
             topPanel.UpdateScore(ScoreManager.Score, new[] { ScoreManager.StarScore(1), ScoreManager.StarScore(2), ScoreManager.StarScore(3) });
             topPanel.UpdateMoves(BoardLogic.GoalManager.MovesLeft);
+            PowerUpManager.OnPowerBarProgressUiUpdateCallback(PowerUpManager.PowerBarProgress);
             UpdateGoal(GoalOfLevel(0));
             UpdateGoal(GoalOfLevel(1));
         }
@@ -245,6 +253,36 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
         public void AddPowerBarsUsed(int count)
         {
             PowerBarsUsed += count;
+        }
+
+        public void AddBoosterDirectionalUsed(int count)
+        {
+            BoostersDirectionalUsed += count;
+        }
+
+        public void AddBoosterStarUsed(int count)
+        {
+            BoostersStarUsed += count;
+        }
+
+        public void AddBoosterRainbowUsed(int count)
+        {
+            BoostersRainbowUsed += count;
+        }
+
+        /// <summary>
+        /// The boosters equipped in the pre-game stand on the board as play starts, and what they
+        /// set off resolves; then the player plays.
+        /// </summary>
+        public void StartPlay()
+        {
+            var boosterEvents = BoardLogic.BoardBoosterManager.ResolveBoosters();
+            if (boosterEvents != null)
+            {
+                Board.Play(boosterEvents);
+            }
+            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.GamePlay,
+                boosterEvents != null ? SceneSM.Enum.GamePlay.Resolving : SceneSM.Enum.GamePlay.Game);
         }
     }
 }

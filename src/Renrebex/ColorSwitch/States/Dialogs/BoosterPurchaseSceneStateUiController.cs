@@ -78,12 +78,13 @@ namespace Renrebex.ColorSwitch.States.Dialogs {
             SecondBoughtSequence.SetActorParameter("Booster", boosterController.gameObject);
         }
 
+        /// <summary>
+        /// The bought pack's sequence plays, and the dialog closes at its end.
+        /// </summary>
         public void PlaySequence(BoosterPurchaseSceneStateController.BoosterPurchaseType purchaseType) {
-            if (purchaseType == BoosterPurchaseSceneStateController.BoosterPurchaseType.First) {
-                FirstBoughtSequence.Play();
-            } else {
-                SecondBoughtSequence.Play();
-            }
+            var sequence = purchaseType == BoosterPurchaseSceneStateController.BoosterPurchaseType.First ? FirstBoughtSequence : SecondBoughtSequence;
+            sequence.e_OnEndDelegate = ended => GetComponentInParent<BoosterPurchaseSceneStateController>().CloseDialogFromSequence();
+            sequence.Play();
         }
     }
 }

@@ -15,9 +15,9 @@ namespace Renrebex.ColorSwitch.States.Scene
 {
     /// <summary>
     /// Before a level: the level is laid out on the board behind the pre-game, which shows its
-    /// number, goals and stars and up to three boosters to equip. Play spends the equipped boosters
-    /// and starts the level once the play sequence ends; with SkipToGame set the level starts at
-    /// once. Back or close returns to the map.
+    /// number, goals and stars and up to three boosters to equip. Play spends the equipped boosters,
+    /// which go on the board, and starts the level once the play sequence ends; with SkipToGame set
+    /// the level starts at once. Back or close returns to the map.
     /// </summary>
     public class PreGameSceneStateController
         : CommonGameSceneStateController<PrePostSceneStateUiController, SceneStatePersistentData>
@@ -98,7 +98,7 @@ namespace Renrebex.ColorSwitch.States.Scene
         }
 
         /// <summary>
-        /// The equipped boosters are spent, and the level starts.
+        /// The equipped boosters are spent and go on the board, and the level starts.
         /// </summary>
         public void PlayGame()
         {
@@ -107,6 +107,7 @@ namespace Renrebex.ColorSwitch.States.Scene
                 if (booster.IsBoosterUsed)
                 {
                     Manager<Main>.Instance.BoosterManager.UsedBoostersWithId(true, 1, booster.Type);
+                    GameManager.BoardLogic.BoardBoosterManager.AddEnabledGameBooster(booster.Type);
                 }
             }
             SkipToGame();
@@ -115,7 +116,7 @@ namespace Renrebex.ColorSwitch.States.Scene
         public void SkipToGame()
         {
             Manager<SceneStateManager>.Instance.SetBoolParameter(SceneSM.Parameters.SkipToGame, false);
-            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.Game);
+            GameManager.StartPlay();
         }
     }
 }
