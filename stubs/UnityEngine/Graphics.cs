@@ -37,7 +37,44 @@ namespace UnityEngine {
 		public Camera worldCamera;
 	}
 
+	public class AnimationClip : Object {
+	}
+
+	public enum AnimationBlendMode {
+		Blend,
+		Additive
+	}
+
+	/// The state of one of an animation's clips: where it stands and how it plays.
+	public class AnimationState {
+		public AnimationClip clip;
+		public AnimationBlendMode blendMode;
+		public float speed = 1f;
+		public float time;
+		public float normalizedTime;
+	}
+
+	/// Plays clips, each by its state; clips are scene content, so a state has a blank clip.
 	public class Animation : Behaviour {
+		readonly System.Collections.Generic.Dictionary<string, AnimationState> m_States = new System.Collections.Generic.Dictionary<string, AnimationState> ();
+
+		public AnimationClip clip;
+
+		public AnimationState this [string name] {
+			get {
+				AnimationState state;
+				if (!m_States.TryGetValue (name, out state)) {
+					state = new AnimationState { clip = new AnimationClip { name = name } };
+					m_States [name] = state;
+				}
+				return state;
+			}
+		}
+
+		/// Puts the object in the pose of the clips' times; clips move nothing here.
+		public void Sample () {
+		}
+
 		public bool Play () {
 			return true;
 		}

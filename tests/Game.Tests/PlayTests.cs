@@ -17,10 +17,11 @@ namespace Game.Tests {
 	public class PlayTests {
 		static GameManager Game => GameManager.Instance;
 
-		/// A drawn level with a star to score, started as the map starts a custom level, through its
+		/// A drawn level with a star far off to score, started as the map starts a custom level, through its
 		/// pre-game, by a player who has reached level 21, so the power-ups are unlocked.
 		static TestGame Play (CSLevelData level, string booster = null) {
 			level.Goals.Add (new CSLevelData.Goal { Type = GoalType.Star1 });
+			level.StarScores = new[] { 10000, 20000, 30000 };
 			TestGame first = new TestGame ();
 			UserPrefs.SetInt ("LevelManager.CurrentLevel", 21);
 			UserPrefs.SaveDelayed ();

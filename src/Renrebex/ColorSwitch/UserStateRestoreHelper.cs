@@ -10,11 +10,15 @@ namespace Renrebex.ColorSwitch {
     public class UserStateRestoreHelper {
         private const string LevelInPlayPref = "UserStateRestoreHelper.LevelInPlay";
 
+        private readonly int LevelLeftInPlay = UserPrefs.GetInt(LevelInPlayPref);
         private bool Offered;
 
         public LevelManager LevelManager { get; set; }
 
-        public bool IsRestoreReady => !Offered && UserPrefs.GetInt(LevelInPlayPref) > 0;
+        /// <summary>
+        /// The game stopped in a level the last time, and its restore has not been offered yet.
+        /// </summary>
+        public bool IsRestoreReady => !Offered && LevelLeftInPlay > 0;
 
         public void SaveLevelInPlay(GameData gameData) {
             UserPrefs.SetInt(LevelInPlayPref, gameData.DisplayLevel);
@@ -34,7 +38,7 @@ namespace Renrebex.ColorSwitch {
                 return null;
             }
             Offered = true;
-            return new RestoreDialogStateData(LevelManager.GameDataOfDisplayLevel(UserPrefs.GetInt(LevelInPlayPref)));
+            return new RestoreDialogStateData(LevelManager.GameDataOfDisplayLevel(LevelLeftInPlay));
         }
     }
 }

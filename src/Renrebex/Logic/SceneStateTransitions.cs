@@ -42,6 +42,16 @@ namespace Renrebex.Logic {
             Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.Game, Base, typeof(GamePlaySceneStateController)),
             Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.Animating, Base, typeof(AnimatingSceneStateController)),
             Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.Resolving, Base, typeof(ResolvingSceneStateController)),
+            Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.MoveReward, Base, typeof(MoveRewardSceneStateController)),
+            Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.Beautiful, Base, typeof(BeautifulSceneStateController)),
+            Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.GameWon, Base, typeof(GameWonSceneStateController)),
+            Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.SaveMe, Base, typeof(SaveMeSceneStateController)),
+            Open(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.GameLost, Base, typeof(GameLostSceneStateController)),
+            Open(SceneSM.Parameters.Scene, SceneSM.Enum.Scene.RestoreProxy, Base, typeof(RestoreProxySceneStateController)),
+            Open(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.ContinueToPlay, Dialog, typeof(ContinueToPlayDialogStateController)),
+            Open((int)MenuSceneStateMachine.Menu, (int)GameDialogsStateTriggers.Life, Dialog, typeof(LifePurchaseDialogStateController)),
+            Open((int)MenuSceneStateMachine.Menu, (int)GameStateTriggers.RestoreState, Dialog, typeof(RestoreStateDialogStateController)),
+            Open((int)SceneStateMachineTriggerTypes.ShowDialogs, (int)DialogsStateMachine.States.RestoreDialog, Dialog, typeof(RestoreStateDialogStateController)),
         };
 
         public static SceneStateTransition Find(int parameter, int value) {

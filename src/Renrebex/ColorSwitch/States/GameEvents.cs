@@ -1,6 +1,6 @@
 namespace Renrebex.ColorSwitch.States {
     /// <summary>
-    /// Messages of the menu, level map and pre-game buttons.
+    /// Messages of the menu, level map, pre-game and post-game buttons.
     /// </summary>
     public static class GameEvents {
         public const int SocialVotingRejected = 2001;
@@ -17,5 +17,7 @@ namespace Renrebex.ColorSwitch.States {
         public const int Angela = 2012;
         public const int Play = 2013;
         public const int BoosterSelect = 2014;
+        public const int Continue = 2015;
+        public const int Replay = 2016;
     }
 }

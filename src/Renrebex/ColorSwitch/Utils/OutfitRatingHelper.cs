@@ -11,5 +11,10 @@ namespace Renrebex.ColorSwitch.Utils {
         public static int GetRating(int worldIndex) {
             return UserPrefs.GetInt(RatingPrefKey + worldIndex, 0);
         }
+
+        public static void SetRating(int worldIndex, int rating) {
+            UserPrefs.SetInt(RatingPrefKey + worldIndex, rating);
+            UserPrefs.SaveDelayed();
+        }
     }
 }

@@ -136,6 +136,38 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
         }
 
         /// <summary>
+        /// The level is won: each move left turns into a line piece on the board, which bursts, as
+        /// many at a time as the board has room for in different lines, until the moves are used up.
+        /// </summary>
+        public BoardEvents ResolveMovesLeft()
+        {
+            var boardEvents = new BoardEvents();
+            var pieces = GetRandomResolveBalls(GoalManager.MovesLeft, true);
+            while (pieces.Count > 0)
+            {
+                Events = boardEvents;
+                var resolveData = new ResolveData(NoTrigger(pieces[0].Index));
+                foreach (var piece in pieces)
+                {
+                    if (IsEmptyBlock(piece.Index))
+                    {
+                        AddBlock(piece);
+                    }
+                    else
+                    {
+                        ReplaceBlock(piece, true);
+                    }
+                    boardEvents.Add(new CreateEventData(piece, null, Timings.PopDuration, CreateType.ResolveMovesLeft));
+                    Hit(piece, NewMatchInfo(piece, BurstType.Burst), resolveData);
+                    GoalManager.UseMove();
+                }
+                ResolveBoard(boardEvents, new List<PositionIndex>(), TrashReactivityMode.Restrictive, false, false, PowerUpType.None, 0, true);
+                pieces = GetRandomResolveBalls(GoalManager.MovesLeft, true);
+            }
+            return boardEvents;
+        }
+
+        /// <summary>
         /// Resolves the board from the given cells until nothing moves, adding the events.
         /// </summary>
         /// <param name="addTrash">Drop trashCount trash blocks at the end, picking their colours by

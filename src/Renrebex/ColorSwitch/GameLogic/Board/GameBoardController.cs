@@ -293,7 +293,11 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
                     var source = View(BlockType.Board, flyOut.Index);
                     if (source is BoxOfRocketsBlockController)
                     {
-                        ((BoxOfRocketsBlockController)source).RocketsFlyout(flyOut);
+                        // The box's three rockets fly out together, once each has a block to hit.
+                        if (flyOut.ChildEpicenter.Count == 3)
+                        {
+                            ((BoxOfRocketsBlockController)source).RocketsFlyout(flyOut);
+                        }
                     }
                     else if (source != null)
                     {

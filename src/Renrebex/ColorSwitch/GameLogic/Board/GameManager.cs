@@ -122,6 +122,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
         /// </summary>
         public void StartGame(GameData gameData)
         {
+            ToggleGameScene(true);
             GameData = gameData;
             var level = gameData.LevelData;
             var universe = Manager<Main>.Instance.Universe;
@@ -230,14 +231,29 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             GameplayTime += Time.deltaTime;
         }
 
+        /// <summary>
+        /// The goals are met: the moves left are rewarded.
+        /// </summary>
         public void TriggerGameWin()
         {
-            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.GameWon);
+            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.MoveReward);
         }
 
+        /// <summary>
+        /// The moves have run out, or the fire line is reached: more moves are offered.
+        /// </summary>
         public void TriggerEndGame()
         {
             Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.SaveMe);
+        }
+
+        /// <summary>
+        /// The board plays the moves left turning into bonus pieces that burst.
+        /// </summary>
+        public void ResolveMovesLeft()
+        {
+            UiController.TopPanelController.IsResolvingMoves = true;
+            Board.Play(BoardLogic.ResolveMovesLeft());
         }
 
         public void StartHinting()
@@ -272,10 +288,11 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 
         /// <summary>
         /// The boosters equipped in the pre-game stand on the board as play starts, and what they
-        /// set off resolves; then the player plays.
+        /// set off resolves; then the player plays. The level is kept as the one in play.
         /// </summary>
         public void StartPlay()
         {
+            Manager<Main>.Instance.UserStateRestoreHelper.SaveLevelInPlay(GameData);
             var boosterEvents = BoardLogic.BoardBoosterManager.ResolveBoosters();
             if (boosterEvents != null)
             {

@@ -329,6 +329,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 
             CompleteLevelInfo completedLevelInfo;
             PreviousLevelGameData = LevelManager.GetPreviousLevel(out completedLevelInfo);
+            Data.CompleteLevelInfo = completedLevelInfo;
 
             CurrentDisplayLevel = CurrentLevelGameData.DisplayLevel;
             PreviousDisplayLevel = PreviousLevelGameData.DisplayLevel;
@@ -916,6 +917,25 @@ namespace Renrebex.ColorSwitch.States.Scene
             CenterOnLevel(areaInstance.GetLevelTransform(ActiveLevelIndex));
 
             cellData.OnSpawn -= OnFirstScrollViewSpawn;
+            PlayLevelUpSequences();
+        }
+
+        /// <summary>
+        /// What the level just won changed plays: a finished world, or the next level unlocked; at
+        /// their ends runs what their sequences call.
+        /// </summary>
+        private void PlayLevelUpSequences()
+        {
+            if (Data.CompleteLevelInfo.WorldUp)
+            {
+                WorldCompleteSequence.e_OnEndDelegate = sequence => { SetLeveledUpToFalse(); OnWorldSequenceCompleted(); };
+                WorldCompleteSequence.Play();
+            }
+            else if (Data.CompleteLevelInfo.LevelUp)
+            {
+                LevelUnlockSequence.e_OnEndDelegate = sequence => { ShowPlayerOnCurrentLevel(); UnlockCurrrentStage(); SetLeveledUpToFalse(); };
+                PlayLevelUnlocked(true);
+            }
         }
 
         public Transform GetLevelTransform(int displayLevel)

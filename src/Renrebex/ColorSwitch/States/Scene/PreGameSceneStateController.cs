@@ -1,11 +1,9 @@
 using System;
 using Bradalia.Raven;
 using Renrebex.ColorSwitch.GameLogic;
-using Renrebex.ColorSwitch.GameLogic.Utils;
 using Renrebex.ColorSwitch.Model;
 using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.Tutorial;
-using Renrebex.ColorSwitch.UI;
 using Renrebex.Logic;
 using Renrebex.Logic.MessageEvents;
 using UnityEngine;
@@ -31,19 +29,8 @@ namespace Renrebex.ColorSwitch.States.Scene
         {
             var gameData = (GameData)userData;
             GameManager.StartGame(gameData);
-            var levelManager = Manager<Main>.Instance.LevelManager;
-            var goals = gameData.LevelData.Goals;
-            var stats = levelManager.GetLevelStats(gameData.DisplayLevel);
-            UiData = new GameDialogSceneStateData
-            {
-                DisplayLevel = gameData.DisplayLevel,
-                UnlockedLevel = levelManager.GetDisplayCurrentLevel(),
-                Goal1Stats = goals.Count > 0 ? new Pair<GoalType, int>(goals[0].Type, GameManager.BoardLogic.GoalManager.GoalAchivedConditionValue(goals[0].Type)) : null,
-                Goal2Stats = goals.Count > 1 ? new Pair<GoalType, int>(goals[1].Type, GameManager.BoardLogic.GoalManager.GoalAchivedConditionValue(goals[1].Type)) : null,
-                Stars = stats == null ? 0 : stats.AchievedStarCount,
-                Score = stats == null ? 0 : stats.HighScore,
-                BoosterData = Manager<Main>.Instance.BoosterManager.Boosters
-            };
+            var stats = Manager<Main>.Instance.LevelManager.GetLevelStats(gameData.DisplayLevel);
+            UiData = stats == null ? DialogData(0, 0) : DialogData(stats.AchievedStarCount, stats.HighScore);
             UiController.Refresh(UiData);
             UiController.SetPregameEnterSequence();
             base.OnStateEnter(previousStateType, userData);
@@ -74,8 +61,7 @@ namespace Renrebex.ColorSwitch.States.Scene
                     return true;
                 case (int)MsgEventMessages.EVENT_ON_BACK:
                 case EventId.MsgCloseDialog:
-                    Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.Scene, SceneSM.Enum.Scene.LevelTree,
-                        new LevelTreeSceneStateControllerData { PreviousGameData = GameManager.GameData });
+                    ReturnToMap(new LevelTreeSceneStateControllerData { PreviousGameData = GameManager.GameData });
                     return true;
             }
             return base.OnMessageEvent(msgEvent);

@@ -8,8 +8,9 @@ using UnityEngine;
 namespace Renrebex.ColorSwitch.UI.LevelTree
 {
     /// <summary>
-    /// A world's area of the map, loaded from its prefab: the path with a button for each level, the
-    /// friends at their levels, and the world's character. It waits in the dumpster until shown in
+    /// A world's area of the map, loaded from its prefab: the path with a button for each level (the
+    /// map's current and previous level buttons among them), the friends at their levels, and the
+    /// world's character with its rating. It waits in the dumpster until shown in
     /// its page, is cleaned up once destroyed, and loads again when shown after that.
     /// </summary>
     public class LevelAreaInstance
@@ -55,8 +56,18 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
                     EmbeddedButtonPosition = positions[i]
                 }, CurrentLevel.DisplayLevel);
                 Buttons.Add(button);
+                if (displayLevel == CurrentLevel.DisplayLevel)
+                {
+                    cellData.LevelTree.CurrentLevelButton = button;
+                }
+                if (displayLevel == cellData.LevelTree.PreviousLevelGameData.DisplayLevel)
+                {
+                    cellData.LevelTree.PreviousLevelButton = button;
+                }
             }
             ResetCharacterPieces();
+            Area.EmojiUiController.WorldIndex = cellData.WorldIndex;
+            Area.EmojiUiController.SetImage();
             UpdateCompletedCurveTime(CompletedCurveTime());
             cellData.LevelTree.SocialUsersUpdated += ShowFriends;
             ShowFriends();
