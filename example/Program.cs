@@ -2,7 +2,7 @@
 // object, runs frames, and reads one command a line:
 //   tick [n]                      run n frames (1 by default)
 //   touch down|drag|up x y        touch the screen at a point
-//   tap NAME                      click the active object of that name (first found, depth-first)
+//   tap NAME                      click the active object of that name (first found, depth-first; A/B: B within A)
 //   msg ID [int]                  post a message as a button would; ID a number or a member such as GameEvents.LevelSelect
 //   back                          press the back key
 //   dump                          print the active game objects with their texts and sprites

@@ -71,11 +71,15 @@ namespace UnityEngine {
 			}
 		}
 
-		/// The host's finger on the active object of that name (the first found, depth-first): its
-		/// click handlers get the click. Whether there was such an object.
+		/// The host's finger on the active object of that name (the first found, depth-first; "A/B" is
+		/// the first B within the first A): its click handlers get the click. Whether there was such an
+		/// object.
 		public static bool Tap (string name) {
 			foreach (GameObject root in s_GameObjects.FindAll (g => g.transform.parent == null && g.activeInHierarchy)) {
-				GameObject found = Find (root.transform, name);
+				GameObject found = root;
+				foreach (string part in name.Split ('/')) {
+					found = found == null ? null : Find (found.transform, part);
+				}
 				if (found != null) {
 					EventSystems.PointerEventData click = new EventSystems.PointerEventData ();
 					foreach (EventSystems.IPointerClickHandler handler in found.GetComponents<EventSystems.IPointerClickHandler> ()) {

@@ -170,7 +170,7 @@ namespace Renrebex.ColorSwitch
             };
             MessagingManager.Init();
 
-            VideoRewardManager = new VideoRewardManager();
+            VideoRewardManager = new VideoRewardManager { EventBus = EventBus, CurrencyManager = CurrencyManager };
             VideoOffersBqEventHelper = new VideoOffersBqEventHelper { BqTracker = BqTracker };
             PublisherHelper = new PublisherHelper { BqTracker = BqTracker };
             AutoNewsManager = new CSAutoNewsManager();

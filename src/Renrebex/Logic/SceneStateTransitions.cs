@@ -12,6 +12,8 @@ namespace Renrebex.Logic {
     public static class SceneStateTransitions {
         private const int Base = SceneSM.Layers.Base;
         private const int Dialog = SceneSM.Layers.Dialog;
+        private const int Notification = SceneSM.Layers.Notification;
+        private const int IapDialog = SceneSM.Layers.IapDialog;
 
         private static SceneStateTransition Open(int parameter, int value, int layer, System.Type stateType) {
             return new SceneStateTransition(parameter, value, layer, SceneStateTransitionKind.Open, stateType);
@@ -52,6 +54,14 @@ namespace Renrebex.Logic {
             Open((int)MenuSceneStateMachine.Menu, (int)GameDialogsStateTriggers.Life, Dialog, typeof(LifePurchaseDialogStateController)),
             Open((int)MenuSceneStateMachine.Menu, (int)GameStateTriggers.RestoreState, Dialog, typeof(RestoreStateDialogStateController)),
             Open((int)SceneStateMachineTriggerTypes.ShowDialogs, (int)DialogsStateMachine.States.RestoreDialog, Dialog, typeof(RestoreStateDialogStateController)),
+            Open((int)IapDialogSceneStateMachine.IapDialog, (int)IapDialogStateTriggers.Open, IapDialog, typeof(IapDialogStateController)),
+            Open(DialogParameters.SwitchToIapDialogWithDataTrigger, DialogStates.IapDialogState, IapDialog, typeof(IapDialogStateController)),
+            Close(DialogParameters.SwitchToIapDialogWithDataTrigger, DialogStates.PreviousDialogState, IapDialog),
+            Open(SceneSM.Parameters.Notification, SceneSM.Enum.Notification.NoPurchaseAvailable, Notification, typeof(NotificationDialogStateController)),
+            Open((int)NotificationDialogSceneStateMachine.NotificationDialog, (int)GameDialogsStateTriggers.OpenNotificationDialog, Notification, typeof(NotificationDialogStateController)),
+            Open(DialogParameters.SwitchToNotificationDialogTrigger, SceneStates.NotificationDialogState, Notification, typeof(NotificationDialogStateController)),
+            Open((int)GameDialogsSceneStateMachine.GameDialogs, (int)GameDialogsStateTriggers.OpenRoulette, Dialog, typeof(RouletteDialogStateController)),
+            Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.WatchVideo, Dialog, typeof(WatchVideoDialogStateController)),
         };
 
         public static SceneStateTransition Find(int parameter, int value) {

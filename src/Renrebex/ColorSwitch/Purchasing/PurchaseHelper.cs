@@ -58,8 +58,8 @@ namespace Renrebex.ColorSwitch.Purchasing {
         }
 
         /// <summary>
-        /// Buys a pack: the coins go, or the store is paid, and the contents come. Refused (false)
-        /// when the coins do not cover it or the store is not paid.
+        /// Buys a pack: the coins go, or the store is paid, and the contents come; coins that come are
+        /// told. Refused (false) when the coins do not cover it or the store is not paid.
         /// </summary>
         public bool ProcessPurchase(PurchasePack pack) {
             if (!string.IsNullOrEmpty(pack.GridPack.Price)) {
@@ -75,6 +75,9 @@ namespace Renrebex.ColorSwitch.Purchasing {
                 } else if (content.Key != CsPurchaseHelper.MovesCurrency) {
                     CurrencyManager.GotFreeCurrency(content.Key, content.Value, "purchase", pack.IapPack.Id, true, true);
                 }
+            }
+            if (pack.GridPack.GetAmount(CSCurrencyManager.Coins) > 0) {
+                CurrencyManager.EventBus.FireEvent(States.EventId.MsgCoinsRewarded);
             }
             return true;
         }

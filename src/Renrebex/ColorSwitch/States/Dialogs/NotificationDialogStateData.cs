@@ -4,7 +4,8 @@ namespace Renrebex.ColorSwitch.States.Dialogs {
     /// </summary>
     public class NotificationDialogStateData {
         public enum NotificationDialogType {
-            NoInternetConnection
+            NoInternetConnection,
+            NoPurchaseAvailable
         }
 
         public NotificationDialogStateData(NotificationDialogType type, object sender) {

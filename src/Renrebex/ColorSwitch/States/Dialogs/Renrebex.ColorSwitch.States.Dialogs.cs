@@ -548,7 +548,11 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 				case EventId.MsgPurchaseProcess:
 				{
 					PurchasePack pack = (PurchasePack) msgEvent.ObjectData1;
-					Logic.Manager<Main>.Instance.PurchaseHelper.ProcessPurchase(pack);
+					if (!Logic.Manager<Main>.Instance.PurchaseHelper.ProcessPurchase(pack))
+					{
+						Logic.Manager<SceneStateManager>.Instance.SetParameterIntTrigger(Logic.SceneSM.Parameters.Notification, Logic.SceneSM.Enum.Notification.NoPurchaseAvailable,
+							new NotificationDialogStateData(NotificationDialogStateData.NotificationDialogType.NoPurchaseAvailable, this));
+					}
 					return true;
 				}
 			}

@@ -15,7 +15,8 @@ namespace Renrebex.ColorSwitch.States.Scene
     /// Before a level: the level is laid out on the board behind the pre-game, which shows its
     /// number, goals and stars and up to three boosters to equip. Play spends the equipped boosters,
     /// which go on the board, and starts the level once the play sequence ends; with SkipToGame set
-    /// the level starts at once. Back or close returns to the map.
+    /// the level starts at once. A booster with none left opens its packs over the pre-game. Back or
+    /// close returns to the map.
     /// </summary>
     public class PreGameSceneStateController
         : CommonGameSceneStateController<PrePostSceneStateUiController, SceneStatePersistentData>
@@ -53,6 +54,14 @@ namespace Renrebex.ColorSwitch.States.Scene
                 case GameEvents.BoosterSelect:
                     ToggleBooster((BoosterData)msgEvent.ObjectData1);
                     return true;
+                case (int)MsgEventMessages.EVENT_ON_CLOSE_BOOSTERS_DIALOG:
+                    UiController.SetContentVisibility(true);
+                    for (var i = 0; i < 3; i++)
+                    {
+                        var button = UiController.GetBoosterButtonAtIndex(i);
+                        button.SetBoosterAmountLabel(button.BoosterData.IsBoosterUsed ? -1 : 0);
+                    }
+                    return true;
                 case GameEvents.Play:
                     Manager<TutorialManager>.Instance.OnTutorialTrigger(TutorialTriggerTypeEnum.OnPlayPress, null);
                     UiController.PlayGameStartSfx();
@@ -68,17 +77,27 @@ namespace Renrebex.ColorSwitch.States.Scene
         }
 
         /// <summary>
-        /// An unlocked booster is equipped, or put back, while the player holds one.
+        /// An unlocked booster is equipped, or put back, while the player holds one; with none left,
+        /// the pre-game makes way for its packs.
         /// </summary>
         private void ToggleBooster(BoosterData boosterData)
         {
             for (var i = 0; i < 3; i++)
             {
-                if (UiController.GetBoosterButtonAtIndex(i).BoosterData == boosterData
-                    && (boosterData.IsBoosterUsed || boosterData.Amount > 0))
+                var button = UiController.GetBoosterButtonAtIndex(i);
+                if (button.BoosterData != boosterData)
+                {
+                    continue;
+                }
+                if (boosterData.IsBoosterUsed || boosterData.Amount > 0)
                 {
                     UiController.SetBoosterUsed(i, !boosterData.IsBoosterUsed);
                     Manager<TutorialManager>.Instance.OnTutorialTrigger(TutorialTriggerTypeEnum.OnBoosterPress, boosterData);
+                }
+                else
+                {
+                    UiController.SetContentVisibility(false, false, () => Manager<SceneStateManager>.Instance.SetParameterIntTrigger(
+                        (int)SceneStateMachineTriggerTypes.ShowDialogs, (int)DialogsStateMachine.States.BoostersDialog, button), true);
                 }
             }
         }

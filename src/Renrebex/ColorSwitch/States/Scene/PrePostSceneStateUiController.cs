@@ -593,6 +593,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 			}
 			else
 			{
+				BoosterToPregameEntrySequence.e_OnEndDelegate = sequence => OnExitTransitionEnd();
 				BoosterToPregameEntrySequence.Play("Exit");
 			}
 		}

@@ -36,13 +36,13 @@ namespace Renrebex.ColorSwitch.UI.Controller.Iap
         [Header("Bundle items")]
 
         [SerializeField]
-        GameObject[] BundleItemPanels;
+        GameObject[] BundleItemPanels = new GameObject[1];
 
         [SerializeField]
-        RichText[] BundleItemLabels;
+        RichText[] BundleItemLabels = new RichText[2];
 
         [SerializeField]
-        AtlasImage[] BundleItemImages;
+        AtlasImage[] BundleItemImages = new AtlasImage[2];
 
         [Header("Bundle sprites")]
 

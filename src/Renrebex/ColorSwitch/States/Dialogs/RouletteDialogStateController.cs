@@ -1,0 +1,25 @@
+using Renrebex.Logic;
+
+namespace Renrebex.ColorSwitch.States.Dialogs
+{
+    /// <summary>
+    /// The roulette of free coins: OK spins it, for one of its rewards.
+    /// </summary>
+    public class RouletteDialogStateController : MessageDialogStateController
+    {
+        protected override bool CanCancel
+        {
+            get { return true; }
+        }
+
+        protected override string MessageKey(object userData)
+        {
+            return "roulette.spin";
+        }
+
+        protected override void OnConfirm()
+        {
+            Manager<Main>.Instance.VideoRewardManager.SpinRoulette();
+        }
+    }
+}
