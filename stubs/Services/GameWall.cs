@@ -1,10 +1,12 @@
 // Stand-in for the game-wall SDK: a wall of other games shown over the game. Showing and hiding it
-// is logged; it is closed by the game (the player's close button or back key).
+// is logged, and its listeners hear when it is hidden.
 using System;
 using UnityEngine;
 
 namespace Bee7 {
 	public class Publisher {
+		public event Action OnGameWallHidden;
+
 		public bool IsGameWallAvailable {
 			get { return true; }
 		}
@@ -20,6 +22,9 @@ namespace Bee7 {
 			Debug.Log ("Game wall: hidden");
 			if (onHidden != null) {
 				onHidden ();
+			}
+			if (OnGameWallHidden != null) {
+				OnGameWallHidden ();
 			}
 		}
 	}

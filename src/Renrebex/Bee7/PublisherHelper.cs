@@ -12,9 +12,13 @@ namespace Renrebex.Bee7 {
         public BigQueryTracker BqTracker { get; set; }
 
         /// <summary>
-        /// Called when the player closes the wall.
+        /// Called when the wall is hidden.
         /// </summary>
         public Action OnCloseGameWall;
+
+        public PublisherHelper() {
+            PublisherPlugin.OnGameWallHidden += () => OnCloseGameWall?.Invoke();
+        }
 
         public bool CheckGameWallConditions() {
             return AppPlugin.IsNetworkAvailable && PublisherPlugin.IsGameWallAvailable;

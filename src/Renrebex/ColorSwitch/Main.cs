@@ -176,7 +176,7 @@ namespace Renrebex.ColorSwitch
             AutoNewsManager = new CSAutoNewsManager();
             ManualNewsManager = new CSManualNewsManager();
             ManualNewsInteraction = new ManualNewsInteraction();
-            PushManager = new PushManager { LevelManager = LevelManager };
+            PushManager = new PushManager { LevelManager = LevelManager, EventBus = EventBus };
             Manager<TutorialManager>.Instance = new TutorialManager();
 
             CSVideoPlaybackManager.EventBus = EventBus;

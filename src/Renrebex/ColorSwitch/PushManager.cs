@@ -4,13 +4,20 @@ using Renrebex.Util;
 
 namespace Renrebex.ColorSwitch {
     /// <summary>
-    /// Push notifications: the player is asked once to subscribe, from the level they are of use.
+    /// Push notifications: the player is asked once to subscribe, from the level they are of use;
+    /// subscribed, each notification that comes is told as PUSH_RECEIVE.
     /// </summary>
     public class PushManager {
         private const string AskedPrefKey = "PushManager.Asked";
         private const int AskAtLevel = 3;
 
         public Renrebex.ColorSwitch.GameLogic.LevelManager LevelManager { get; set; }
+
+        public Renrebex.Event.EventBus EventBus { get; set; }
+
+        public void Subscribe() {
+            global::Push.Notifications.Subscribe(payload => EventBus.FireEvent(Renrebex.Event.EventId.PUSH_RECEIVE, SimpleJSON.JSON.Parse(payload)));
+        }
 
         /// <returns>Whether the subscribe dialog opens.</returns>
         public bool TryToOpenSubscribeToPushDialog() {

@@ -14,6 +14,8 @@ namespace Renrebex.Logic {
         private const int Dialog = SceneSM.Layers.Dialog;
         private const int Notification = SceneSM.Layers.Notification;
         private const int IapDialog = SceneSM.Layers.IapDialog;
+        private const int UpdateBanner = SceneSM.Layers.UpdateBanner;
+        private const int PopUp = SceneSM.Layers.PopUp;
 
         private static SceneStateTransition Open(int parameter, int value, int layer, System.Type stateType) {
             return new SceneStateTransition(parameter, value, layer, SceneStateTransitionKind.Open, stateType);
@@ -62,6 +64,16 @@ namespace Renrebex.Logic {
             Open(DialogParameters.SwitchToNotificationDialogTrigger, SceneStates.NotificationDialogState, Notification, typeof(NotificationDialogStateController)),
             Open((int)GameDialogsSceneStateMachine.GameDialogs, (int)GameDialogsStateTriggers.OpenRoulette, Dialog, typeof(RouletteDialogStateController)),
             Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.WatchVideo, Dialog, typeof(WatchVideoDialogStateController)),
+            Open((int)MenuSceneStateMachine.Menu, (int)MenuStateTriggers.Open, Dialog, typeof(MenuDialogStateController)),
+            Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.OpenSettings, Dialog, typeof(SettingsDialogStateController)),
+            Open((int)MenuSceneStateMachine.Menu, (int)GameDialogsStateTriggers.OpenGdpr, Dialog, typeof(GdprDialogStateController)),
+            Open((int)GameDialogsSceneStateMachine.GameDialogs, (int)GameDialogsStateTriggers.OpenPushSubscribe, Dialog, typeof(PushSubscribeDialogStateController)),
+            Open((int)GameDialogsSceneStateMachine.GameDialogs, (int)GameDialogsStateTriggers.OpenUpdateDialog, UpdateBanner, typeof(UpdateBannerDialogStateController)),
+            Open((int)ParamIdState.ScenePopupId, (int)SceneStateTriggerId.OpenRateMe, PopUp, typeof(RateMeDialogStateController)),
+            Open((int)GameDialogsSceneStateMachine.GameDialogs, (int)GameDialogsStateTriggers.OpenNewsPopUp, Dialog, typeof(NewsDialogStateController)),
+            Open(DialogParameters.SwitchToNewsPopUpDialogWithDataTrigger, DialogStates.NewsPopUpDialog, Dialog, typeof(NewsDialogStateController)),
+            Open(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.Gamewall, Dialog, typeof(GamewallDialogStateController)),
+            Open((int)MenuSceneStateMachine.Menu, (int)MenuStateTriggers.OpenSocialVotingReject, Dialog, typeof(VotingRejectedDialogStateController)),
         };
 
         public static SceneStateTransition Find(int parameter, int value) {

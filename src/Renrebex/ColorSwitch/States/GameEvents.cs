@@ -1,6 +1,6 @@
 namespace Renrebex.ColorSwitch.States {
     /// <summary>
-    /// Messages of the menu, level map, pre-game and post-game buttons.
+    /// Messages of the menu, level map, menu dialog, pre-game and post-game buttons.
     /// </summary>
     public static class GameEvents {
         public const int SocialVotingRejected = 2001;
@@ -19,5 +19,7 @@ namespace Renrebex.ColorSwitch.States {
         public const int BoosterSelect = 2014;
         public const int Continue = 2015;
         public const int Replay = 2016;
+        public const int Gamewall = 2017;
+        public const int HowToPlay = 2018;
     }
 }

@@ -1,13 +1,17 @@
 using Renrebex.Logic;
+using Renrebex.Util;
 using UnityEngine;
 
 namespace Renrebex.ColorSwitch.Gameplay.Audio {
     /// <summary>
     /// The game's music through the music state machine over the MusicSM table: the music parameter
     /// switches between no music, the menu music and the gameplay music, and the sting parameter plays
-    /// a sting over it. Muted, the music plays on silently.
+    /// a sting over it. Muted for a while (as dialogs do), the music plays on silently; turned off in
+    /// the settings, the player's choice kept for the next start, it does not play.
     /// </summary>
     public class GameAudioManager : MonoBehaviour {
+        private const string MusicOnPrefKey = "GameAudioManager.MusicOn";
+
         [SerializeField]
         private AudioSource MusicSource;
         [SerializeField]
@@ -24,6 +28,19 @@ namespace Renrebex.ColorSwitch.Gameplay.Audio {
         public bool UserMusicMute {
             get { return MusicSource.mute; }
             set { MusicSource.mute = value; }
+        }
+
+        public bool MusicOn {
+            get { return UserPrefs.GetInt(MusicOnPrefKey, 1) == 1; }
+            set {
+                UserPrefs.SetInt(MusicOnPrefKey, value ? 1 : 0);
+                UserPrefs.SaveDelayed();
+                if (!value) {
+                    MusicSource.Stop();
+                } else if (MusicSource.clip != null) {
+                    MusicSource.Play();
+                }
+            }
         }
 
         private void Awake() {
@@ -49,7 +66,7 @@ namespace Renrebex.ColorSwitch.Gameplay.Audio {
             }
             MusicSource.Stop();
             MusicSource.clip = clip;
-            if (clip != null) {
+            if (clip != null && MusicOn) {
                 MusicSource.Play();
             }
         }

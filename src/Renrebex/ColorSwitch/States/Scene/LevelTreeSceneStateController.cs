@@ -112,6 +112,12 @@ namespace Renrebex.ColorSwitch.States.Scene
                 (int)MenuStateTriggers.SwitchBack, null);
         }
 
+        public override void OnResume()
+        {
+            base.OnResume();
+            NewsOpening = false;
+        }
+
         public override void OnPreUpdate(float deltaTime)
         {
             base.OnPreUpdate(deltaTime);

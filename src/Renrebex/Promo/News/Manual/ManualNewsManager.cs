@@ -5,7 +5,7 @@ namespace Renrebex.Promo.News.Manual {
     /// </summary>
     public class ManualNewsManager {
         public bool IsNewsReady {
-            get { return NewsCreatives.IsReady("manual"); }
+            get { return NewsCreatives.IsReady("manual." + ManualNewsPlacementType.DEFAULT.ToString().ToLowerInvariant()); }
         }
 
         public virtual bool CanOpenManualNews(ManualNewsPlacementType placement) {

@@ -1,3 +1,5 @@
+// Stand-in for the news creatives service: a creative counts as downloaded when its file is in the
+// folder news/ of persistentDataPath (auto.json, manual.<placement>.json).
 using System.IO;
 using UnityEngine;
 
