@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK: logging in succeeds at once as the local player, and the player's
 // friends come from the data file FacebookFriends.json beside this one, with the level each has reached
-// in the game and the picture file beside it.
+// in the game, their scores by level and the picture file beside it. App requests (invitations) are
+// logged and kept in AppRequests.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,15 +17,39 @@ namespace Facebook {
 	}
 
 	public static class FacebookSdk {
+		internal static readonly List<string> AppRequests = new List<string> ();
+
+		static JSONNode Friends () {
+			return JSON.Parse (File.ReadAllText (Path.Combine (AppContext.BaseDirectory, "FacebookFriends.json")));
+		}
+
 		public static void LogIn (Action<FacebookUser, List<FacebookUser>> onLoggedIn) {
 			List<FacebookUser> friends = new List<FacebookUser> ();
-			JSONNode friendsJ = JSON.Parse (File.ReadAllText (Path.Combine (AppContext.BaseDirectory, "FacebookFriends.json")));
+			JSONNode friendsJ = Friends ();
 			for (int i = 0; i < friendsJ.Count; i++) {
 				friends.Add (new FacebookUser { Id = friendsJ [i] ["id"].Value, Name = friendsJ [i] ["name"].Value, Level = friendsJ [i] ["level"].AsInt,
 					Picture = Path.Combine (AppContext.BaseDirectory, friendsJ [i] ["picture"].Value) });
 			}
 			Debug.Log ("Facebook: logged in with " + friends.Count + " friends");
 			onLoggedIn (new FacebookUser { Id = "local", Name = "Player" }, friends);
+		}
+
+		/// The friends' scores at the level, by friend id, for those who have one.
+		public static void LoadScores (int level, Action<Dictionary<string, int>> onLoaded) {
+			Dictionary<string, int> scores = new Dictionary<string, int> ();
+			JSONNode friendsJ = Friends ();
+			for (int i = 0; i < friendsJ.Count; i++) {
+				JSONNode score = friendsJ [i] ["scores"] [level.ToString ()];
+				if (score != null) {
+					scores [friendsJ [i] ["id"].Value] = score.AsInt;
+				}
+			}
+			onLoaded (scores);
+		}
+
+		public static void AppRequest (string message) {
+			AppRequests.Add (message);
+			Debug.Log ("Facebook: app request sent: " + message);
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Game.Tests {
 
 		/// The player's level, drawn: R R . G with a red piece in the bucket, one match away from
 		/// its star; with one move, a yellow piece misses.
-		static TestGame PlayLevel (int displayLevel, int moves = 5, TestGame game = null) {
+		internal static TestGame PlayLevel (int displayLevel, int moves = 5, TestGame game = null) {
 			game = game ?? new TestGame ();
 			if (displayLevel > 1) {
 				UserPrefs.SetInt ("LevelManager.CurrentLevel", displayLevel);

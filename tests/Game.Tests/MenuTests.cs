@@ -21,7 +21,7 @@ namespace Game.Tests {
 		}
 
 		/// The map of a player at that level (asked about push notifications when it is 3 or more),
-		/// with the automatic news' creative there or not.
+		/// with the automatic news' creative there or not, the Facebook dialog closed.
 		static TestGame MapAtLevel (int level, bool autoNews = false) {
 			TestGame game = new TestGame ();
 			UserPrefs.SetInt ("LevelManager.CurrentLevel", level);
@@ -30,7 +30,11 @@ namespace Game.Tests {
 			if (autoNews) {
 				DownloadAutoNews ();
 			}
-			return game.Restart ().OpenMap ();
+			game = game.Restart ().OpenMap ();
+			if (game.State (SceneSM.Layers.Dialog) is FacebookConnectDialogStateController) {
+				game.Post (EventId.MsgCloseDialog);
+			}
+			return game;
 		}
 
 		[Fact]

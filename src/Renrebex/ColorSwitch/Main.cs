@@ -161,7 +161,8 @@ namespace Renrebex.ColorSwitch
 
             SocialNetwork = new SocialNetwork();
             SocialUserManager = new CsSocialUserManager { EventBus = EventBus };
-            FacebookHelper = new FacebookHelper { SocialNetwork = SocialNetwork, GridPurchasingHelper = GridPurchasingHelper, SocialUserManager = SocialUserManager };
+            FacebookHelper = new FacebookHelper { SocialNetwork = SocialNetwork, GridPurchasingHelper = GridPurchasingHelper, SocialUserManager = SocialUserManager,
+                CurrencyManager = CurrencyManager, GridIapPackManager = GridIapPackManager };
             FacebookLoginPopupManager = new FacebookLoginPopupManager { SocialNetwork = SocialNetwork, SocialUserManager = SocialUserManager, LevelManager = LevelManager };
             MessagingManager = new CsMessagingManager
             {

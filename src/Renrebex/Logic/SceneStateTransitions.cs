@@ -74,6 +74,12 @@ namespace Renrebex.Logic {
             Open(DialogParameters.SwitchToNewsPopUpDialogWithDataTrigger, DialogStates.NewsPopUpDialog, Dialog, typeof(NewsDialogStateController)),
             Open(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.Gamewall, Dialog, typeof(GamewallDialogStateController)),
             Open((int)MenuSceneStateMachine.Menu, (int)MenuStateTriggers.OpenSocialVotingReject, Dialog, typeof(VotingRejectedDialogStateController)),
+            Open((int)MenuSceneStateMachine.Menu, (int)MenuStateTriggers.OpenLoginDialog, Dialog, typeof(FacebookConnectDialogStateController)),
+            Open(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.FacebookConnect, Dialog, typeof(FacebookConnectDialogStateController)),
+            Open(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.FbConnectedNotification, Dialog, typeof(FacebookConnectedNotificationDialogStateController)),
+            Open((int)MenuSceneStateMachine.Menu, (int)MenuStateTriggers.OpenInviteDialog, Dialog, typeof(InviteFriendsDialogStateController)),
+            Open(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.InviteFriends, Dialog, typeof(InviteFriendsDialogStateController)),
+            Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.OpenMessageScene, Base, typeof(MessagesStateController)),
         };
 
         public static SceneStateTransition Find(int parameter, int value) {

@@ -21,5 +21,7 @@ namespace Renrebex.ColorSwitch.States {
         public const int MsgIapDialogPurchase = 3016;
         public const int MsgPurchaseProcess = 3017;
         public const int MsgCoinsRewarded = 3018;
+        public const int MsgMessageAnswer = 3019;
+        public const int MsgAskFriendsForLives = 3020;
     }
 }

@@ -21,5 +21,6 @@ namespace Renrebex.ColorSwitch.States {
         public const int Replay = 2016;
         public const int Gamewall = 2017;
         public const int HowToPlay = 2018;
+        public const int InviteFriends = 2019;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.Purchasing;
 using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.Tutorial;
 using Renrebex.Logic;
@@ -11,8 +12,9 @@ namespace Renrebex.ColorSwitch.States.Scene
 {
     /// <summary>
     /// The won level's result: it is kept (high score, stars, the next level unlocked), and the
-    /// post-game counts the score up and shows the stars. Continue returns to the map, which plays
-    /// what the level changed; back asks first.
+    /// post-game counts the score up and shows the stars, and the friends' leaderboard or the
+    /// Facebook connect button with its coins. Continue returns to the map, which plays what the
+    /// level changed; back asks first.
     /// </summary>
     public class GameWonSceneStateController
         : CommonGameSceneStateController<PrePostSceneStateUiController, SceneStatePersistentData>
@@ -39,6 +41,38 @@ namespace Renrebex.ColorSwitch.States.Scene
             for (var star = 0; star < stars; star++)
             {
                 UiController.TryToPlayStarReachedSfx(star);
+            }
+            ShowFacebookPanel();
+        }
+
+        public override void OnResume()
+        {
+            base.OnResume();
+            ShowFacebookPanel();
+        }
+
+        private void ShowFacebookPanel()
+        {
+            var main = Manager<Main>.Instance;
+            var socialHelper = main.SocialNetwork.SocialHelper;
+            UiController.SetVisibilityForFacebookPanel(socialHelper.Available);
+            UiController.SetVisibilityForFbButton(!socialHelper.LoggedIn);
+            UiController.SetVisibilityForLeaderboard(socialHelper.LoggedIn);
+            UiController.SetVisibilityForInviteFriends(socialHelper.LoggedIn);
+            var rewarded = main.CurrencyManager.CurrencyState.FacebookLoginRewarded;
+            UiController.SetGoldLabelVisibility(!rewarded);
+            if (!rewarded)
+            {
+                UiController.SetGoldLabelText(CsPurchaseHelper.GetCurrencyAmount(IapPacks.FacebookLogin, main.GridIapPackManager.GetPack(IapPacks.FacebookLogin.Id)));
+            }
+            if (socialHelper.LoggedIn)
+            {
+                UiController.SetVisibilityForFacebookLoadingSpinner(true);
+                main.FacebookHelper.LoadLeaderboard(GameManager.GameData, Score, friends =>
+                {
+                    UiController.SetVisibilityForFacebookLoadingSpinner(false);
+                    UiController.SetLeaderboardFriends(friends);
+                });
             }
         }
 
@@ -69,6 +103,12 @@ namespace Renrebex.ColorSwitch.States.Scene
                 case GameEvents.Continue:
                     Manager<TutorialManager>.Instance.OnTutorialTrigger(TutorialTriggerTypeEnum.OnContinuePress, null);
                     ReturnToMap(LevelTreeData);
+                    return true;
+                case EventId.MsgFacebookDialogGetLoggedIn:
+                    Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.FacebookConnect);
+                    return true;
+                case GameEvents.InviteFriends:
+                    Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.InviteFriends);
                     return true;
                 case (int)MsgEventMessages.EVENT_ON_BACK:
                     Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.ContinueToPlay,

@@ -376,8 +376,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 
         private void ReceivedMessages(object receivedMessages)
         {
-            var messagesList = receivedMessages as IList<CsMessage>;
-            UiController.SetMessagesCount(messagesList?.Count ?? 0);
+            UiController.SetMessagesCount(Manager<Main>.Instance.MessagingManager.UnreadMessageCount);
         }
 
         private void OnGridIapRefresh(object eventData)
