@@ -43,8 +43,9 @@ static class Program {
 				Engine.Tick (FrameTime);
 				break;
 			case "tap":
-				if (!Engine.Tap (words [1])) {
-					Console.WriteLine ("? no active " + words [1]);
+				string name = line.Trim ().Substring (4).Trim ();
+				if (!Engine.Tap (name)) {
+					Console.WriteLine ("? no active " + name);
 				}
 				Engine.Tick (FrameTime);
 				break;

@@ -50,6 +50,18 @@ namespace UnityEngine {
 			}
 		}
 
+		/// Calls the method of that name, with no value, on every script of the game object and its active
+		/// children.
+		public void BroadcastMessage (string methodName) {
+			foreach (Component component in GetComponentsInChildren<Component> ()) {
+				System.Reflection.MethodInfo method = component.GetType ().GetMethod (methodName,
+					System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+				if (method != null) {
+					method.Invoke (component, null);
+				}
+			}
+		}
+
 		public T GetComponentInParent<T> () {
 			return m_GameObject.GetComponentInParent<T> ();
 		}

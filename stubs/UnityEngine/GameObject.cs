@@ -11,6 +11,9 @@ namespace UnityEngine {
 		/// The layer the object is drawn on.
 		public int layer;
 
+		/// Whether the editor may bake the object as one that never moves.
+		public bool isStatic;
+
 		public GameObject () : this ("New Game Object") {
 		}
 
@@ -102,6 +105,10 @@ namespace UnityEngine {
 			List<T> result = new List<T> ();
 			Collect (result, false, true);
 			return result.ToArray ();
+		}
+
+		public Component[] GetComponents (Type type) {
+			return m_Components.FindAll (component => type.IsInstanceOfType (component) && !component.m_Destroyed).ToArray ();
 		}
 
 		public T GetComponentInChildren<T> (bool includeInactive = false) {

@@ -75,6 +75,16 @@ namespace UnityEngine {
 		public void Sample () {
 		}
 
+		public void Stop () {
+		}
+
+		/// Sets the clips' times back to 0.
+		public void Rewind () {
+			foreach (AnimationState state in m_States.Values) {
+				state.time = 0f;
+			}
+		}
+
 		public bool Play () {
 			return true;
 		}
@@ -93,8 +103,13 @@ namespace UnityEngine {
 		}
 	}
 
+	/// No particle is drawn: the system keeps its settings.
 	public class ParticleSystem : Component {
 		public uint randomSeed;
+		public float startSize = 1f;
+		public float startRotation;
+		public float startDelay;
+		public Color startColor = Color.white;
 
 		public void Play () {
 		}
@@ -103,6 +118,24 @@ namespace UnityEngine {
 		}
 
 		public void Stop () {
+		}
+
+		public void Stop (bool withChildren) {
+		}
+
+		public void Pause (bool withChildren) {
+		}
+
+		public void Simulate (float time) {
+		}
+
+		public void Clear () {
+		}
+
+		public void Clear (bool withChildren) {
+		}
+
+		public void Emit (int count) {
 		}
 	}
 }
@@ -136,6 +169,8 @@ namespace UnityEngine.UI {
 	}
 
 	public class Shadow : EventSystems.UIBehaviour {
+		public Color effectColor = new Color (0f, 0f, 0f, 0.5f);
+		public Vector2 effectDistance = new Vector2 (1f, -1f);
 	}
 
 	public class LayoutElement : EventSystems.UIBehaviour {
@@ -144,6 +179,7 @@ namespace UnityEngine.UI {
 
 	public class HorizontalOrVerticalLayoutGroup : EventSystems.UIBehaviour {
 		public RectOffset padding = new RectOffset ();
+		public float spacing;
 	}
 
 	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup {

@@ -28,6 +28,12 @@ namespace UnityEngine {
 			get { return m_Material ?? (m_Material = new Material { name = name }); }
 			set { m_Material = value; }
 		}
+
+		/// The material the renderer shares with others: here the same as its own.
+		public Material sharedMaterial {
+			get { return material; }
+			set { material = value; }
+		}
 	}
 
 	public static class Shader {

@@ -45,6 +45,7 @@ namespace UnityEngine {
 	}
 
 	public class Collider : Component {
+		public bool enabled = true;
 	}
 
 	/// A box of size around its centre, in the object's space.
@@ -60,11 +61,11 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		/// The first active box collider that the ray (along z) passes through.
+		/// The first active and enabled box collider that the ray (along z) passes through.
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo) {
 			hitInfo = default(RaycastHit);
 			foreach (BoxCollider collider in Engine.ActiveComponents<BoxCollider> ()) {
-				if (collider.Contains (ray.origin.x, ray.origin.y)) {
+				if (collider.enabled && collider.Contains (ray.origin.x, ray.origin.y)) {
 					hitInfo.collider = collider;
 					hitInfo.point = new Vector3 (ray.origin.x, ray.origin.y, collider.transform.position.z);
 					return true;

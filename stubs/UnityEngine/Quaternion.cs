@@ -72,6 +72,20 @@ namespace UnityEngine {
 			return new Quaternion ((z.x + x.z) / t, (z.y + y.z) / t, t / 4f, (x.y - y.x) / t);
 		}
 
+		/// The shortest rotation that turns the direction from to the direction to.
+		public static Quaternion FromToRotation (Vector3 from, Vector3 to) {
+			Vector3 a = from.normalized;
+			Vector3 b = to.normalized;
+			Vector3 axis = Cross (a, b);
+			float w = 1f + a.x * b.x + a.y * b.y + a.z * b.z;
+			if (w < 1e-6f) {
+				axis = Math.Abs (a.x) > Math.Abs (a.z) ? new Vector3 (-a.y, a.x, 0f) : new Vector3 (0f, -a.z, a.y);
+				w = 0f;
+			}
+			float n = (float)Math.Sqrt (axis.x * axis.x + axis.y * axis.y + axis.z * axis.z + w * w);
+			return new Quaternion (axis.x / n, axis.y / n, axis.z / n, w / n);
+		}
+
 		static Vector3 Cross (Vector3 a, Vector3 b) {
 			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}

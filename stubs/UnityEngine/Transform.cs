@@ -59,6 +59,28 @@ namespace UnityEngine {
 			set { localRotation = Quaternion.Euler (value); }
 		}
 
+		public Vector3 eulerAngles {
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler (value); }
+		}
+
+		/// The object's own y axis in the world; set, the object turns so that its y axis points there.
+		public Vector3 up {
+			get { return rotation * Vector3.up; }
+			set { rotation = Quaternion.FromToRotation (Vector3.up, value); }
+		}
+
+		/// The object's own z axis in the world; set, the object turns to look that way.
+		public Vector3 forward {
+			get { return rotation * Vector3.forward; }
+			set { rotation = Quaternion.LookRotation (value, Vector3.up); }
+		}
+
+		/// Moves the object along its own axes.
+		public void Translate (Vector3 translation) {
+			position += rotation * translation;
+		}
+
 		public Vector3 lossyScale {
 			get { return m_Parent == null ? localScale : Vector3.Scale (m_Parent.lossyScale, localScale); }
 		}

@@ -1,6 +1,10 @@
 // Engine stand-in: the base of the UI's components, with its messages as overridable methods.
 namespace UnityEngine.EventSystems {
 	public class UIBehaviour : MonoBehaviour {
+		public virtual bool IsActive () {
+			return isActiveAndEnabled;
+		}
+
 		protected virtual void Awake () {
 		}
 

@@ -1,7 +1,8 @@
 /*
  * Animates one value of its target from a start value to an end value over its event's duration.
  * The sync callback reads the target's current value (the start, when the start value type is
- * Current); the execute callback writes each new value. The end value can come from a vector
+ * Current); the execute callback writes each new value. Both come from the compiled accessor table
+ * on the first start, when the property names a member. The end value can come from a vector
  * parameter of the sequence.
  */
 namespace Bradalia.Raven {
@@ -29,6 +30,7 @@ namespace Bradalia.Raven {
 		private RavenPropertyGetter<T> m_OnSync;
 		private RavenPropertySetter<T> m_OnExecute;
 		private T m_From;
+		private bool m_Configured;
 
 		public void SetOnSyncCallback(RavenPropertyGetter<T> onSync) {
 			m_OnSync = onSync;
@@ -48,7 +50,21 @@ namespace Bradalia.Raven {
 			}
 		}
 
+		/// <summary>
+		/// Binds the value's accessors through the compiled table; material and shader-global
+		/// properties reach their value themselves.
+		/// </summary>
+		protected virtual void Configure() {
+			if (TargetHash != RavenUtility.s_InvalidHash) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenAnimationProperty(this);
+			}
+		}
+
 		public override void OnEnter() {
+			if (!m_Configured) {
+				m_Configured = true;
+				Configure();
+			}
 			m_From = m_StartValueType == ERavenValueType.Current ? ReadValue(TargetObject) : m_StartValue;
 		}
 

@@ -32,6 +32,9 @@ namespace Bradalia.Raven {
 
 		protected abstract void SetValue(T value, Object targetComponent);
 
+		protected override void Configure() {
+		}
+
 		protected virtual T ProcessValueComponents(T value, Object targetComponent) {
 			return value;
 		}

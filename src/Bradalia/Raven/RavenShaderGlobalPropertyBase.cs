@@ -13,6 +13,9 @@ namespace Bradalia.Raven {
 
 		protected abstract void SetValue(T value, Object targetComponent);
 
+		protected override void Configure() {
+		}
+
 		protected override void WriteValue(T value, Object targetComponent) {
 			SetValue(value, targetComponent);
 		}

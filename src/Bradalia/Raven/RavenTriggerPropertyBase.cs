@@ -1,7 +1,7 @@
 /*
  * Trigger properties by the number of arguments that their call takes, zero to ten: each keeps its
  * argument values and, when its event starts, calls the member that the compiled accessor table
- * bound to it, on its target, with those values.
+ * binds to it (on its first start), on its target, with those values.
  */
 namespace Bradalia.Raven {
 	using static SourceCCProperty;
@@ -16,6 +16,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject);
 			}
@@ -35,6 +38,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject, m_Value0);
 			}
@@ -58,6 +64,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject, m_Value0, m_Value1);
 			}
@@ -85,6 +94,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject, m_Value0, m_Value1, m_Value2);
 			}
@@ -116,6 +128,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject, m_Value0, m_Value1, m_Value2, m_Value3);
 			}
@@ -151,6 +166,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject, m_Value0, m_Value1, m_Value2, m_Value3, m_Value4);
 			}
@@ -190,6 +208,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject, m_Value0, m_Value1, m_Value2, m_Value3, m_Value4, m_Value5);
 			}
@@ -233,6 +254,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject, m_Value0, m_Value1, m_Value2, m_Value3, m_Value4, m_Value5, m_Value6);
 			}
@@ -280,6 +304,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject, m_Value0, m_Value1, m_Value2, m_Value3, m_Value4, m_Value5, m_Value6, m_Value7);
 			}
@@ -331,6 +358,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject, m_Value0, m_Value1, m_Value2, m_Value3, m_Value4, m_Value5, m_Value6, m_Value7, m_Value8);
 			}
@@ -386,6 +416,9 @@ namespace Bradalia.Raven {
 		}
 
 		public override void OnEnter() {
+			if (NeedsConfiguring()) {
+				Compiler.PropertyReflectionCompiledOutput.ConfigureRavenTriggerProperty(this);
+			}
 			if (m_OnExecute != null) {
 				m_OnExecute(TargetObject, m_Value0, m_Value1, m_Value2, m_Value3, m_Value4, m_Value5, m_Value6, m_Value7, m_Value8, m_Value9);
 			}

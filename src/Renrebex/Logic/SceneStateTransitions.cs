@@ -16,6 +16,7 @@ namespace Renrebex.Logic {
         private const int IapDialog = SceneSM.Layers.IapDialog;
         private const int UpdateBanner = SceneSM.Layers.UpdateBanner;
         private const int PopUp = SceneSM.Layers.PopUp;
+        private const int Devel = SceneSM.Layers.Devel;
 
         private static SceneStateTransition Open(int parameter, int value, int layer, System.Type stateType) {
             return new SceneStateTransition(parameter, value, layer, SceneStateTransitionKind.Open, stateType);
@@ -80,6 +81,8 @@ namespace Renrebex.Logic {
             Open((int)MenuSceneStateMachine.Menu, (int)MenuStateTriggers.OpenInviteDialog, Dialog, typeof(InviteFriendsDialogStateController)),
             Open(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.InviteFriends, Dialog, typeof(InviteFriendsDialogStateController)),
             Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.OpenMessageScene, Base, typeof(MessagesStateController)),
+            Open(SceneSM.Parameters.Dialog, SceneSM.Enum.Dialog.HowToPlay, Dialog, typeof(HowToPlaySceneStateController)),
+            Open(SceneSM.Parameters.Devel, SceneSM.Enum.Devel.DevelDialog, Devel, typeof(DevelDialogStateController)),
         };
 
         public static SceneStateTransition Find(int parameter, int value) {

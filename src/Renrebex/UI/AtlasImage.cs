@@ -13,6 +13,13 @@ namespace Renrebex.UI {
 
         public void SetSpriteAndMaterialWithSprite(Sprite atlasSprite) {
             sprite = atlasSprite;
+            GetCanvasAtlas();
+        }
+
+        /// <summary>
+        /// Takes the material of the canvas's atlas.
+        /// </summary>
+        public void GetCanvasAtlas() {
             material.name = "atlas";
         }
     }

@@ -17,5 +17,8 @@ namespace Renrebex.ColorSwitch.States {
 
         public virtual void OnExitTransitionEnd() {
         }
+
+        public virtual void OnEnterTransitionEnd() {
+        }
     }
 }

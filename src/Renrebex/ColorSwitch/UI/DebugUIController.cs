@@ -14,6 +14,9 @@ namespace Renrebex.ColorSwitch.UI
         private GameObject DevelGamePlayNextBucketButton;
 
         [SerializeField]
+        private GameObject DevelMenuButton;
+
+        [SerializeField]
         private Canvas Canvas;
 
         protected override void Awake()
@@ -22,6 +25,8 @@ namespace Renrebex.ColorSwitch.UI
             
             DevelGamePlayNextBucketButton.gameObject.SetActive(false);
             DevelGamePlayNextBucketButton.AddComponent<Button>().onClick.AddListener(OnNextBucketClicked);
+            DevelMenuButton.AddComponent<Button>().onClick.AddListener(() =>
+                Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.Devel, SceneSM.Enum.Devel.DevelDialog));
         }
 
         /// <summary>

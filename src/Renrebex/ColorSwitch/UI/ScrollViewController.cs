@@ -137,6 +137,7 @@ namespace Renrebex.ColorSwitch.UI
             if (Mathf.Approximately(x, target.x))
             {
                 Snapping = false;
+                RefreshView();
                 if (OnSnappingEnded != null)
                 {
                     OnSnappingEnded();

@@ -7,6 +7,7 @@ using Renrebex.ColorSwitch.UI;
 using Renrebex.Logic;
 using Renrebex.Util;
 using UnityEngine;
+using static Renrebex.Logic.TutorialSM.Enum;
 
 namespace Renrebex.ColorSwitch.GameLogic.Board
 {
@@ -171,6 +172,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             MoveMade = true;
             PlaceAnimationInProgress = true;
             HintManager.OnBlockPlaced();
+            Manager<TutorialManager>.Instance.OnTutorialTrigger(TutorialTriggerTypeEnum.OnBlockPlaced, null);
             Board.Play(boardEvents);
             Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.GamePlay, SceneSM.Enum.GamePlay.Animating);
         }

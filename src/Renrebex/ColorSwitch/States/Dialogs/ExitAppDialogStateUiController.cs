@@ -16,10 +16,22 @@ namespace Renrebex.ColorSwitch.States.Dialogs {
         [SerializeField]
         private GameObject LifeLostWarning;
 
+        [SerializeField]
+        private SequenceAnimationSampler AngelaAnimation;
+
         public void SetUi(bool leavingLevel, bool moveMade) {
             Title.Localize(leavingLevel ? "exit.level.title" : "exit.app.title");
             Message.Localize(leavingLevel ? "exit.level.message" : "exit.app.message");
             LifeLostWarning.SetActive(moveMade);
+        }
+
+        public void PrepareAngelaAnimation() {
+            AngelaAnimation.PrepareAnimation();
+        }
+
+        public float AngelaAnimationSample {
+            get { return AngelaAnimation.SampleAnimation; }
+            set { AngelaAnimation.SampleAnimation = value; }
         }
     }
 }

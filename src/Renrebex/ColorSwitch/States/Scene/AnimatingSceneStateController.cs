@@ -15,15 +15,19 @@ namespace Renrebex.ColorSwitch.States.Scene
         [SerializeField]
         private RavenSequence PlaceSequence;
 
-        private bool ShowBucket;
         private float TimeInState;
+
+        /// <summary>
+        /// Set by the place sequence when the bucket is to show its next piece.
+        /// </summary>
+        public bool ShowBucketOnExit { get; set; }
 
         protected override void OnStateEnter(Type previousStateType, object userData)
         {
             base.OnStateEnter(previousStateType, userData);
-            ShowBucket = false;
+            ShowBucketOnExit = false;
             TimeInState = 0f;
-            PlaceSequence.e_OnEndDelegate = sequence => ShowBucketOnExit();
+            PlaceSequence.e_OnEndDelegate = sequence => ShowBucketOnExit = true;
             PlaceSequence.Play();
         }
 
@@ -37,15 +41,10 @@ namespace Renrebex.ColorSwitch.States.Scene
             }
         }
 
-        public void ShowBucketOnExit()
-        {
-            ShowBucket = true;
-        }
-
         protected override void OnStateExit(Type nextStateType)
         {
             base.OnStateExit(nextStateType);
-            if (ShowBucket)
+            if (ShowBucketOnExit)
             {
                 GameManager.RefreshBucket();
             }

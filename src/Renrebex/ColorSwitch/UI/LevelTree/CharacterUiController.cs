@@ -1,14 +1,36 @@
+using Bradalia.Raven;
 using UnityEngine;
 
 namespace Renrebex.ColorSwitch.UI.LevelTree
 {
     /// <summary>
-    /// A world's character: one piece of the outfit shows for each level finished in the world.
+    /// A world's character: one piece of the outfit shows for each level finished in the world; it
+    /// celebrates a finished world, and plays on once a level is unlocked.
     /// </summary>
     public class CharacterUiController : MonoBehaviour
     {
         [SerializeField]
         private GameObject[] Pieces = new GameObject[0];
+
+        [SerializeField]
+        private RavenSequence WorldCompletedSequence;
+
+        public void OnUnlockCompleted(RavenSequence sequence)
+        {
+            sequence.Play();
+        }
+
+        public void PlayWorldCompleted(bool play)
+        {
+            if (play)
+            {
+                WorldCompletedSequence.Play();
+            }
+            else
+            {
+                WorldCompletedSequence.Stop();
+            }
+        }
 
         public void ShowPieces(int count)
         {

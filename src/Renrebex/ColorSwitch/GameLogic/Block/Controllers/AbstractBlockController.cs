@@ -148,6 +148,22 @@ namespace Renrebex.ColorSwitch.GameLogic.Block.Controllers
         }
 
         /// <summary>
+        /// A bomb's blast has reached the block: it is no longer seen.
+        /// </summary>
+        public void BombEffectDisappearSEQ()
+        {
+            GraphicsHolder.SetActive(false);
+        }
+
+        /// <summary>
+        /// The block's graphics show again.
+        /// </summary>
+        public void ShowAttachment()
+        {
+            GraphicsHolder.SetActive(true);
+        }
+
+        /// <summary>
         /// Leaves the board now; a block that another one has pushed aside finishes what it plays.
         /// </summary>
         public void Leave()

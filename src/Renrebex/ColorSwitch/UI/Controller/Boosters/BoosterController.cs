@@ -56,6 +56,14 @@ namespace Renrebex.ColorSwitch.UI.Controller.Boosters
             }
         }
 
+        /// <summary>
+        /// The bought boosters reach the button in its sequence: the amount shows.
+        /// </summary>
+        public void OnBoosterHit()
+        {
+            SetBoosterAmountLabel(0);
+        }
+
         public virtual void SetBoosterUsed(bool used)
         {
             m_BoosterData.IsBoosterUsed = used;
