@@ -933,7 +933,7 @@ namespace Renrebex.ColorSwitch.States.Scene
             }
             else if (Data.CompleteLevelInfo.LevelUp)
             {
-                LevelUnlockSequence.e_OnEndDelegate = sequence => { ShowPlayerOnCurrentLevel(); UnlockCurrrentStage(); SetLeveledUpToFalse(); };
+                LevelUnlockSequence.e_OnEndDelegate = sequence => { ShowPlayerOnCurrentLevel(); UnlockCurrrentStage(); SetLeveledUpToFalse(); SeqTryToOpenSubscribeDialog(); };
                 PlayLevelUnlocked(true);
             }
         }
