@@ -31,6 +31,13 @@ namespace Renrebex.ColorSwitch.Social {
             get { return SocialNetwork.SocialHelper.Available; }
         }
 
+        /// <summary>
+        /// The coins of the log-in's reward pack.
+        /// </summary>
+        public int LoginRewardAmount {
+            get { return CsPurchaseHelper.GetCurrencyAmount(IapPacks.FacebookLogin, GridIapPackManager.GetPack(IapPacks.FacebookLogin.Id)); }
+        }
+
         public void LogIn() {
             FacebookSdk.LogIn(OnLoggedIn);
         }
@@ -49,7 +56,7 @@ namespace Renrebex.ColorSwitch.Social {
 
             var reward = 0;
             if (!CurrencyManager.CurrencyState.FacebookLoginRewarded && GridIapPackManager.Ready) {
-                reward = CsPurchaseHelper.GetCurrencyAmount(IapPacks.FacebookLogin, GridIapPackManager.GetPack(IapPacks.FacebookLogin.Id));
+                reward = LoginRewardAmount;
                 CurrencyManager.GotFreeCurrency(CSCurrencyManager.Coins, reward, "reward", IapPacks.FacebookLogin.Id, true, false);
                 CurrencyManager.SetFacebookLoginRewarded();
             }

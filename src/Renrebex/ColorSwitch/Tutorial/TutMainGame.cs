@@ -24,7 +24,6 @@ namespace Renrebex.ColorSwitch.Tutorial
 
         protected override void Start()
         {
-            HintBlocks();
             SetActiveTutorialAssets(true);
         }
 

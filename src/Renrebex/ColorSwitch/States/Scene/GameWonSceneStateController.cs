@@ -1,6 +1,5 @@
 using System;
 using Renrebex.ColorSwitch.GameLogic;
-using Renrebex.ColorSwitch.Purchasing;
 using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.Tutorial;
 using Renrebex.Logic;
@@ -63,7 +62,7 @@ namespace Renrebex.ColorSwitch.States.Scene
             UiController.SetGoldLabelVisibility(!rewarded);
             if (!rewarded)
             {
-                UiController.SetGoldLabelText(CsPurchaseHelper.GetCurrencyAmount(IapPacks.FacebookLogin, main.GridIapPackManager.GetPack(IapPacks.FacebookLogin.Id)));
+                UiController.SetGoldLabelText(main.FacebookHelper.LoginRewardAmount);
             }
             if (socialHelper.LoggedIn)
             {
