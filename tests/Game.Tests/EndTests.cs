@@ -101,6 +101,7 @@ namespace Game.Tests {
 				game.TouchCell (1, 0, 20);
 				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
 				Assert.IsType<ExitAppDialogStateController> (game.State (SceneSM.Layers.Dialog));
+				Assert.NotNull (game.Find ("LifeLostWarning"));
 				game.Post (EventId.MsgDialogConfirmOk);
 				Assert.IsType<LevelTreeSceneStateController> (game.State (SceneSM.Layers.Base));
 				Assert.Equal (4, TestGame.Main.MainGameLogic.Lives);

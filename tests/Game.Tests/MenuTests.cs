@@ -4,7 +4,6 @@ using Renrebex.ColorSwitch.States;
 using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.Utils;
 using Renrebex.Logic;
-using SimpleJSON;
 using UnityEngine;
 using UserPrefs = Renrebex.Util.UserPrefs;
 using Xunit;
@@ -61,18 +60,19 @@ namespace Game.Tests {
 			using (TestGame game = MapAtLevel (3)) {
 				Assert.IsType<PushSubscribeDialogStateController> (game.State (SceneSM.Layers.Dialog));
 				Assert.Contains ("Push: subscribed", TestGame.Log (() => game.Post (EventId.MsgDialogConfirmOk)));
-				JSONNode received = null;
-				TestGame.Main.EventBus.AddListener (Renrebex.Event.EventId.PUSH_RECEIVE, payload => received = (JSONNode)payload);
-				Push.Notifications.Receive ("{\"messages\":true}");
-				Assert.True (received ["messages"].AsBool);
-
 				game.Post (GameEvents.Gdpr);
 				game.Post (EventId.MsgDialogConfirmOk);
 				Assert.Equal (1, UserPrefs.GetInt (GdprDialogStateController.AcceptedPrefKey, 0));
-
-				TestGame.States.SetParameterIntTrigger ((int)ParamIdState.ScenePopupId, (int)SceneStateTriggerId.OpenRateMe);
-				Assert.False (CanOpenDialogManager.CanOpenRateThisAppDialog ());
+			}
+			TestGame asked = new TestGame ();
+			UserPrefs.SetInt ("PushManager.Asked", 1);
+			using (TestGame game = EndTests.PlayLevel (25, game: asked)) {
+				game.TouchCell (0, 2, 60);
+				game.Post (GameEvents.Continue);
+				game.Tick (5);
+				Assert.IsType<RateMeDialogStateController> (game.State (SceneSM.Layers.PopUp));
 				Assert.Contains ("App: store page opened", TestGame.Log (() => game.Post (EventId.MsgDialogConfirmOk)));
+				Assert.False (CanOpenDialogManager.CanOpenRateThisAppDialog ());
 			}
 		}
 

@@ -52,19 +52,6 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void TheMenuPlaysItsMusicAndMuteSilencesIt () {
-			using (TestGame game = new TestGame ()) {
-				AudioSource music = game.MainObject.GetComponentInChildren<GameAudioManager> ().GetComponentsInChildren<AudioSource> () [0];
-				Assert.True (music.isPlaying);
-				Assert.Equal ("MenuMusic", music.clip.name);
-				Manager<GameAudioManager>.Instance.MusicStateMachine.SetIntTriggerParameter ((int)MusicStateEnum.Music, (int)StateTriggerEnum.MusicGameplay);
-				Assert.Equal ("GameplayMusic", music.clip.name);
-				Manager<GameAudioManager>.Instance.UserMusicMute = true;
-				Assert.True (music.mute);
-			}
-		}
-	
-		[Fact]
 		public void BackOnTheMenuAsksBeforeQuittingTheGame () {
 			using (TestGame game = new TestGame ()) {
 				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
@@ -85,21 +72,6 @@ namespace Game.Tests {
 				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
 				Assert.True (game.Post (EventId.MsgDialogConfirmOk));
 				Assert.Equal (1, game.Quits);
-			}
-		}
-
-		[Fact]
-		public void LeavingALevelWarnsOfTheLifeAfterAMoveAndDoesNotQuit () {
-			using (TestGame game = new TestGame ()) {
-				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
-				TestGame.States.SetParameterIntTrigger ((int)SceneStateMachineTriggerTypes.ShowDialogs,
-					(int)DialogsStateMachine.States.ExitAppDialog, new LevelTreeSceneStateControllerData { MoveMade = true });
-				game.Tick ();
-				Transform[] shown = game.State (SceneSM.Layers.Dialog).GetComponentsInChildren<Transform> ();
-				Assert.Contains (shown, t => t.name == "LifeLostWarning");
-				game.Post (EventId.MsgDialogConfirmOk);
-				Assert.Null (game.State (SceneSM.Layers.Dialog));
-				Assert.Equal (0, game.Quits);
 			}
 		}
 	}

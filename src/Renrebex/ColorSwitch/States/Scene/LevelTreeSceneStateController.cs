@@ -376,7 +376,8 @@ namespace Renrebex.ColorSwitch.States.Scene
 
         private void ReceivedMessages(object receivedMessages)
         {
-            UiController.SetMessagesCount(Manager<Main>.Instance.MessagingManager.UnreadMessageCount);
+            var messagesList = receivedMessages as IList<CsMessage>;
+            UiController.SetMessagesCount(messagesList?.Count ?? 0);
         }
 
         private void OnGridIapRefresh(object eventData)
