@@ -76,6 +76,22 @@ namespace Game.Tests {
 			}
 		}
 
+		/// A box shows only its layer, and when its last layer bursts the block inside shows.
+		[Fact]
+		public void ABoxShowsItsLayerAndItsBlockOnceItIsGone () {
+			using (TestGame game = Play (TestBoard.Draw (
+				". . . .",
+				"Y1 . . .",
+				"B B . R2"))) {
+				Transform box = TestGame.Find (game.Find ("[2](0,3)"), "Box(Clone)");
+				Assert.Equal (new[] { "BoxRenderers1" }, System.Array.ConvertAll (box.GetComponentsInChildren<Renrebex.ColorSwitch.GameLogic.Block.BlockRenderer> (), r => r.name));
+				Game.BucketManager.SetBucketColor (ColorType.Blue);
+				game.TouchCell (0, 2, 60);
+				Assert.Null (TestGame.Find (game.Find ("[Y](0,0)"), "Box(Clone)"));
+				Assert.Equal ("Yellow", TestGame.Find (game.Find ("[Y](0,0)"), "BlockRenderer").GetComponent<SpriteRenderer> ().sprite.name);
+			}
+		}
+
 		[Fact]
 		public void APowerUpOnACellWithoutATargetIsNotSpent () {
 			using (TestGame game = Play (TestBoard.Draw (

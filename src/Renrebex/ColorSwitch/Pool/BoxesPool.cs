@@ -1,3 +1,4 @@
+using Renrebex.ColorSwitch.GameLogic.Block;
 using Renrebex.ColorSwitch.GameLogic.Block.Controllers;
 using UnityEngine;
 using GraphicsPool = Renrebex.Graphics.Util.Pool.Pool;
@@ -21,6 +22,11 @@ namespace Renrebex.ColorSwitch.Pool
             template.SetActive(false);
             template.transform.SetParent(holder, false);
             Template = template.AddComponent<BoxController>();
+            // As the prefab had them: the layers and the glow start hidden; InitBox shows the current layer.
+            foreach (var renderer in Template.GetComponentsInChildren<BlockRenderer>(true))
+            {
+                renderer.gameObject.SetActive(false);
+            }
             Pool = new GraphicsPool(Template, 0);
         }
 

@@ -79,6 +79,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Block.Controllers
             {
                 RemoveBoxPrefab();
                 SetParticlesVisibility(true);
+                BlockRenderer.gameObject.SetActive(true);
             }
         }
 
