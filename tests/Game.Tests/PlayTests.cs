@@ -72,6 +72,8 @@ namespace Game.Tests {
 				Assert.Null (game.State (SceneSM.Layers.Dialog));
 				Assert.True (TestGame.Main.CurrencyManager.CoinBalance < coins);
 				Assert.True (TestGame.Main.BoosterManager.GetBoosterAmount (BoosterType.ColorRemover) > 0);
+				Assert.Equal (TestGame.Main.BoosterManager.GetBoosterAmount (BoosterType.ColorRemover).ToString (),
+					TestGame.Find (game.Find ("ColorRemoverPowerUp"), "BoosterAmountText").GetComponent<UnityEngine.UI.Text> ().text);
 				Assert.Equal (PowerUpType.ColorRemover, Game.PowerUpManager.GetActivatedPowerUp ());
 			}
 		}

@@ -43,6 +43,8 @@ namespace Renrebex.ColorSwitch.States.Dialogs {
         [SerializeField]
         private RavenSequence SecondBoughtSequence;
 
+        private BoosterController Booster;
+
         public void SetBoosterImages(string textureName) {
             FirstBoosterImage.SetSpriteAndMaterialWithName(textureName);
             SecondBoosterImage.SetSpriteAndMaterialWithName(textureName);
@@ -74,16 +76,17 @@ namespace Renrebex.ColorSwitch.States.Dialogs {
         /// The bought sequences fly to the booster's button.
         /// </summary>
         public void SetSequencerData(BoosterController boosterController) {
+            Booster = boosterController;
             FirstBoughtSequence.SetActorParameter("Booster", boosterController.gameObject);
             SecondBoughtSequence.SetActorParameter("Booster", boosterController.gameObject);
         }
 
         /// <summary>
-        /// The bought pack's sequence plays, and the dialog closes at its end.
+        /// The bought pack's sequence plays; at its end the booster's button shows its amount and the dialog closes.
         /// </summary>
         public void PlaySequence(BoosterPurchaseSceneStateController.BoosterPurchaseType purchaseType) {
             var sequence = purchaseType == BoosterPurchaseSceneStateController.BoosterPurchaseType.First ? FirstBoughtSequence : SecondBoughtSequence;
-            sequence.e_OnEndDelegate = ended => GetComponentInParent<BoosterPurchaseSceneStateController>().CloseDialogFromSequence();
+            sequence.e_OnEndDelegate = ended => { Booster.OnBoosterHit(); GetComponentInParent<BoosterPurchaseSceneStateController>().CloseDialogFromSequence(); };
             sequence.Play();
         }
     }
