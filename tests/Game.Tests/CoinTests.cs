@@ -84,6 +84,9 @@ namespace Game.Tests {
 				Assert.IsType<RouletteDialogStateController> (game.State (SceneSM.Layers.Dialog));
 				game.Post (EventId.MsgDialogConfirmOk);
 				Assert.True (Coins > 200);
+				Assert.Equal ("You got " + (Coins - 200) + " coins!", TestGame.Find (game.State (SceneSM.Layers.PopUp).transform, "Message").GetComponent<UnityEngine.UI.Text> ().text);
+				game.Post (EventId.MsgDialogConfirmOk);
+				Assert.Null (game.State (SceneSM.Layers.PopUp));
 				Assert.False (TestGame.Main.VideoRewardManager.IsRouletteTimerFinished);
 				game.Tick (2);
 				Assert.StartsWith ("3:59:", game.Text ("RouletteCountdownText"));

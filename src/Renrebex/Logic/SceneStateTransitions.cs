@@ -64,6 +64,7 @@ namespace Renrebex.Logic {
             Open((int)NotificationDialogSceneStateMachine.NotificationDialog, (int)GameDialogsStateTriggers.OpenNotificationDialog, Notification, typeof(NotificationDialogStateController)),
             Open(DialogParameters.SwitchToNotificationDialogTrigger, SceneStates.NotificationDialogState, Notification, typeof(NotificationDialogStateController)),
             Open((int)GameDialogsSceneStateMachine.GameDialogs, (int)GameDialogsStateTriggers.OpenRoulette, Dialog, typeof(RouletteDialogStateController)),
+            Open(SceneSM.Parameters.PopUp, SceneSM.Enum.PopUp.RouletteReward, PopUp, typeof(RouletteRewardDialogStateController)),
             Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.WatchVideo, Dialog, typeof(WatchVideoDialogStateController)),
             Open((int)MenuSceneStateMachine.Menu, (int)MenuStateTriggers.Open, Dialog, typeof(MenuDialogStateController)),
             Open((int)GameSceneStateMachine.Game, (int)GameStateTriggers.OpenSettings, Dialog, typeof(SettingsDialogStateController)),

@@ -3,7 +3,7 @@ using Renrebex.Logic;
 namespace Renrebex.ColorSwitch.States.Dialogs
 {
     /// <summary>
-    /// The roulette of free coins: OK spins it, for one of its rewards.
+    /// The roulette of free coins: OK spins it, for one of its rewards, which then shows.
     /// </summary>
     public class RouletteDialogStateController : MessageDialogStateController
     {
@@ -19,7 +19,8 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 
         protected override void OnConfirm()
         {
-            Manager<Main>.Instance.VideoRewardManager.SpinRoulette();
+            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneSM.Parameters.PopUp, SceneSM.Enum.PopUp.RouletteReward,
+                Manager<Main>.Instance.VideoRewardManager.SpinRoulette());
         }
     }
 }
