@@ -52,8 +52,11 @@ namespace Game.Tests {
 			}
 		}
 
-		[Fact]
-		public void WithTooFewCoinsTheShopOpensAndThePurchaseGoesOnOnceCoinsAreBought () {
+		/// The shop closes after a paid pack, or with back once coins came another way; either way the purchase goes on.
+		[Theory]
+		[InlineData (false)]
+		[InlineData (true)]
+		public void WithTooFewCoinsTheShopOpensAndThePurchaseGoesOnOnceCoinsAreBought (bool back) {
 			using (TestGame game = PreGameWithoutRainbows ()) {
 				TestGame.Main.CurrencyManager.TakeCurrency ("coins", 150, null, "test", "take", false, true);
 				game.Tap ("Boosters0");
@@ -63,11 +66,16 @@ namespace Game.Tests {
 				Assert.IsType<BoosterPurchaseSceneStateController> (game.State (SceneSM.Layers.Dialog));
 				Assert.Equal (0, TestGame.Main.BoosterManager.GetBoosterAmount (BoosterType.RainbowBlock));
 
-				Store.Billing.Paid = true;
-				try {
-					game.Tap ("CoinPackOptions0/PurchaseButton");
-				} finally {
-					Store.Billing.Paid = false;
+				if (back) {
+					TestGame.Main.CurrencyManager.GotFreeCurrency ("coins", 100, "test", "give", false, true);
+					game.Post ((int)Renrebex.Logic.MessageEvents.MsgEventMessages.EVENT_ON_BACK);
+				} else {
+					Store.Billing.Paid = true;
+					try {
+						game.Tap ("CoinPackOptions0/PurchaseButton");
+					} finally {
+						Store.Billing.Paid = false;
+					}
 				}
 				game.Tick (2);
 				Assert.Null (game.State (SceneSM.Layers.IapDialog));

@@ -535,6 +535,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 			{
 				case EventId.MsgStarterKitClose:
 				case EventId.MsgWebboardCloseRewardDialogOnClick:
+				case (int)Logic.MessageEvents.MsgEventMessages.EVENT_ON_BACK:
 				{
 					CloseIapDialog();
 					return true;
