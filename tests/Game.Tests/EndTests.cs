@@ -57,6 +57,8 @@ namespace Game.Tests {
 				game.Tick (3);
 				Assert.IsType<LevelTreeSceneStateController> (game.State (SceneSM.Layers.Base));
 				Assert.NotNull (TestGame.Find (game.Find ("Level2"), "ContainerCurrent"));
+				Assert.NotNull (TestGame.Find (game.Find ("CharacterUiController"), "Pieces0"));
+				Assert.Null (TestGame.Find (game.Find ("CharacterUiController"), "Pieces1"));
 				Assert.False (game.Find ("UiController").GetComponent<LevelTreeSceneStateUiController> ().Data.CompleteLevelInfo.LevelUp);
 				using (TestGame again = game.Restart ()) {
 					Assert.Equal (2, TestGame.Main.LevelManager.CurrentDisplayLevel);

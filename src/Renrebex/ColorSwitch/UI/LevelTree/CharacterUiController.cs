@@ -10,7 +10,7 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
     public class CharacterUiController : MonoBehaviour
     {
         [SerializeField]
-        private GameObject[] Pieces = new GameObject[0];
+        private GameObject[] Pieces = new GameObject[12];
 
         [SerializeField]
         private RavenSequence WorldCompletedSequence;
