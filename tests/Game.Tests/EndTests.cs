@@ -167,18 +167,21 @@ namespace Game.Tests {
 			}
 		}
 
-		[Fact]
-		public void FinishingAWorldAsksForItsRatingAndGoesOnToTheNextWorld () {
-			using (TestGame game = PlayLevel (12)) {
+		/// The last playable level finishes its world too, and the player goes on into the last ("coming soon") world.
+		[Theory]
+		[InlineData (12, 1)]
+		[InlineData (34, 3)]
+		public void FinishingAWorldAsksForItsRatingAndGoesOnToTheNextWorld (int lastLevel, int world) {
+			using (TestGame game = PlayLevel (lastLevel)) {
 				game.TouchCell (0, 2, 60);
 				game.Post (GameEvents.Continue);
 				game.Tick (5);
-				Assert.NotNull (game.Find ("World1"));
+				Assert.NotNull (game.Find ("World" + world));
 				Assert.NotNull (game.Find ("EmojiPanel"));
 				game.Post (-146129961, 2);
 				game.Tick (40);
-				Assert.Equal (3, Renrebex.ColorSwitch.Utils.OutfitRatingHelper.GetRating (0));
-				Assert.NotNull (game.Find ("World2"));
+				Assert.Equal (3, Renrebex.ColorSwitch.Utils.OutfitRatingHelper.GetRating (world - 1));
+				Assert.NotNull (game.Find ("World" + (world + 1)));
 				Assert.Null (game.Find ("EmojiPanel"));
 			}
 		}

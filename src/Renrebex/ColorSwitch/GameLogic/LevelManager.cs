@@ -32,7 +32,7 @@ namespace Renrebex.ColorSwitch.GameLogic
         public int CurrentScrollWorldIndex { get; set; } = -1;
 
         /// <summary>
-        /// The display level to play next, from 1.
+        /// The display level to play next, from 1; one past the last level once all are won (the last world).
         /// </summary>
         public int CurrentDisplayLevel { get; private set; }
 
@@ -62,7 +62,7 @@ namespace Renrebex.ColorSwitch.GameLogic
                 firstLevel += levels;
             }
 
-            CurrentDisplayLevel = Math.Min(UserPrefs.GetInt(CurrentLevelPref, 1), LevelCount);
+            CurrentDisplayLevel = Math.Min(UserPrefs.GetInt(CurrentLevelPref, 1), LevelCount + 1);
             Stats.Clear();
             var statsJ = UserPrefs.GetJson(StatsPref);
             for (var i = 0; statsJ != null && i < statsJ.Count; i++)
@@ -115,7 +115,7 @@ namespace Renrebex.ColorSwitch.GameLogic
         {
             var displayLevel = DisplayLevel(worldIndex, levelIndex);
             var level = Resources.Load<CSLevelData>("Levels/World" + (worldIndex + 1) + "/Level" + displayLevel);
-            if (HrleEngine != null)
+            if (HrleEngine != null && level != null)
             {
                 level.HrleLevel = HrleEngine.FindLevelWithPossibleRandomizedDifficulty(worldIndex, stageIndex, levelIndex);
             }
@@ -162,7 +162,7 @@ namespace Renrebex.ColorSwitch.GameLogic
             stats.ChangeLevelSuccess(score, stars, won);
 
             var info = new CompleteLevelInfo();
-            if (won && gameData.DisplayLevel == CurrentDisplayLevel && CurrentDisplayLevel < LevelCount)
+            if (won && gameData.DisplayLevel == CurrentDisplayLevel && CurrentDisplayLevel <= LevelCount)
             {
                 CurrentDisplayLevel++;
                 info.LevelUp = true;
