@@ -108,6 +108,9 @@ namespace Game.Tests {
 				Assert.IsType<LevelTreeSceneStateController> (game.State (SceneSM.Layers.Base));
 				Assert.Equal (4, TestGame.Main.MainGameLogic.Lives);
 				Assert.Equal (0, game.Quits);
+				game.Post (-252702037);
+				Assert.Equal ("4", game.Text ("EnergyNumText"));
+				Assert.Matches (@"^[23]\d:\d\d$", game.Text ("EnergyTimerText"));
 			}
 		}
 

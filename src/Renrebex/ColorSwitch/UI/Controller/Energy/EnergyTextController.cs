@@ -24,7 +24,7 @@ namespace Renrebex.ColorSwitch.UI.Controller.Energy
         [SerializeField]
         private GameObject PlusButton;
 
-        public bool ShouldUpdateNumberOfLivesInRuntime;
+        public bool ShouldUpdateNumberOfLivesInRuntime = true;
 
         private MainGameLogic MainGameLogic;
 
