@@ -1,7 +1,8 @@
-// Stand-in for the Facebook SDK: logging in succeeds at once as the local player, and the player's
-// friends come from the data file FacebookFriends.json beside this one, with the level each has reached
-// in the game, their scores by level and the picture file beside it. App requests (invitations) are
-// logged and kept in AppRequests.
+// Stand-in for the Facebook SDK: logging in succeeds at once as the local player, and is kept from one
+// run to the next (facebook.json in persistentDataPath), as the SDK keeps its token. The player's friends
+// come from FacebookFriends.json in persistentDataPath when one is there, else from the data file
+// FacebookFriends.json beside this one, with the level each has reached in the game, their scores by
+// level and the picture file beside it. App requests (invitations) are logged and kept in AppRequests.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,11 +20,25 @@ namespace Facebook {
 	public static class FacebookSdk {
 		internal static readonly List<string> AppRequests = new List<string> ();
 
+		static string KeptLogIn {
+			get { return Path.Combine (Application.persistentDataPath, "facebook.json"); }
+		}
+
 		static JSONNode Friends () {
-			return JSON.Parse (File.ReadAllText (Path.Combine (AppContext.BaseDirectory, "FacebookFriends.json")));
+			string player = Path.Combine (Application.persistentDataPath, "FacebookFriends.json");
+			return JSON.Parse (File.ReadAllText (File.Exists (player) ? player : Path.Combine (AppContext.BaseDirectory, "FacebookFriends.json")));
+		}
+
+		/// A log-in kept from an earlier run, handed on as a fresh one; nothing when there is none.
+		public static void ResumeLogIn (Action<FacebookUser, List<FacebookUser>> onLoggedIn) {
+			if (File.Exists (KeptLogIn)) {
+				LogIn (onLoggedIn);
+			}
 		}
 
 		public static void LogIn (Action<FacebookUser, List<FacebookUser>> onLoggedIn) {
+			Directory.CreateDirectory (Application.persistentDataPath);
+			File.WriteAllText (KeptLogIn, "{\"id\":\"local\"}");
 			List<FacebookUser> friends = new List<FacebookUser> ();
 			JSONNode friendsJ = Friends ();
 			for (int i = 0; i < friendsJ.Count; i++) {

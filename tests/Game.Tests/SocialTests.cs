@@ -64,11 +64,24 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void TheRewardIsEarnedOnlyOnce () {
+		public void TheLogInIsKeptWithItsFriendsAndTheRewardIsEarnedOnlyOnce () {
 			TestGame game = ConnectedOnTheMap ("");
 			Assert.Equal (300, Coins);
-			using (TestGame again = ConnectedOnTheMap ("", game)) {
+			using (TestGame again = game.Restart ().OpenMap ()) {
+				Assert.Null (again.State (SceneSM.Layers.Dialog));
+				Assert.NotNull (TestGame.Find (again.Find ("Level3"), "FriendIndicator"));
 				Assert.Equal (300, Coins);
+			}
+		}
+
+		[Fact]
+		public void LoggedInWithoutFriendsTheMapOffersInvitationsAtTheNextRun () {
+			TestGame game = new TestGame ();
+			File.WriteAllText (Path.Combine (game.DataDirectory, "FacebookFriends.json"), "[]");
+			game = ConnectedOnTheMap ("", game);
+			Assert.Null (game.State (SceneSM.Layers.Dialog));
+			using (TestGame again = game.Restart ().OpenMap ()) {
+				Assert.IsType<InviteFriendsDialogStateController> (again.State (SceneSM.Layers.Dialog));
 			}
 		}
 

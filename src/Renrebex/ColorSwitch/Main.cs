@@ -170,6 +170,7 @@ namespace Renrebex.ColorSwitch
                 SocialUserManager = SocialUserManager, SocialNetwork = SocialNetwork, BqTracker = BqTracker
             };
             MessagingManager.Init();
+            FacebookHelper.Init();
 
             VideoRewardManager = new VideoRewardManager { EventBus = EventBus, CurrencyManager = CurrencyManager };
             VideoOffersBqEventHelper = new VideoOffersBqEventHelper { BqTracker = BqTracker };

@@ -42,7 +42,14 @@ namespace Renrebex.ColorSwitch.Social {
             FacebookSdk.LogIn(OnLoggedIn);
         }
 
-        private void OnLoggedIn(FacebookUser user, List<FacebookUser> friends) {
+        /// <summary>
+        /// At start: a log-in kept from an earlier run is taken up (player, friends), with no reward or notice.
+        /// </summary>
+        public void Init() {
+            FacebookSdk.ResumeLogIn(TakeUpLogIn);
+        }
+
+        private void TakeUpLogIn(FacebookUser user, List<FacebookUser> friends) {
             var socialFriends = new List<SocialFriend>();
             var users = new List<CsSocialUser>();
             foreach (var friend in friends) {
@@ -53,7 +60,10 @@ namespace Renrebex.ColorSwitch.Social {
             SocialNetwork.SocialHelper.OnLoggedIn(new SocialFriend(user.Id, user.Name), socialFriends);
             SocialUserManager.SetFriends(users);
             GridPurchasingHelper.OnLoginStateChanged();
+        }
 
+        private void OnLoggedIn(FacebookUser user, List<FacebookUser> friends) {
+            TakeUpLogIn(user, friends);
             var reward = 0;
             if (!CurrencyManager.CurrencyState.FacebookLoginRewarded && GridIapPackManager.Ready) {
                 reward = LoginRewardAmount;
