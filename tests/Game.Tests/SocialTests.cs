@@ -104,6 +104,21 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void APushOfNewMessagesBringsThemToTheMap () {
+			using (TestGame game = ConnectedOnTheMap ("")) {
+				TestGame.Main.PushManager.Subscribe ();
+				File.WriteAllText (Path.Combine (game.DataDirectory, "messaging.json"), "{\"inbox\":[" + Message ("m1", "1002", "LIFE_GIVE") + "]}");
+				game.Tick ();
+				Assert.Null (game.Find ("MessagesCountBadge"));
+				Directory.CreateDirectory (Path.Combine (game.DataDirectory, "push"));
+				File.WriteAllText (Path.Combine (game.DataDirectory, "push", "1.json"), "{\"messages\":true}");
+				game.Tick ();
+				Assert.NotNull (game.Find ("MessagesCountBadge"));
+				Assert.Equal ("1", game.Text ("MessagesCountText"));
+			}
+		}
+
+		[Fact]
 		public void UnknownSendersAreLeftOutAndAskingAgainWithinTheCooldownSendsNothing () {
 			using (TestGame game = ConnectedOnTheMap (Message ("m1", "9999", "LIFE_GIVE"))) {
 				Assert.Equal (0, TestGame.Main.MessagingManager.UnreadMessageCount);
