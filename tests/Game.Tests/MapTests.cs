@@ -49,6 +49,7 @@ namespace Game.Tests {
 				game.Tap ("Level1");
 				Assert.IsType<PreGameSceneStateController> (game.State (SceneSM.Layers.Base));
 				Assert.Equal ("Level 1", game.Text ("LevelText"));
+				Assert.Null (game.Find ("ScoreLabel"));
 			}
 		}
 

@@ -50,6 +50,7 @@ namespace Game.Tests {
 				Assert.Equal (300, Coins);
 				Assert.Equal ("+100", game.Text ("RewardAmountText"));
 				game.Post (EventId.MsgFacebookConnectedNotificationDialogOk);
+				Assert.Null (game.Find ("GetGoldLabel"));
 				Assert.Equal ("3. Player " + score, game.Text ("Friend3"));
 				ScrollViewController leaderboard = game.Find ("LeaderboardScrollView").GetComponent<ScrollViewController> ();
 				Assert.Equal (3, leaderboard.Count);
@@ -99,6 +100,7 @@ namespace Game.Tests {
 				Assert.Null (game.Find ("Message0"));
 				game.Post (EventId.MsgCloseDialog);
 				Assert.Null (game.Find ("MessagesCountBadge"));
+				Assert.Null (game.Find ("MessagesCountText"));
 				Assert.Equal ("1003", Sent (game) [0] ["recipient"].Value);
 			}
 		}

@@ -13,6 +13,12 @@ namespace Renrebex.ColorSwitch.States.Dialogs {
         [SerializeField]
         private Text RewardAmountText;
 
+        protected override void Awake() {
+            base.Awake();
+            // As the scene had it: the amount stands in its layout.
+            RewardAmountText.transform.SetParent(RewardLayout.transform, false);
+        }
+
         public override void OnStateEnter(Type previousStateType, object userData) {
             base.OnStateEnter(previousStateType, userData);
             var reward = (int)userData;

@@ -272,6 +272,13 @@ namespace Renrebex.ColorSwitch.States.Scene
         {
         }
 
+        protected override void Awake()
+        {
+            base.Awake();
+            // As the scene had it: the count stands on its badge.
+            MessagesCountText.transform.SetParent(MessagesCountBadge.transform, false);
+        }
+
         public override void OnStateEnter(Type previousStateType, object userData)
         {
             base.OnStateEnter(previousStateType, userData);

@@ -133,6 +133,14 @@ namespace Renrebex.ColorSwitch.States.Scene
 
 		private int m_Score;
 
+		protected override void Awake()
+		{
+			base.Awake();
+			// As the scene had them: the score stands in its panel, the gold label in its parent.
+			ScoreLabel.transform.SetParent(ScorePanel.transform, false);
+			GetGoldLabel.transform.SetParent(GetGoldLabelParent.transform, false);
+		}
+
 		public int SetScoreText
 		{
 			get { return m_Score; }
