@@ -12,7 +12,8 @@ namespace Renrebex.ColorSwitch.Hrle {
     /// the cache, else from the bundled files; segments and levels only from the cache. A download
     /// fetches the configuration files that the grid lists (save-me types, difficulty packages,
     /// segments, levels, in that order; a file already cached from the same address is not fetched
-    /// again), on a thread, caches them and hands the new configuration back on the main thread.
+    /// again; one whose address is left empty is loaded as above), on a thread, caches them and hands
+    /// the new configuration back on the main thread.
     /// </summary>
     public class HrleWorker {
         private const string SegmentationModelPref = "HrleWorker.SegmentationModel";
@@ -41,9 +42,15 @@ namespace Renrebex.ColorSwitch.Hrle {
         }
 
         public HrleConfig LoadConfig() {
-            return Unmarshal(ConfigHandler.LoadSaveMeTypesCache() ?? ConfigHandler.LoadSaveMeTypesBundle(),
-                ConfigHandler.LoadDifficultyPackagesCache() ?? ConfigHandler.LoadDifficultyPackagesBundle(),
-                ConfigHandler.LoadSegmentsCache(), ConfigHandler.LoadLevelsCache());
+            return Unmarshal(LoadSaveMeTypes(), LoadDifficultyPackages(), ConfigHandler.LoadSegmentsCache(), ConfigHandler.LoadLevelsCache());
+        }
+
+        private JSONNode LoadSaveMeTypes() {
+            return ConfigHandler.LoadSaveMeTypesCache() ?? ConfigHandler.LoadSaveMeTypesBundle();
+        }
+
+        private JSONNode LoadDifficultyPackages() {
+            return ConfigHandler.LoadDifficultyPackagesCache() ?? ConfigHandler.LoadDifficultyPackagesBundle();
         }
 
         private HrleConfig Unmarshal(JSONNode saveMeTypesJ, JSONNode packagesJ, JSONNode segmentsJ, JSONNode levelsJ) {
@@ -59,8 +66,8 @@ namespace Renrebex.ColorSwitch.Hrle {
                 HrleConfig downloaded = null;
                 try {
                     downloaded = Unmarshal(
-                        Fetch(urlJ[0], ConfigHandler.SaveMeTypeConfigCacheHandler.Url, ConfigHandler.LoadSaveMeTypesCache, ConfigHandler.FetchSaveMeTypes, ConfigHandler.SaveSaveMeTypesCache),
-                        Fetch(urlJ[1], ConfigHandler.DifficultyPackageConfigCacheHandler.Url, ConfigHandler.LoadDifficultyPackagesCache, ConfigHandler.FetchDifficultyPackages, ConfigHandler.SaveDifficultyPackagesCache),
+                        Fetch(urlJ[0], ConfigHandler.SaveMeTypeConfigCacheHandler.Url, LoadSaveMeTypes, ConfigHandler.FetchSaveMeTypes, ConfigHandler.SaveSaveMeTypesCache),
+                        Fetch(urlJ[1], ConfigHandler.DifficultyPackageConfigCacheHandler.Url, LoadDifficultyPackages, ConfigHandler.FetchDifficultyPackages, ConfigHandler.SaveDifficultyPackagesCache),
                         Fetch(urlJ[2], ConfigHandler.SegmentConfigCacheHandler.Url, ConfigHandler.LoadSegmentsCache, ConfigHandler.FetchSegments, ConfigHandler.SaveSegmentsCache),
                         Fetch(urlJ[3], ConfigHandler.LevelConfigCacheHandler.Url, ConfigHandler.LoadLevelsCache, ConfigHandler.Fetchlevels, ConfigHandler.SaveLevelsCache));
                 } catch (Exception e) {

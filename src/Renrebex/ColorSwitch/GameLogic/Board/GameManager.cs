@@ -125,10 +125,17 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
         {
             ToggleGameScene(true);
             GameData = gameData;
+            Manager<Main>.Instance.HrleEngine.CreateUserFeaturesAnalyticsEvent(gameData);
             var level = gameData.LevelData;
+            // What the level's HRLE difficulty package sets takes the place of the level's own.
+            var package = level.HrleLevel != null ? level.HrleLevel.DifficultyPackage : null;
+            if (package != null && package.PowerBarPoints != null)
+            {
+                level.PowerBarPoints = package.PowerBarPoints.Value;
+            }
             var universe = Manager<Main>.Instance.Universe;
             var trashManager = new TrashManager();
-            trashManager.Init(level);
+            trashManager.Init(level, package?.TrashReactivity);
             ScoreManager = new CSScoreManager();
             ScoreManager.Init(level);
             PowerUpManager.OnDestroy();
@@ -136,7 +143,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             BoardLogic = new CoreBoardLogic();
             BucketManager = new BucketManager();
             BoardLogic.Init(level, trashManager, BucketManager, universe, ScoreManager, PowerUpManager);
-            BucketManager.Init(level, BoardLogic, universe.ColorGrades);
+            BucketManager.Init(level, BoardLogic, universe.ColorGrades, package?.BucketSequenceModels);
             var loadEvents = BoardLogic.LoadMainBlocks();
             BucketManager.NextBucket();
             Board.Load(level, loadEvents);
