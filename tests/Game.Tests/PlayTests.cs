@@ -78,19 +78,22 @@ namespace Game.Tests {
 			}
 		}
 
-		/// A box shows only its layer, and when its last layer bursts the block inside shows.
+		/// A box shows only its layer, and when its last layer bursts the block inside shows and the box goal counts it.
 		[Fact]
 		public void ABoxShowsItsLayerAndItsBlockOnceItIsGone () {
-			using (TestGame game = Play (TestBoard.Draw (
+			CSLevelData level = TestBoard.Draw (
 				". . . .",
 				"Y1 . . .",
-				"B B . R2"))) {
+				"B B . R2");
+			level.Goals.Add (new CSLevelData.Goal { Type = GoalType.ClearBoxes, Count = 2 });
+			using (TestGame game = Play (level)) {
 				Transform box = TestGame.Find (game.Find ("[2](0,3)"), "Box(Clone)");
 				Assert.Equal (new[] { "BoxRenderers1" }, System.Array.ConvertAll (box.GetComponentsInChildren<Renrebex.ColorSwitch.GameLogic.Block.BlockRenderer> (), r => r.name));
 				Game.BucketManager.SetBucketColor (ColorType.Blue);
 				game.TouchCell (0, 2, 60);
 				Assert.Null (TestGame.Find (game.Find ("[Y](0,0)"), "Box(Clone)"));
 				Assert.Equal ("Yellow", TestGame.Find (game.Find ("[Y](0,0)"), "BlockRenderer").GetComponent<SpriteRenderer> ().sprite.name);
+				Assert.Equal ("1", TestGame.Find (game.Find ("GameModeGoal1"), "ValueText").GetComponent<UnityEngine.UI.Text> ().text);
 			}
 		}
 

@@ -66,6 +66,32 @@ namespace Game.Tests {
 			}
 		}
 
+		/// A player at the level, in play once Play is pressed and the step's sequence is over.
+		static TestGame PlayAt (int level) {
+			TestGame first = new TestGame ();
+			UserPrefs.SetInt ("LevelManager.CurrentLevel", level);
+			UserPrefs.SaveDelayed ();
+			TestGame game = first.Restart ().OpenLevel (level);
+			game.Post (GameEvents.Play);
+			game.Tick (5);
+			return game;
+		}
+
+		[Fact]
+		public void LevelSixsStepFillsTheBarForARainbowOnTheHintAndLevelEightsGivesABombToTry () {
+			using (TestGame game = PlayAt (6)) {
+				PowerUpManager powerUps = GameManager.Instance.PowerUpManager;
+				Assert.Equal (powerUps.PowerBarMaxSize, powerUps.PowerBarProgress);
+				PositionIndex hint = GameManager.Instance.HintManager.NextHintPosition;
+				game.TouchCell (hint.Row, hint.Column, 80);
+				Assert.Equal (ColorType.Rainbow, GameManager.Instance.BoardLogic.GetBlockData (hint.Row, hint.Column).ColorType);
+			}
+			using (TestGame game = PlayAt (8)) {
+				Assert.Equal (2, TestGame.Main.BoosterManager.GetBoosterAmount (BoosterType.BlockRemover));
+				Assert.Equal (GameManager.Instance.Board.TilePosition (GameManager.Instance.HintManager.NextHintPosition), game.Find ("Hand").position);
+			}
+		}
+
 		[Fact]
 		public void HowToPlayTurnsItsSevenPagesAndDoneCloses () {
 			using (TestGame game = new TestGame ().OpenMap ()) {

@@ -144,10 +144,17 @@ namespace Renrebex.ColorSwitch.Tutorial
     }
 
     /// <summary>
-    /// The bomb power-up: one is given to try, and the hand shows where it goes.
+    /// The bomb power-up: at the end of the step's sequence one is given to try, and the hand shows where it goes.
     /// </summary>
     public class TutMainPowerup1Deluxe : TutorialStepController
     {
+        protected override void Start()
+        {
+            base.Start();
+            WobbleSequence.e_OnEndDelegate = sequence => { AddBomb(); SeqSetBombsTarget(); };
+            WobbleSequence.Play();
+        }
+
         public void AddBomb()
         {
             Logic.Manager<Main>.Instance.BoosterManager.RewardedBoostersWithId(BoosterType.BlockRemover, 1, false, "tutorial");
@@ -160,10 +167,17 @@ namespace Renrebex.ColorSwitch.Tutorial
     }
 
     /// <summary>
-    /// The power bar: it fills, and its rainbow lands where the hint is.
+    /// The power bar: at the end of the step's sequence it fills, and its rainbow lands where the hint is.
     /// </summary>
     public class TutRainbowL6Deluxe : TutorialStepController
     {
+        protected override void Start()
+        {
+            base.Start();
+            WobbleSequence.e_OnEndDelegate = sequence => { FillUpRainbow(); PlaceRainbow(); };
+            WobbleSequence.Play();
+        }
+
         public void FillUpRainbow()
         {
             var powerUpManager = GameManager.Instance.PowerUpManager;

@@ -80,6 +80,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Block.Controllers
         {
             BoxBurstSequence.SetBoolParameter(CurrentBoxParameterName, false);
             BoxBurstSequence.e_OnEndDelegate -= OnBurstBoxSequenceEnd;
+            UpdateUIGoalSEQ();
             if (OnBoxBurstEndAction != null)
             {
                 OnBoxBurstEndAction(BoxBurstSequence);
