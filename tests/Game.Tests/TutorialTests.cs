@@ -83,8 +83,9 @@ namespace Game.Tests {
 				PowerUpManager powerUps = GameManager.Instance.PowerUpManager;
 				Assert.Equal (powerUps.PowerBarMaxSize, powerUps.PowerBarProgress);
 				PositionIndex hint = GameManager.Instance.HintManager.NextHintPosition;
+				Assert.Equal (hint.ToString (), powerUps.OverriddenRainbowPowerPosition.ToString ());
 				game.TouchCell (hint.Row, hint.Column, 80);
-				Assert.Equal (ColorType.Rainbow, GameManager.Instance.BoardLogic.GetBlockData (hint.Row, hint.Column).ColorType);
+				Assert.Equal (1, GameManager.Instance.PowerBarsUsed);
 			}
 			using (TestGame game = PlayAt (8)) {
 				Assert.Equal (2, TestGame.Main.BoosterManager.GetBoosterAmount (BoosterType.BlockRemover));
