@@ -6,7 +6,7 @@
 //   msg ID [int]                  post a message as a button would; ID a number or a member such as GameEvents.LevelSelect
 //   back                          press the back key
 //   dump                          print the active game objects with their texts and sprites
-//   quit                          end
+//   quit                          end (as at the end of the input: the player closes the app)
 using System;
 using System.Linq;
 using System.Reflection;
@@ -68,6 +68,7 @@ static class Program {
 				break;
 			}
 		}
+		Engine.End ();
 	}
 
 	/// A number, or Type.Member of the game: an enum member or an int constant.

@@ -9,7 +9,9 @@ namespace UnityEngine {
 		/// Raised when the game asks to quit; the host ends the program.
 		public static event System.Action quitting;
 
+		/// The preferences are written, and the host is told to end.
 		public static void Quit () {
+			PlayerPrefs.Save ();
 			if (quitting != null) {
 				quitting ();
 			}
@@ -70,6 +72,11 @@ namespace UnityEngine {
 
 		public static void SetString (string key, string value) {
 			Values [key] = value;
+		}
+
+		/// Forgets the values held, so that they are read from their file again.
+		internal static void Unload () {
+			s_Values = null;
 		}
 
 		/// Writes the preferences to their file.

@@ -36,6 +36,13 @@ namespace UnityEngine {
 			ProcessDestroyQueue ();
 		}
 
+		/// The player closes the app: the preferences are written, as the engine writes them at the end,
+		/// and the next start reads them from their file.
+		public static void End () {
+			PlayerPrefs.Save ();
+			PlayerPrefs.Unload ();
+		}
+
 		/// The host presses a key: it is down in the next frame.
 		public static void PressKey (KeyCode key) {
 			Input.Press (key);

@@ -108,7 +108,7 @@ namespace Game.Tests {
 			return States.GetActiveStateBehaviour (layer);
 		}
 
-		/// Stops the game; a new TestGame on the same folder starts it again.
+		/// Stops the game as the player closes the app; a new TestGame on the same folder starts it again.
 		public TestGame Restart () {
 			Dispose ();
 			return new TestGame (DataDirectory);
@@ -122,6 +122,7 @@ namespace Game.Tests {
 			Application.quitting -= OnQuit;
 			UnityEngine.Object.Destroy (MainObject);
 			Tick ();
+			Engine.End ();
 		}
 	}
 }

@@ -36,17 +36,18 @@ namespace Game.Tests {
 				PlayLevelOneTutorial (game);
 				Assert.Equal (1, UserPrefs.GetInt ("TutorialManager.State.Basic", 0));
 
-				using (TestGame again = game.Restart ().OpenMap ()) {
-					Assert.Null (again.Find ("PopupText"));
-					again.Tap ("DevelMenuButton");
-					Assert.NotNull (TestGame.Find (again.Find ("TutorialsC"), "Level 16"));
-					again.Tap ("TutorialsDeluxe/Level 1");
-					Assert.Equal (0, UserPrefs.GetInt ("TutorialManager.State.Basic", 0));
-					Assert.Equal (1, UserPrefs.GetInt ("TutorialManager.State.GoalsStar", 0));
-					again.Post (EventId.MsgCloseDialog);
-					again.Tap ("Level1");
-					again.Tick ();
-					Assert.Equal ("Tap Play to start!", again.Text ("PopupText"));
+				TestGame again = game.Restart ().OpenMap ();
+				Assert.Null (again.Find ("PopupText"));
+				again.Tap ("DevelMenuButton");
+				Assert.NotNull (TestGame.Find (again.Find ("TutorialsC"), "Level 16"));
+				again.Tap ("TutorialsDeluxe/Level 1");
+				Assert.Equal (0, UserPrefs.GetInt ("TutorialManager.State.Basic", 0));
+				Assert.Equal (1, UserPrefs.GetInt ("TutorialManager.State.GoalsStar", 0));
+				again.Post (EventId.MsgCloseDialog);
+				using (TestGame third = again.Restart ().OpenMap ()) {
+					third.Tap ("Level1");
+					third.Tick ();
+					Assert.Equal ("Tap Play to start!", third.Text ("PopupText"));
 				}
 			} finally {
 				System.Environment.SetEnvironmentVariable ("GAME_DEVEL", null);
