@@ -1,5 +1,5 @@
 // Stand-in for the push notification service: a subscription is recorded (logged, and kept in the
-// preferences), and a notification that comes, its payload JSON, is handed to the subscriber. While the
+// preferences, where a later run takes it up with its handler), and a notification that comes, its payload JSON, is handed to the subscriber. While the
 // game runs, a notification comes as a payload file dropped into push/ of persistentDataPath; each file
 // is taken once (deleted), in the order of their names.
 using System;
@@ -18,6 +18,13 @@ namespace Push {
 			}
 			PlayerPrefs.SetInt ("Push.Subscribed", 1);
 			Debug.Log ("Push: subscribed");
+		}
+
+		/// A subscription kept from an earlier run, taken up with its handler; nothing when there is none.
+		public static void ResumeSubscription (Action<string> onReceive) {
+			if (PlayerPrefs.GetInt ("Push.Subscribed", 0) == 1) {
+				Subscribe (onReceive);
+			}
 		}
 
 		internal static void Receive (string payload) {

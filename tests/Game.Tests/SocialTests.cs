@@ -106,9 +106,10 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void APushOfNewMessagesBringsThemToTheMap () {
-			using (TestGame game = ConnectedOnTheMap ("")) {
-				TestGame.Main.PushManager.Subscribe ();
+		public void APushOfNewMessagesBringsThemToTheMapInALaterRun () {
+			TestGame first = ConnectedOnTheMap ("");
+			TestGame.Main.PushManager.Subscribe ();
+			using (TestGame game = first.Restart ().OpenMap ()) {
 				File.WriteAllText (Path.Combine (game.DataDirectory, "messaging.json"), "{\"inbox\":[" + Message ("m1", "1002", "LIFE_GIVE") + "]}");
 				game.Tick ();
 				Assert.Null (game.Find ("MessagesCountBadge"));

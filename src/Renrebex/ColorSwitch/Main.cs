@@ -179,6 +179,7 @@ namespace Renrebex.ColorSwitch
             ManualNewsManager = new CSManualNewsManager();
             ManualNewsInteraction = new ManualNewsInteraction();
             PushManager = new PushManager { LevelManager = LevelManager, EventBus = EventBus };
+            PushManager.Init();
             Manager<TutorialManager>.Instance = new TutorialManager();
 
             CSVideoPlaybackManager.EventBus = EventBus;

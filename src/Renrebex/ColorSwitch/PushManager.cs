@@ -5,7 +5,7 @@ using Renrebex.Util;
 namespace Renrebex.ColorSwitch {
     /// <summary>
     /// Push notifications: the player is asked once to subscribe, from the level they are of use;
-    /// subscribed, each notification that comes is told as PUSH_RECEIVE.
+    /// subscribed (in this run or an earlier one), each notification that comes is told as PUSH_RECEIVE.
     /// </summary>
     public class PushManager {
         private const string AskedPrefKey = "PushManager.Asked";
@@ -15,8 +15,19 @@ namespace Renrebex.ColorSwitch {
 
         public Renrebex.Event.EventBus EventBus { get; set; }
 
+        /// <summary>
+        /// Takes up the subscription the push service kept from an earlier run.
+        /// </summary>
+        public void Init() {
+            global::Push.Notifications.ResumeSubscription(Receive);
+        }
+
         public void Subscribe() {
-            global::Push.Notifications.Subscribe(payload => EventBus.FireEvent(Renrebex.Event.EventId.PUSH_RECEIVE, SimpleJSON.JSON.Parse(payload)));
+            global::Push.Notifications.Subscribe(Receive);
+        }
+
+        private void Receive(string payload) {
+            EventBus.FireEvent(Renrebex.Event.EventId.PUSH_RECEIVE, SimpleJSON.JSON.Parse(payload));
         }
 
         /// <returns>Whether the subscribe dialog opens.</returns>
