@@ -87,9 +87,11 @@ namespace Game.Tests {
 				Assert.Equal (hint.ToString (), powerUps.OverriddenRainbowPowerPosition.ToString ());
 				game.TouchCell (hint.Row, hint.Column, 80);
 				Assert.Equal (1, GameManager.Instance.PowerBarsUsed);
+				Assert.Null (powerUps.OverriddenRainbowPowerPosition);
 			}
 			using (TestGame game = PlayAt (8)) {
 				Assert.Equal (2, TestGame.Main.BoosterManager.GetBoosterAmount (BoosterType.BlockRemover));
+				Assert.Equal ("2", TestGame.Find (game.Find ("BombPowerUp"), "BoosterAmountText").GetComponent<UnityEngine.UI.Text> ().text);
 				Assert.Equal (GameManager.Instance.Board.TilePosition (GameManager.Instance.HintManager.NextHintPosition), game.Find ("Hand").position);
 			}
 		}

@@ -144,14 +144,14 @@ namespace Renrebex.ColorSwitch.Tutorial
     }
 
     /// <summary>
-    /// The bomb power-up: at the end of the step's sequence one is given to try, and the hand shows where it goes.
+    /// The bomb power-up: at the end of the step's sequence one is given to try and shows on its button, and the hand shows where it goes.
     /// </summary>
     public class TutMainPowerup1Deluxe : TutorialStepController
     {
         protected override void Start()
         {
             base.Start();
-            WobbleSequence.e_OnEndDelegate = sequence => { AddBomb(); SeqSetBombsTarget(); };
+            WobbleSequence.e_OnEndDelegate = sequence => { AddBomb(); GameUiController.Instance.BottomPanelController.BombPowerUp.OnBoosterHit(); SeqSetBombsTarget(); };
             WobbleSequence.Play();
         }
 

@@ -896,6 +896,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
         private void SpawnPowerBarRainbow()
         {
             var index = PowerUpManager.OverriddenRainbowPowerPosition;
+            PowerUpManager.OverriddenRainbowPowerPosition = null;
             if (index == null)
             {
                 var candidates = GetRainbowBlockDataPositionCandidates();
