@@ -78,7 +78,7 @@ namespace Game.Tests {
 			}
 		}
 
-		/// A box shows only its layer, and when its last layer bursts the block inside shows and the box goal counts it.
+		/// A box shows only its current layer, and when its last layer bursts the block inside shows and the box goal counts it.
 		[Fact]
 		public void ABoxShowsItsLayerAndItsBlockOnceItIsGone () {
 			CSLevelData level = TestBoard.Draw (
@@ -92,6 +92,8 @@ namespace Game.Tests {
 				Game.BucketManager.SetBucketColor (ColorType.Blue);
 				game.TouchCell (0, 2, 60);
 				Assert.Null (TestGame.Find (game.Find ("[Y](0,0)"), "Box(Clone)"));
+				box = TestGame.Find (game.Find ("[1](0,3)"), "Box(Clone)");
+				Assert.Equal (new[] { "BoxRenderers0" }, System.Array.ConvertAll (box.GetComponentsInChildren<Renrebex.ColorSwitch.GameLogic.Block.BlockRenderer> (), r => r.name));
 				Assert.Equal ("Yellow", TestGame.Find (game.Find ("[Y](0,0)"), "BlockRenderer").GetComponent<SpriteRenderer> ().sprite.name);
 				Assert.Equal ("1", TestGame.Find (game.Find ("GameModeGoal1"), "ValueText").GetComponent<UnityEngine.UI.Text> ().text);
 			}

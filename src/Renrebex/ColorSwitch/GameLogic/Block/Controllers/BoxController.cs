@@ -80,12 +80,17 @@ namespace Renrebex.ColorSwitch.GameLogic.Block.Controllers
         {
             BoxBurstSequence.SetBoolParameter(CurrentBoxParameterName, false);
             BoxBurstSequence.e_OnEndDelegate -= OnBurstBoxSequenceEnd;
+            CurrentBoxRenderer.gameObject.SetActive(false);
             UpdateUIGoalSEQ();
             if (OnBoxBurstEndAction != null)
             {
                 OnBoxBurstEndAction(BoxBurstSequence);
             }
             Toughness--;
+            if (Toughness > 0)
+            {
+                CurrentBoxRenderer.gameObject.SetActive(true);
+            }
         }
 
         internal override void OnPoolPush()
