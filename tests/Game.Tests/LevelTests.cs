@@ -116,6 +116,18 @@ namespace Game.Tests {
 			}
 		}
 
+		[Fact]
+		public void NoShippedLevelHidesAGemUnderGlass () {
+			using (TestGame game = new TestGame ()) {
+				for (int displayLevel = 1; displayLevel <= 34; displayLevel++) {
+					var blocks = TestGame.Main.LevelManager.GameDataOfDisplayLevel (displayLevel).LevelData.BlockData;
+					foreach (var glass in blocks.GlassLayer) {
+						Assert.DoesNotContain (blocks.UndertileLayer, gem => gem.BlockData.Index.Equals (glass.BlockData.Index));
+					}
+				}
+			}
+		}
+
 		static string Shown (BlockData block) {
 			return block == null ? "-" : block.AsciiArt ();
 		}
