@@ -1,7 +1,8 @@
 // Stand-in for the push notification service: a subscription is recorded (logged, and kept in the
-// preferences, where a later run takes it up with its handler), and a notification that comes, its payload JSON, is handed to the subscriber. While the
-// game runs, a notification comes as a payload file dropped into push/ of persistentDataPath; each file
-// is taken once (deleted), in the order of their names.
+// preferences, where a later run takes it up with its handler), and a notification that comes, its
+// payload JSON, is handed to the subscriber. While the game runs, a notification comes as a payload
+// file dropped into push/ of persistentDataPath; each file is taken once (deleted), in the order of
+// their names.
 using System;
 using System.IO;
 using UnityEngine;
