@@ -1,11 +1,20 @@
+using System.Collections.Generic;
 using System.Linq;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Block.Data;
 using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.GameLogic.Board.Events;
 using Xunit;
 
 namespace Game.Tests {
 	public class BoardRuleTests {
+		/// The board logic with the pick of the pieces that a won level's moves left turn into.
+		sealed class MovesLeftBoard : CoreBoardLogic {
+			public List<GameBlockData> Pieces (int count) {
+				return GetRandomResolveBalls (count);
+			}
+		}
+
 		static PlaceInfo Reason (TestBoard game, ColorType color, int row, int column, PowerUpType powerUp = PowerUpType.None) {
 			game.Bucket.SetBucketColor (color);
 			return game.Board.CanPlaceBucketBlock (game.Bucket.BucketData, new PositionIndex (row, column), new RejectEventData (), powerUp).Reason;
@@ -72,6 +81,19 @@ namespace Game.Tests {
 			Assert.Equal (new[] { ". . . .", ". . Y .", ". . B ." }, blast.Rows ());
 			Assert.Equal (3, move.OfType<BurstEventData> ().Count (e => e.MatchInfo.ParentBlockData != null && e.MatchInfo.ParentBlockData.BlockType == BlockType.Star));
 			Assert.Equal (80, blast.Score.Score);
+		}
+
+		[Fact]
+		public void TheMovesLeftOfOneRoundTurnIntoLinePiecesOnDifferentLines () {
+			MovesLeftBoard board = new MovesLeftBoard ();
+			new TestBoard (TestBoard.Draw (
+				"R G B Y",
+				"G B Y R"), board: board);
+			List<GameBlockData> pieces = board.Pieces (8);
+			foreach (GameBlockData piece in pieces) {
+				bool horizontal = piece.BlockType == BlockType.LineHorizontal;
+				Assert.DoesNotContain (pieces, other => other != piece && (horizontal ? other.Index.Row == piece.Index.Row : other.Index.Column == piece.Index.Column));
+			}
 		}
 
 		[Fact]

@@ -2,6 +2,7 @@ using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.GameLogic.Block;
 using Renrebex.ColorSwitch.GameLogic.Block.Controllers;
 using Renrebex.ColorSwitch.GameLogic.Board;
+using Renrebex.ColorSwitch.GameLogic.Level.Data;
 using Renrebex.ColorSwitch.States;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.ColorSwitch.UI;
@@ -101,6 +102,8 @@ namespace Game.Tests {
 			Assert.Equal ("Pin1", renderer.sprite.name);
 			renderer.RenderBox (7, false);
 			Assert.Equal ("Box3", renderer.sprite.name);
+			BlockTextures textures = Resources.Load<BlockTextures> ("BlockTextures");
+			Assert.Equal ("RedGlow", textures.GetColorSprite (new EditorBlockData (new BlockData (BlockType.Color, cell, 0, 0, ColorType.Blue)), ColorType.Red, true).name);
 			UnityEngine.Object.Destroy (renderer.gameObject);
 		}
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Renrebex.ColorSwitch.States;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.Logic;
@@ -26,6 +27,10 @@ namespace Game.Tests {
 					again.Post (GameEvents.LevelBack);
 					again.Tick (30);
 					Assert.NotNull (again.Find ("World1"));
+					System.Collections.IList areas = (System.Collections.IList)typeof (LevelTreeSceneStateUiController)
+						.GetField ("ActiveAreas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+						.GetValue (again.MainObject.GetComponentInChildren<LevelTreeSceneStateUiController> ());
+					Assert.Equal (areas.Count, areas.Cast<object> ().Distinct ().Count ());
 
 					Engine.Touch ("down", new Vector2 (900f, 900f));
 					Engine.Touch ("drag", new Vector2 (100f, 900f));

@@ -191,6 +191,11 @@ namespace Game.Tests {
 				game.Post ((int)MsgEventMessages.EVENT_ON_BACK);
 				Assert.Null (game.Find ("GoodChancePopupController"));
 				Assert.Null (game.State (SceneSM.Layers.Dialog));
+
+				GoodChanceManager withoutPopup = new GoodChanceManager (null, null, Game.BoardLogic, level, Game.BucketManager, TestGame.Main.Universe);
+				Assert.False (withoutPopup.IsGoodChancePopupOpen);
+				withoutPopup.OnBlockPlaced ();
+				withoutPopup.StopHinting ();
 			}
 		}
 

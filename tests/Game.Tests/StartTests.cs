@@ -45,6 +45,12 @@ namespace Game.Tests {
 					Assert.IsType<GenderGateStateController> (game.State (SceneSM.Layers.Dialog));
 					game.Tick (3);
 					Assert.Null (game.State (SceneSM.Layers.Dialog));
+
+					video.StartVideo (true);
+					video._PlaybackStopped ("{\"reason\":\"Paused\"}");
+					Assert.Equal (1, played);
+					game.Tick ();
+					Assert.Equal (2, played);
 				}
 			} finally {
 				Environment.SetEnvironmentVariable ("GAME_GRID_FILE", null);

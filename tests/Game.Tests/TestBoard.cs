@@ -13,15 +13,16 @@ namespace Game.Tests {
 	/// "@" button; "D" trash dumper; "X" box of rockets; "K" rocket; "_" no cell.
 	class TestBoard {
 		public readonly CSLevelData Level;
-		public readonly CoreBoardLogic Board = new CoreBoardLogic ();
+		public readonly CoreBoardLogic Board;
 		public readonly BucketManager Bucket = new BucketManager ();
 		public readonly TrashManager Trash = new TrashManager ();
 		public readonly CSScoreManager Score = new CSScoreManager ();
 		public readonly PowerUpManager PowerUps = new PowerUpManager ();
 		public readonly BoardEvents LoadEvents;
 
-		public TestBoard (CSLevelData level, int seed = 1) {
+		public TestBoard (CSLevelData level, int seed = 1, CoreBoardLogic board = null) {
 			Level = level;
+			Board = board ?? new CoreBoardLogic ();
 			GamePlayRandom.SetSeed (seed);
 			CSUniverseData universe = CSUniverseData.Load ();
 			Trash.Init (level);

@@ -80,7 +80,7 @@ namespace Renrebex.ColorSwitch
 
 				case PlayBackStopReason.Paused:
 					TriggerVideoPlaybackEvent (reason);
-					break;
+					return;
 
 				default:
 					throw new System.Exception ("Unsupported playback reason: " + reason);

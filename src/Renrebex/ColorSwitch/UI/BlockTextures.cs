@@ -296,16 +296,16 @@ namespace Renrebex.ColorSwitch.UI
 
         public Sprite GetColorSprite(EditorBlockData blockData, ColorType colorType, bool glow = false)
         {
-            return GetColorSprite(blockData.BlockData, colorType);
+            return GetColorSprite(blockData.BlockData, colorType, glow);
         }
         public Sprite GetColorSprite(BlockData blockData, ColorType colorType, bool glow = false)
         {
             if (blockData.ColorType == ColorType.Rainbow)
             {
-                return GetBlockSprite(blockData);
+                return GetBlockSprite(blockData, glow);
             }
 
-            ColorSprites colorSprites = GetColorSprites(colorType);
+            ColorSprites colorSprites = GetColorSprites(colorType, glow);
             switch (blockData.BlockType)
             {
                 case BlockType.Color:
@@ -317,7 +317,7 @@ namespace Renrebex.ColorSwitch.UI
                 case BlockType.Star:
                     return colorSprites.ColorStarSprite;
                 default:
-                    return GetBlockSprite(blockData);
+                    return GetBlockSprite(blockData, glow);
             }
         }
 

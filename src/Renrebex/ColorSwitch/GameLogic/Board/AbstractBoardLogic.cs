@@ -1139,7 +1139,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
                 result.Add(castBall);
                 sequentialAvailableBlocks.RemoveAt(0);
                 // remove blocks on the same play line
-                for (int i = sequentialAvailableBlocks.Count - 1; i > 0; i--)
+                for (int i = sequentialAvailableBlocks.Count - 1; i >= 0; i--)
                 {
                     var availableBlock = sequentialAvailableBlocks[i];
                     if (castBall.BlockType == BlockType.LineHorizontal && availableBlock.Row == castBall.Index.Row)

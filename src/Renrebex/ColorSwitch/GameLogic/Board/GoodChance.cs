@@ -78,7 +78,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 		{
 			get
 			{
-				return GoodChancePopupController.IsOpen; 
+				return GoodChancePopupController != null && GoodChancePopupController.IsOpen; 
 			}
 		}
 
@@ -325,14 +325,20 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 		public override void StopHinting( bool instant = false )
 		{
 			base.StopHinting( instant );
-			GoodChancePopupController.HidePopup( instant );
+			if ( GoodChancePopupController != null )
+			{
+				GoodChancePopupController.HidePopup( instant );
+			}
 		}
 
 		public override void OnBlockPlaced()
 		{
 			base.OnBlockPlaced();
 			PendingGoodChanceShow = false;
-			GoodChancePopupController.HidePopup( false );
+			if ( GoodChancePopupController != null )
+			{
+				GoodChancePopupController.HidePopup( false );
+			}
 		}
 	}
 }

@@ -146,10 +146,12 @@ namespace Renrebex.ColorSwitch.States.Dialogs {
 		void UpdatePageButtons() {
 			if (CurrentPageNum == 0) {
 				LeftButton.SetActive(false);
+				RightButton.SetActive(true);
 			}
 
 			else if (CurrentPageNum == MaxNumOfPages - 1) {
 				RightButton.SetActive(false);
+				LeftButton.SetActive(true);
 			}
 
 			else {

@@ -841,7 +841,10 @@ namespace Renrebex.ColorSwitch.States.Scene
                 }
             }
 
-            ActiveAreas.Add(areaInstance);
+            if (!ActiveAreas.Contains(areaInstance))
+            {
+                ActiveAreas.Add(areaInstance);
+            }
         }
 
         private void DespawnArea(int areaIndex)

@@ -58,7 +58,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Block.Controllers
             BoxController.BurstBox(OnBurstBoxSequenceEnd);
             Data.DecreasePower();
             UpdateName(LastPositionIndex);
-            GameManager.Instance.UpdateGoalDelayed(GoalType.CleanInk);
+            GameManager.Instance.UpdateGoalDelayed(GoalType.ClearBoxes);
 
             return true;
         }
