@@ -39,6 +39,8 @@ public class HrleConfigCacheHandler
         catch (Exception)
         {
         }
+        Cache = null;
+        Url = null;
     }
 
     public void Init() {

@@ -44,6 +44,7 @@ namespace Renrebex.ColorSwitch.UI
 				IsFirstBucket = false;
 
 				//don't do any animations
+				Data = data;
 				PreviousBlockData = data.PrimaryBlockData;
 				BlockCurrent.RenderBlock(data.PrimaryBlockData);
 				return;

@@ -202,6 +202,10 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 				PopulateGoodChancePopup( triggeredType, candidate.AffectedBlocks );
 				PendingGoodChanceShow = true;
 			}
+			else
+			{
+				NextHintPosition = null;
+			}
 		}
 
 		private void PopulateGoodChancePopup( MatchTriggerType triggerType, int numMatches )

@@ -65,6 +65,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 				if ( NextHintPosition.Row < MinHintPosition.Row || NextHintPosition.Column < MinHintPosition.Column )
 				{
 					// Failed to hint - because the next position is not the place that we want.
+					NextHintPosition = null;
 					return false;
 				}
 			}
