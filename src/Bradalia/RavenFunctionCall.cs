@@ -6,6 +6,7 @@ namespace Bradalia
 		{
 			using Object = UnityEngine.Object;
 			
+			/// Delegate to a function call style track call back.
 			public delegate void RavenFunctionCall(Object component);
 
 			public delegate void RavenFunctionCall<T0>(
