@@ -471,7 +471,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             }
         }
 
-        public virtual bool RemoveFireOgverlay(PositionIndex index)
+        public virtual bool RemoveFireOverlay(PositionIndex index)
         {
             var overlayData = FireOverlayData(index);
             if (overlayData == null)
