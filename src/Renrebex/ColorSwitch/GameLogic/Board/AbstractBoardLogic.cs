@@ -151,7 +151,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             }
         }
 
-        public int GetGamePlayBlocs()
+        public int GetGamePlayBlocks()
         {
             var blocks = 0;
 
