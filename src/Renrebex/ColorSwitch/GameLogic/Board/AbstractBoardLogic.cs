@@ -1135,7 +1135,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             while (sequentialAvailableBlocks.Count > 0 && result.Count < blockCount)
             {
                 var pos = sequentialAvailableBlocks[0];
-                var castBall = GetRandomVertialOrHorizontalBall(pos);
+                var castBall = GetRandomVerticalOrHorizontalBall(pos);
                 result.Add(castBall);
                 sequentialAvailableBlocks.RemoveAt(0);
                 // remove blocks on the same play line
@@ -1155,7 +1155,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             return result;
         }
 
-        protected GameBlockData GetRandomVertialOrHorizontalBall(PositionIndex position)
+        protected GameBlockData GetRandomVerticalOrHorizontalBall(PositionIndex position)
         {
             if (GamePlayRandom.NextBool())
             {
