@@ -573,12 +573,12 @@ namespace Renrebex.ColorSwitch.GameLogic.Board {
             }
 
             for (int i = 0; i < VerticalLineBreakers.Count; i++) {
-                gradesToAdd += ApplyVertialValues(gradeList, VerticalLineBreakers[i], placedBlock);
+                gradesToAdd += ApplyVerticalValues(gradeList, VerticalLineBreakers[i], placedBlock);
             }
 
             for (int i = 0; i < Stars.Count; i++) {
                 gradesToAdd += ApplyHorizontalValues(gradeList, Stars[i], placedBlock);
-                gradesToAdd += ApplyVertialValues(gradeList, Stars[i], placedBlock);
+                gradesToAdd += ApplyVerticalValues(gradeList, Stars[i], placedBlock);
                 gradesToAdd = gradesToAdd - ColorGrades.Block;
             }
 
@@ -609,7 +609,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board {
             return gradesToAdd;
         }
         
-        private int ApplyVertialValues(ColorEvaluation gradeList, GameBlockData data, Vector2 placedBlock) {
+        private int ApplyVerticalValues(ColorEvaluation gradeList, GameBlockData data, Vector2 placedBlock) {
             int gradesToAdd = 0;
             int row = data.Index.Row;
             int col = data.Index.Column;
