@@ -1167,7 +1167,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             }
         }
 
-        protected virtual bool HasBurstBlockBellow(int row, int column)
+        protected virtual bool HasBurstBlockBelow(int row, int column)
         {
             for (var checkRow = row - 1; checkRow >= 0; checkRow--)
             {
@@ -1604,7 +1604,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             }
         }
 
-        bool CanAddTrashToBlock(int row, int column, bool blocksAreBurstingBellow)
+        bool CanAddTrashToBlock(int row, int column, bool blocksAreBurstingBelow)
         {
             var blockData = GetBlockData(row, column);
             if (blockData != null)
@@ -1630,7 +1630,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
                 return false;
             }
 
-            if (blocksAreBurstingBellow && HasBurstBlockBellow(row, column))
+            if (blocksAreBurstingBelow && HasBurstBlockBelow(row, column))
             {
                 return false;
             }
@@ -1643,12 +1643,12 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             var result = new List<PositionIndex>(LevelData.BlockCount);
             var rowTemp = new List<PositionIndex>(LevelData.Columns);
 
-            var blocksAreBurstingBellow = !LevelData.HasGoal(GoalType.Glue);
+            var blocksAreBurstingBelow = !LevelData.HasGoal(GoalType.Glue);
             for (var row = 0; row < LevelData.Rows && blockCount > 0; row++)
             {
                 for (var column = 0; column < LevelData.Columns; column++)
                 {
-                    if (CanAddTrashToBlock(row, column, blocksAreBurstingBellow) == false)
+                    if (CanAddTrashToBlock(row, column, blocksAreBurstingBelow) == false)
                     {
                         continue;
                     }
@@ -1690,7 +1690,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
                         continue;
                     }
 
-                    if (CanAddTrashToBlock(row, dumper.Column, blocksAreBurstingBellow) == false)
+                    if (CanAddTrashToBlock(row, dumper.Column, blocksAreBurstingBelow) == false)
                     {
                         continue;
                     }
