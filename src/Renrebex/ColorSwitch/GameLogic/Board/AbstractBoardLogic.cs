@@ -2255,10 +2255,10 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 
             if (result.Count < numOfPositions)
             {
-                var avaiableEmptyBlocks = GetSequentialEmptyBlocks(numOfPositions - result.Count);
-                for (var i = 0; i < avaiableEmptyBlocks.Count; i++)
+                var availableEmptyBlocks = GetSequentialEmptyBlocks(numOfPositions - result.Count);
+                for (var i = 0; i < availableEmptyBlocks.Count; i++)
                 {
-                    result.Add(avaiableEmptyBlocks[i]);
+                    result.Add(availableEmptyBlocks[i]);
                 }
             }
 
