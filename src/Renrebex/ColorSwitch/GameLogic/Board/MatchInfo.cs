@@ -208,7 +208,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 			Index = index;
 		}
 
-		public void AddNeigbour( MatchInfo neighbour )
+		public void AddNeighbour( MatchInfo neighbour )
 		{
 			if ( Neighbours.Contains( neighbour ) )
 			{
@@ -216,7 +216,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 			}
 
 			Neighbours.Add( neighbour );
-			Assert.IsTrue( Neighbours.Count <= 4, "more than 4 neigbours" );
+			Assert.IsTrue( Neighbours.Count <= 4, "more than 4 neighbours" );
 		}
 
 		public bool AddParentBlock( MatchInfo parentBlockData )
