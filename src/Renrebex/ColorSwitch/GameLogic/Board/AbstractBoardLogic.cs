@@ -2023,7 +2023,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 
         protected float MoveDuration(int srcRow, int destRow)
         {
-            return (float)Math.Max(0.01f, Universe.BlockTimingConfigs.MoveDuration(Mathf.Abs(srcRow - destRow)) - 0.05f);
+            return Math.Max(0.01f, Universe.BlockTimingConfigs.MoveDuration(Mathf.Abs(srcRow - destRow)) - 0.05f);
         }
 
         protected virtual int[] GetMinRows(List<GameBlockData> trashBlocks)

@@ -116,7 +116,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 
 			Assert.IsTrue( NextHintPosition != null, "Hint position must be passed!" );
 
-			AbstractBlockController hintBlock = (AbstractBlockController)GameManager.Board.GetBlockController( NextHintPosition, BoardLayer.Board );
+			AbstractBlockController hintBlock = GameManager.Board.GetBlockController( NextHintPosition, BoardLayer.Board );
 
 			if ( hintBlock == null )
 			{
