@@ -213,10 +213,8 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             if (underTileData == null) { return null; }
             if (underTileData.Power <= 0) { return null; }
 
-            UndertileBurstEventData undertileBurstEventData = null;
-
             var burstTime = Universe.BlockTimingConfigs.UndertileBurstDuration;
-            undertileBurstEventData = new UndertileBurstEventData(underTileData.Power, index, burstTime);
+            var undertileBurstEventData = new UndertileBurstEventData(underTileData.Power, index, burstTime);
 
             underTileData.DecreasePower();
             underTileData.SetDelay(burstTime);
@@ -933,9 +931,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
         {
             ScoreManager.ResetIgnitionCounter();
 
-            var data = AddBucketBlock(bucketData.PrimaryBlockData, index, createType);
-
-            return data;
+            return AddBucketBlock(bucketData.PrimaryBlockData, index, createType);
         }
 
         private float GetMinBlockEffectOrDurationTime(GameBlockData blockData, float minDeltaTime)
@@ -1766,8 +1762,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
             {
                 // Since trashes fall from the top of board, we never spawn trash at the bottom of the board.
                 // If dropped from the top, the max row index will still place the trash block below the lowest one in the column.
-                var maxRow = MaxRowIndexPerColumn[index.Column];
-                trashRow = maxRow;
+                trashRow = MaxRowIndexPerColumn[index.Column];
             }
 
             trashBlockData.SetCreatedAtRow(trashRow);
