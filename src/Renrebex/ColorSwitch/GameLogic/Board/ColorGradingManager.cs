@@ -1,7 +1,7 @@
 /**
 	High level functionality of Color Grading.
 
-	Findign hints, checking best color position, checking the best color position etc...
+	Finding hints, checking best color position, checking the best color position etc...
 	
 */
 

@@ -118,7 +118,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 				return false;
 			}
 
-			//check if ther are any candidates.
+			//check if there are any candidates.
 			if ( BoardLogic.GetAllBlocksData == null )
 			{
 				return false;

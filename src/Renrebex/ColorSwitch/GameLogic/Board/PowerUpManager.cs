@@ -105,7 +105,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 		}
 
 		/// <summary>
-		/// Decreases the activated power up counter. This is usable in a case that we want to decrease the power up counter, but will not use it for some reason. For example; player has a bomb powerup but there are no blacks on board. 
+		/// Decreases the activated power up counter. This is usable in a case that we want to decrease the power up counter, but will not use it for some reason. For example; player has a bomb powerup but there are no blocks on board. 
 		/// </summary>
 		public bool DecreaseActivatedPowerUpCounter()
 		{
