@@ -13,7 +13,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut1 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Basic");
 		}
@@ -22,7 +22,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut2 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.GoalsStar");
 		}
@@ -31,7 +31,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut3 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.PowerBar");
 		}
@@ -40,7 +40,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut4 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.PowerUp1");
 		}
@@ -49,7 +49,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut5 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Gems");
 		}
@@ -58,7 +58,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut6 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Boxes");
 		}
@@ -67,7 +67,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut7 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Booster1");
 		}
@@ -76,7 +76,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut18 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Paint");
 		}
@@ -85,7 +85,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut9 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.CollecAll");
 		}
@@ -94,7 +94,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut10 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.PowerUp2");
 		}
@@ -103,7 +103,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut19 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Booster2");
 		}
@@ -112,7 +112,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut26 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.GlitterJar");
 		}
@@ -121,7 +121,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut30 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Booster3");
 		}
@@ -130,7 +130,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut116 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Slime");
 		}
@@ -139,7 +139,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut236 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.PaintBox");
 		}

@@ -13,7 +13,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTutAllDone ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 		}
 
@@ -21,7 +21,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTutNoneDone ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsNotDone ();
 		}
 
@@ -29,7 +29,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut1 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Basic");
 		}
@@ -38,7 +38,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut2 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.GoalsStar");
 		}
@@ -47,7 +47,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut3 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.BoxesL3");
 		}
@@ -56,7 +56,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut5 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Gems");
 		}
@@ -65,7 +65,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut6 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.PowerBar");
 		}
@@ -74,7 +74,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut7 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Booster1");
 		}
@@ -83,7 +83,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut8 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.PowerUp1");
 		}
@@ -92,7 +92,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut9 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Paint");
 		}
@@ -101,7 +101,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut13 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Menu");
 		}
@@ -110,7 +110,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut19 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.PowerUp2");
 		}
@@ -119,7 +119,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut121 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Booster2");
 		}
@@ -128,7 +128,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut26 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.GlitterJar");
 		}
@@ -137,7 +137,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut30 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Booster3");
 		}
@@ -146,7 +146,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut116 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.Slime");
 		}
@@ -155,7 +155,7 @@ namespace Renrebex.ColorSwitch
 		public void SetTut236 ()
 		{
 			var tutorialManager = Manager<TutorialManager>.Instance;
-			tutorialManager.TutorialSM.SetIntTriggerParameter (2, 1);
+			tutorialManager.TutorialSM.SetIntTriggerParameter (TutorialSM.Parameters.Main, TutorialSM.Enum.Main.Inactive);
 			tutorialManager.MarkTutorialsAsDone ();
 			UserPrefs.Remove ("TutorialManager.State.PaintBox");
 		}
