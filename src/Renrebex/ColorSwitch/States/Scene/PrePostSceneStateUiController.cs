@@ -646,7 +646,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 
 		public void PlayGameWonSting()
 		{
-			Manager<GameAudioManager>.Instance.MusicStateMachine.SetIntTriggerParameter(4, 4);
+			Manager<GameAudioManager>.Instance.MusicStateMachine.SetIntTriggerParameter(MusicSM.Parameters.Sting, MusicSM.Enum.Sting.Win);
 		}
 
 		public void PlayGameStartSfx()
