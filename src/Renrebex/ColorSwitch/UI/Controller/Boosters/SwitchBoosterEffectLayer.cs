@@ -1,3 +1,4 @@
+using Renrebex.ColorSwitch.Utils;
 using UnityEngine;
 
 namespace Renrebex.ColorSwitch.UI.Controller.Boosters
@@ -18,7 +19,7 @@ namespace Renrebex.ColorSwitch.UI.Controller.Boosters
         {
             for (int i = 0; i < AffectedGameObjects.Length; i++)
             {
-                AffectedGameObjects[i].layer = 15;
+                AffectedGameObjects[i].layer = UtilsUI.LayerOverlay;
             }
         }
     }
