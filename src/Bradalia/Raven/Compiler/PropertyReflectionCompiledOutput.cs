@@ -2374,13 +2374,13 @@ namespace Bradalia.Raven.Compiler
 		}
 
 		/// <summary>
-		/// Runs UnlockCurrrentStage on the level-tree UI controller.
+		/// Runs UnlockCurrentStage on the level-tree UI controller.
 		/// </summary>
 		private static void CallFunction_6023186108138160927(UnityEngine.Object c)
 		{
 			if (c != null)
 			{
-				(c as Renrebex.ColorSwitch.States.Scene.LevelTreeSceneStateUiController).UnlockCurrrentStage();
+				(c as Renrebex.ColorSwitch.States.Scene.LevelTreeSceneStateUiController).UnlockCurrentStage();
 			}
 		}
 

@@ -714,7 +714,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 
 
         #region Level / Voting data
-        public void UnlockCurrrentStage()
+        public void UnlockCurrentStage()
         {
             UnlockStage = true;
             Areas[ScrollViewController.TargetIndex].UnlockStage();
@@ -943,7 +943,7 @@ namespace Renrebex.ColorSwitch.States.Scene
             }
             else if (Data.CompleteLevelInfo.LevelUp)
             {
-                LevelUnlockSequence.e_OnEndDelegate = sequence => { ShowPlayerOnCurrentLevel(); UnlockCurrrentStage(); SetLeveledUpToFalse(); SeqTryToOpenSubscribeDialog(); };
+                LevelUnlockSequence.e_OnEndDelegate = sequence => { ShowPlayerOnCurrentLevel(); UnlockCurrentStage(); SetLeveledUpToFalse(); SeqTryToOpenSubscribeDialog(); };
                 PlayLevelUnlocked(true);
             }
         }
