@@ -10,7 +10,7 @@ namespace Renrebex.ColorSwitch.UI.Controller.Stars
         StarCellController[] StarCellControllers = new StarCellController[3];
 
         [HideInInspector]
-        public Action<int, bool> OnStarReachedEventHadler;
+        public Action<int, bool> OnStarReachedEventHandler;
 
         protected override void Awake()
         {
@@ -37,9 +37,9 @@ namespace Renrebex.ColorSwitch.UI.Controller.Stars
                 StarCellControllers[starIndex].SetEmpty();
             }
 
-            if (OnStarReachedEventHadler != null)
+            if (OnStarReachedEventHandler != null)
             {
-                OnStarReachedEventHadler.Invoke(starIndex, showStar);
+                OnStarReachedEventHandler.Invoke(starIndex, showStar);
             }
         }
 
@@ -49,9 +49,9 @@ namespace Renrebex.ColorSwitch.UI.Controller.Stars
             {
                 StarCellControllers[i].SetEmpty();
 
-                if (OnStarReachedEventHadler != null)
+                if (OnStarReachedEventHandler != null)
                 {
-                    OnStarReachedEventHadler.Invoke(i, false);
+                    OnStarReachedEventHandler.Invoke(i, false);
                 }
             }
         }
