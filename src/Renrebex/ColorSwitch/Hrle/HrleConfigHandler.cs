@@ -121,7 +121,7 @@ public class HrleConfigHandler
         return SegmentConfigCacheHandler.Fetch(url);
     }
 
-    public JSONNode Fetchlevels(string url)
+    public JSONNode FetchLevels(string url)
     {
         return LevelConfigCacheHandler.Fetch(url);
     }

@@ -69,7 +69,7 @@ namespace Renrebex.ColorSwitch.Hrle {
                         Fetch(urlJ[0], ConfigHandler.SaveMeTypeConfigCacheHandler.Url, LoadSaveMeTypes, ConfigHandler.FetchSaveMeTypes, ConfigHandler.SaveSaveMeTypesCache),
                         Fetch(urlJ[1], ConfigHandler.DifficultyPackageConfigCacheHandler.Url, LoadDifficultyPackages, ConfigHandler.FetchDifficultyPackages, ConfigHandler.SaveDifficultyPackagesCache),
                         Fetch(urlJ[2], ConfigHandler.SegmentConfigCacheHandler.Url, ConfigHandler.LoadSegmentsCache, ConfigHandler.FetchSegments, ConfigHandler.SaveSegmentsCache),
-                        Fetch(urlJ[3], ConfigHandler.LevelConfigCacheHandler.Url, ConfigHandler.LoadLevelsCache, ConfigHandler.Fetchlevels, ConfigHandler.SaveLevelsCache));
+                        Fetch(urlJ[3], ConfigHandler.LevelConfigCacheHandler.Url, ConfigHandler.LoadLevelsCache, ConfigHandler.FetchLevels, ConfigHandler.SaveLevelsCache));
                 } catch (Exception e) {
                     MainExecutor.Post(() => Debug.LogError("HrleWorker: download failed: " + e.Message));
                 }
