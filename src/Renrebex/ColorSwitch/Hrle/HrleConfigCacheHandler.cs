@@ -103,15 +103,15 @@ public class HrleConfigCacheHandler
         {
             { "USER-AGENT", UserAgentName }
         };
-        ThreadedRestCall reqest = new ThreadedRestCall(url, headers);
-        reqest.Start(MainExecutor);
-        reqest.WaitForResponse(FetchTimeoutMs);
-        reqest.CheckForError();
+        ThreadedRestCall request = new ThreadedRestCall(url, headers);
+        request.Start(MainExecutor);
+        request.WaitForResponse(FetchTimeoutMs);
+        request.CheckForError();
 
         JSONNode response;
         try
         {
-            response = JSON.Parse(reqest.ResponseBody);
+            response = JSON.Parse(request.ResponseBody);
         }
         catch
         {
