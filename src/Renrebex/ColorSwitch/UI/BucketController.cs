@@ -78,9 +78,9 @@ namespace Renrebex.ColorSwitch.UI
 			if (BucketHintSequence.Playing)
 				BucketHintSequence.Stop();
 
-			var playInstamtly = GameManager.Instance.GameUiController.HoverBlockController.FollowState != FollowState.None;
+			var playInstantly = GameManager.Instance.GameUiController.HoverBlockController.FollowState != FollowState.None;
 
-			MorphOutSequence.Play(true, playInstamtly);
+			MorphOutSequence.Play(true, playInstantly);
 		}
 
 		public void MorphIn()
