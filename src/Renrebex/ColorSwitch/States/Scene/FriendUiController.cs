@@ -40,9 +40,9 @@ public class FriendUiController : BucketUpdateBehaviour
 		if(displayLevel - 1 < IndicatorRotationIndex.Length)
 		{
 			int rotation = IndicatorRotationIndex[displayLevel - 1];
-			Vector3 frindAngle = FriendIndicator.transform.localEulerAngles;
-			frindAngle.z = rotation;
-			FriendIndicator.transform.localEulerAngles = frindAngle;
+			Vector3 friendAngle = FriendIndicator.transform.localEulerAngles;
+			friendAngle.z = rotation;
+			FriendIndicator.transform.localEulerAngles = friendAngle;
 
 			Vector3 friendImageAngle = CommonImageLoader.transform.localEulerAngles;
 			friendImageAngle.z = -rotation;
