@@ -161,10 +161,10 @@ public class TopPanelController : UIBehaviour
         this.GameModeUIController.GameModeUiData.UpdateGoalValue(type, value);
 
         int currentGoal = GameModeUIController.GameModeUiData.GetGoalValue(type);
-        int goalGoal = GameManager.Instance.BoardLogic.GoalManager.GoalAchivedConditionValue(type);
+        int goalTarget = GameManager.Instance.BoardLogic.GoalManager.GoalAchivedConditionValue(type);
 
         // last request that failed can have some value
-        if (currentGoal == goalGoal || achieved == GoalStatus.Failed)
+        if (currentGoal == goalTarget || achieved == GoalStatus.Failed)
         {
             UpdateGoalAchieved(type, achieved);
         }
