@@ -140,10 +140,8 @@ namespace Renrebex.Graphics.Util.Pool {
 		}
 
 		public PoolObject Pop (PoolObject originalPoolObject, Transform parent) {
-			PoolObject poolObject = null;
-
 			// Let's first try to find an unused PoolObject to return.
-			poolObject = GetFreeObject ();
+			PoolObject poolObject = GetFreeObject ();
 
 
 			// A fresh clone is created active, with false passed for deactivateGameObject, because
